@@ -1,0 +1,14 @@
+namespace NXTether.Common
+{
+    public enum eNkMAIDShootingType
+    {
+        kNkSDKShootingTypeSingle = 1,
+        kNkSDKShootingTypeContinuous = 2,
+        kNkSDKShootingTypeInterval = 3,
+        kNkSDKShootingTypeSelfTimer = 4,
+        kNkSDKShootingTypeBULB = 5,
+        kNkSDKShootingTypeBULBInterval = 6,
+        kNkSDKShootingTypeFocusShift = 7,
+        kNkSDKShootingTypePixelShift = 8,
+    }
+}

@@ -1,0 +1,10 @@
+namespace NXTether.Converters
+{
+    public enum VisibilityConversionMode
+    {
+        ShowCollapse,
+        ShowHide,
+        CollapseShow,
+        HideShow,
+    }
+}

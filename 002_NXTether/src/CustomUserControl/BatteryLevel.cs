@@ -1,0 +1,12 @@
+namespace NXTether.CustomUserControl
+{
+    public enum BatteryLevel
+    {
+        Full,
+        High,
+        Medium,
+        Low,
+        Critical,
+        Empty
+    }
+}

@@ -1,0 +1,10 @@
+namespace NXTether.CustomUserControl
+{
+    public enum EllipsisPlacement
+    {
+        None,
+        Center,
+        Left,
+        Right
+    }
+}

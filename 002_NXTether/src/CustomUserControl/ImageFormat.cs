@@ -1,0 +1,13 @@
+namespace NXTether.CustomUserControl
+{
+    /// <summary>
+    /// Matches the camera's file format type.
+    /// </summary>
+    public enum ImageFormat
+    {
+        Jpg,
+        Raw,
+        Tiff,
+        Heif
+    }
+}

@@ -1,0 +1,10 @@
+namespace NXTether.CustomUserControl
+{
+    public enum TempratureLevel
+    {
+        None,
+        Low,
+        Medium,
+        High
+    }
+}

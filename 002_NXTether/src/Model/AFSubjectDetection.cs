@@ -1,0 +1,15 @@
+namespace NXTether.Model
+{
+    public enum AFSubjectDetection
+    {
+        None,
+        Auto,
+        Person,
+        Animal,
+        Vehicle,
+        Bird,
+        Airplane,
+        Train,
+        Fish
+    }
+}

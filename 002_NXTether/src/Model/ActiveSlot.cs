@@ -1,0 +1,11 @@
+namespace NXTether.Model
+{
+    // kNkMAIDActiveSlot
+    public enum ActiveSlot
+    {
+        NoCard,
+        Slot1,
+        Slot2,
+        Slot1_Slot2
+    }
+}

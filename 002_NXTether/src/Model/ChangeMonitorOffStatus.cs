@@ -1,0 +1,9 @@
+namespace NXTether.Model
+{
+    // kNkMAIDChangeMonitorOffStatus
+    public enum ChangeMonitorOffStatus
+    {
+        CancelForcedTurnOff,
+        ForcedTurnOff
+    }
+}

@@ -1,0 +1,9 @@
+namespace NXTether.Model
+{
+    // kNkMAIDCompressRAWBitMode
+    public enum CompressRAWBitMode
+    {
+        BitMode_12bit,
+        BitMode_14bit
+    }
+}

@@ -1,0 +1,12 @@
+namespace NXTether.Model
+{
+    // kNkMAIDCompressRAWEx
+    public enum CompressRAWEx
+    {
+        Uncompressed,
+        Compressed,
+        LosslessCompressed,
+        Highefficiency_1,
+        Highefficiency
+    }
+}

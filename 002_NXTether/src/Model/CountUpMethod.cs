@@ -1,0 +1,9 @@
+namespace NXTether.Model
+{
+    // kNkMAIDCountUpMethod
+    public enum CountUpMethod
+    {
+        RecordRun,
+        FreeRun
+    }
+}

@@ -1,0 +1,9 @@
+namespace NXTether.Model
+{
+    // kNkMAIDDropFrame
+    public enum DropFrame
+    {
+        Off,
+        On
+    }
+}

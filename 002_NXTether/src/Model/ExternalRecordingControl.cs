@@ -1,0 +1,9 @@
+namespace NXTether.Model
+{
+    // kNkMAIDExternalRecordingControl
+    public enum ExternalRecordingControl
+    {
+        Off,
+        On
+    }
+}

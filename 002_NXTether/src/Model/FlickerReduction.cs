@@ -1,0 +1,9 @@
+namespace NXTether.Model
+{
+    // kNkMAIDFlickerReduction
+    public enum FlickerReduction
+    {
+        Off,
+        On
+    }
+}

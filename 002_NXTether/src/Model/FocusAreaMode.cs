@@ -1,0 +1,36 @@
+namespace NXTether.Model
+{
+    //kNkMAIDFocusAreaMode
+    public enum FocusAreaMode
+    {
+        Dynamic,
+        Single,
+        Auto,
+        Pinpoint,
+        WideArea_S,
+        WideArea_L,
+        Dynamic_9p,
+        Tracking_3D,
+        Dynamic_21p,
+        Dynamic_51p,
+        Group,
+        Dynamic_25p,
+        Dynamic_49p,
+        Dynamic_105p,
+        Group_C1,
+        Group_C2,
+        WideArea_L_People,
+        WideArea_L_Animals,
+        Auto_People,
+        Auto_Animals,
+        WideArea_C1,
+        WideArea_C2,
+        FaceDetection,
+        WideArea,
+        NomalArea,
+        TargetTracking,
+        Dynamic_S,
+        Dynamic_M,
+        Dynamic_L
+    }
+}

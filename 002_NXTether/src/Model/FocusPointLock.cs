@@ -1,0 +1,9 @@
+namespace NXTether.Model
+{
+    // kNkMAIDFocusPointLock
+    public enum FocusPointLock
+    {
+        Disable,
+        Enable
+    }
+}

@@ -1,0 +1,4 @@
+namespace NXTether.Model
+{
+    internal delegate int GetRemainingShootCountProcDelegate(ref uint remCount);
+}

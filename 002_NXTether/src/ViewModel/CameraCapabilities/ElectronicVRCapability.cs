@@ -1,0 +1,17 @@
+using NXTether.Model;
+using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
+
+namespace NXTether.ViewModel.CameraCapabilities
+{
+    public class ElectronicVRCapability : BoolCapabilityBase, IBoolCapabilityBase
+    {
+        public string Title => BellerioManager.getLocalizedString(IDS_ENUM.IDS_ELECTRONICVRVC_TITLE);
+
+        public ElectronicVRCapability(BellerioManager bellerioManager)
+            : base("ElectronicVR", bellerioManager, eNkMAIDCapability.kNkMAIDCapability_ElectronicVR)
+        {
+        }
+
+        public override string CurrentStateName => BellerioManager.GetLocalizedString(CurrentState ? IDS_ENUM.IDS_ELECTRONICVRVC_VALUE_ON : IDS_ENUM.IDS_ELECTRONICVRVC_VALUE_OFF);
+    }
+}

@@ -1,0 +1,17 @@
+using Newtonsoft.Json;
+using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
+using NXTether.ViewModel.Serialization.Converters;
+
+namespace NXTether.ViewModel.CameraCapabilities
+{
+    [JsonObject(MemberSerialization.OptOut)]
+    public class LowAutoSensitivityState : EnumCapabilityState<string>
+    {
+        public LowAutoSensitivityState(string value, ICapabilityBase<string, string> capability)
+            : base(value, capability)
+        { }
+
+        [JsonProperty(TypeNameHandling = TypeNameHandling.None)]
+        public override string State => Value?.ToLower() == "auto" ? "AUTO" : Value;
+    }
+}

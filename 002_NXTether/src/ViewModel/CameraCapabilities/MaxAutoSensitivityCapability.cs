@@ -1,0 +1,25 @@
+using Newtonsoft.Json;
+using NXTether.Model;
+using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
+using NXTether.ViewModel.Serialization.Converters;
+
+namespace NXTether.ViewModel.CameraCapabilities
+{
+    [JsonObject(MemberSerialization.OptOut)]
+    public class MaxAutoSensitivityCapability : SliderEnumCapabilityBase<string>
+    {
+        public MaxAutoSensitivityCapability(BellerioManager bellerioManager, eNkMAIDCapability capability)
+            : base("MaxAutoSensitivity", bellerioManager, capability , false)
+        { }
+
+        public string MaxAutoSenstivityTitle => BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_CONTROL_UPPERSENSITIVITY);
+
+        [JsonProperty(TypeNameHandling = TypeNameHandling.None)]
+        public override string SpecialValueName => "#####";
+
+        protected override ICapabilityState<string, string> GetCapabilityFromState(string value)
+        {
+            return new MaxAutoSensitivityState(value, this);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Newtonsoft.Json;
+using NXTether.Model;
+using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
+using NXTether.ViewModel.Serialization.Converters;
+
+namespace NXTether.ViewModel.CameraCapabilities
+{
+    [JsonObject(MemberSerialization.OptOut)]
+    public class MovieImageQualityCapability : EnumCapabilityBase<string>
+    {
+        public MovieImageQualityCapability(BellerioManager bellerioManager)
+            : base("MovieImageQuality", bellerioManager, eNkMAIDCapability.kNkMAIDCapability_MovieImageQuality, false)
+        { }
+
+        protected override ICapabilityState<string, string> GetCapabilityFromState(string value)
+        {
+            return new MovieImageQualityState(value, this);
+        }
+    }
+}

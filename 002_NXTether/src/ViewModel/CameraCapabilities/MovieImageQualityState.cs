@@ -1,0 +1,17 @@
+using Newtonsoft.Json;
+using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
+using NXTether.ViewModel.Serialization.Converters;
+
+namespace NXTether.ViewModel.CameraCapabilities
+{
+    [JsonObject(MemberSerialization.OptOut)]
+    public class MovieImageQualityState : EnumCapabilityState<string>
+    {
+        public MovieImageQualityState(string value, ICapabilityBase<string, string> capability)
+            : base(value, capability)
+        { }
+
+        [JsonProperty(TypeNameHandling = TypeNameHandling.None, IsReference = true)]
+        public override string State => Value;
+    }
+}

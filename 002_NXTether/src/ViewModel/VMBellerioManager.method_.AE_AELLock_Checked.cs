@@ -1,0 +1,12 @@
+namespace NXTether.ViewModel
+{
+   
+    public partial class VMBellerioManager
+    {
+        private void RefreshAELock()
+        {
+            LoadAELock(null);
+        }
+      
+    }
+}

@@ -1,0 +1,9 @@
+namespace NXTether.ViewModel
+{
+    public partial class VMBellerioManager
+    {
+        public void LiveView_MovieCaptureLVoff()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace NXTether.ViewModel
+{
+    public partial class VMBellerioManager
+    {
+        public void LiveView_MovieCaptureStandBy()
+        {
+        }
+
+       
+    }
+}

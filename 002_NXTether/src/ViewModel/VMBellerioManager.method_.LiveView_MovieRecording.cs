@@ -1,0 +1,10 @@
+namespace NXTether.ViewModel
+{
+    public partial class VMBellerioManager
+    {
+        public void LiveView_MovieRecording()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace NXTether.ViewModel
+{
+    public partial class VMBellerioManager
+    {
+        private void RefreshISO()
+        {
+            LoadISO(null);
+        }
+    }
+}

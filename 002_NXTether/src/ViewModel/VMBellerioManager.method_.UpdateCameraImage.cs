@@ -1,0 +1,10 @@
+namespace NXTether.ViewModel
+{
+    public partial class VMBellerioManager
+    {
+      
+        private void UpdateCameraImage(string Image)
+        {
+        }
+    }
+}

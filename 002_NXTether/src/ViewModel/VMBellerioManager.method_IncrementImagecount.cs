@@ -1,0 +1,46 @@
+namespace NXTether.ViewModel
+{
+    using System;
+    using System.Configuration;
+    using System.IO;
+    using System.Windows;
+    using System.Windows.Media;
+    using System.Windows.Threading;
+    using System.Windows.Forms;
+    using NXTether.Common;
+    using NXTether.Model;
+    using Configuration = System.Configuration.Configuration;
+    using SD = System.Diagnostics;
+    using Action = System.Action;
+    using Microsoft.Win32;
+    using System.Windows.Threading;
+    using System.Windows.Interop;
+    using System.Runtime.CompilerServices;
+    using NXTether.CustomUserControl;
+    using NXTether;
+    using NXTether.Properties;
+
+    using Color = System.Windows.Media.Color;
+    using Encoder = System.Windows.Media.Imaging.Encoder;
+    using Rectangle = System.Drawing.Rectangle;
+    using StringAlignment = System.Drawing.StringAlignment;
+
+    public partial class VMBellerioManager
+    {
+        private bool IncrementImagecount(string filename)
+        {
+            bool isinter = true;
+            int intnoofshot = 0;
+            string[] arrFrameDivision;
+            getCapResult = bellerioManager.GetCapability(out intnoofshot, out arrFrameDivision, "CompressionLevel");
+            if (getCapResult == eNkMAIDResult.kNkMAIDResult_Succeeded && arrFrameDivision != null && arrFrameDivision.Length != 0 && intnoofshot < arrFrameDivision.Length)
+            {
+                if (CompressionLevelCapability.IsRawPlusJpg && Path.GetExtension(filename) == ".nef")
+                {
+                    isinter = false;
+                }
+            }
+            return isinter;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using Microsoft.Win32;
+using Newtonsoft.Json;
+using NkLoginCLI;
+using NkLoginCLI.Models;
+using Ookii.Dialogs.Wpf;
+using Prism.Commands;
+using System;
+using System.Drawing;
+using System.Resources;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Windows;
+using System.Windows.Forms;
+using System.Windows.Input;
+using System.Windows.Interop;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using System.Windows.Media.Effects;
+using TabControl = System.Windows.Controls.TabControl;
+using TabItem = System.Windows.Controls.TabItem;
+using Color = System.Windows.Media.Color;
+using MessageBox = System.Windows.MessageBox;
+using Application = System.Windows.Application;
+using Encoder = System.Windows.Media.Imaging.Encoder;
+using Rectangle = System.Drawing.Rectangle;
+using ComboBox = System.Windows.Controls.ComboBox;
+using StringAlignment = System.Drawing.StringAlignment;
+using MouseEventArgs = System.Windows.Input.MouseEventArgs;
+using NXTether.Model;
+using NXTether.CustomClass;
+using NXTether.Common;
+using NXTether.Properties;
+using NXTether.CustomUserControl;
+using NXTether.View;
+
+namespace NXTether.ViewModel
+{
+    public partial class VMBellerioManager
+    {
+       
+        private void dispatcherTimer_Tick(object sender, EventArgs e)
+        {
+            
+        }
+    }
+}
