@@ -5,6 +5,10 @@ namespace NXTether.CustomUserControl
 {
     public class BracketingDataView : Control
     {
+        static BracketingDataView()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(BracketingDataView), new FrameworkPropertyMetadata(typeof(BracketingDataView)));
+        }
 
         public static readonly DependencyProperty TopItemsProperty = DependencyProperty.Register("TopItems", typeof(string[]), typeof(BracketingDataView), new PropertyMetadata(null, TopItemsChanged));
         public string[] TopItems

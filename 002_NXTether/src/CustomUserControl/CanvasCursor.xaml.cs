@@ -7,6 +7,11 @@ namespace NXTether.CustomUserControl
 {
     public class CanvasCursor : Control
     {
+        static CanvasCursor()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(CanvasCursor), new FrameworkPropertyMetadata(typeof(CanvasCursor)));
+        }
+
         public static readonly DependencyProperty HostCanvasProperty = DependencyProperty.Register("HostCanvas", typeof(Canvas), typeof(CanvasCursor), new PropertyMetadata(null, HostUpdated));
         public Canvas HostCanvas
         {

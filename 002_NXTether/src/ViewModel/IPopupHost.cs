@@ -45,5 +45,10 @@ namespace NXTether.ViewModel
         /// <param name="left"></param>
         /// <param name="top"></param>
         void UpdateSettingWindowPosition(double left, double top);
+
+        /// <summary>
+        /// Called by children with the popup window they open, so the host follows its showing and hiding.
+        /// </summary>
+        void SyncPopup(Window window);
     }
 }

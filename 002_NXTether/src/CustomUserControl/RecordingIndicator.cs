@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace NXTether.CustomUserControl
+{
+    /// <summary>
+    /// The recording mark of the live view; its look comes from the template it is given.
+    /// </summary>
+    public class RecordingIndicator : Control
+    {
+    }
+}
