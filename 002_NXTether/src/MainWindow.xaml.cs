@@ -11,7 +11,6 @@ using System;
 using System.Windows;
 using NXTether.CustomUserControl;
 using NkLoginCLI;
-using NXTether.Common.Extension;
 using NXTether.Model;
 using NXTether.ViewModel;
 using System.Diagnostics;

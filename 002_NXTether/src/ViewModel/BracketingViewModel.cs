@@ -227,7 +227,7 @@ namespace NXTether.ViewModel
         /// sharing the exposure frames list. Returns null when the type matches none of the five
         /// labels, which leaves a bound list empty.
         /// </summary>
-        public ReadOnlyCollection<CapabilityBase.ICapabilityState<string, string>> Frames
+        public ReadOnlyCollection<CameraCapabilities.CapabilityBase.ICapabilityState<string, string>> Frames
         {
             get
             {
@@ -316,7 +316,7 @@ namespace NXTether.ViewModel
         /// The current frames state for the active type. SelectedFrameIndex is the writable
         /// counterpart the view uses to change it.
         /// </summary>
-        public CapabilityBase.ICapabilityState<string, string> SelectedFrame
+        public CameraCapabilities.CapabilityBase.ICapabilityState<string, string> SelectedFrame
         {
             get
             {

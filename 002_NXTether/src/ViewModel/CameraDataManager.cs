@@ -21,30 +21,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
 namespace NXTether.ViewModel {
-    /// <summary>
-    /// Set from the header's m_cFocused in SetInformation: 2 gives Focused, 1 gives UnFocused, 0
-    /// gives UnCertain, and anything else gives None.
-    /// </summary>
-    public enum FocusType {
-        UnCertain,
-        Focused,
-        UnFocused,
-        None
-    }
-    /// <summary>
-    /// Values 0 to 4 match the m_cSpotWbState codes that SetInformation maps.
-    /// </summary>
-    public enum SpotWbState {
-        OFF = 0,
-        Waiting,
-        Meauring,
-        Measure_Success,
-        Measure_Failure
-    }
-    public enum SpotWbResult {
-        Good,
-        NoGood
-    }
     public sealed class CameraDataManager : INotifyPropertyChanged {
         private WriteableBitmap _liveCameraImage;
         /// <summary>

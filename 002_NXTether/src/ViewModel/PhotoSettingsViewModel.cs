@@ -10,7 +10,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
 using NXTether.Model;
-using static NXTether.ViewModel.CameraCapabilities.CapabilityBase;
+using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
 
 namespace NXTether.ViewModel
 {

@@ -11,9 +11,6 @@
  */
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities;
-using NXTether.ViewModel.CameraCapabilities.Commands;
-using NXTether.ViewModel.WPFHelpers;
-using NXTether.ViewModel.WPFHelpers.Commands;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

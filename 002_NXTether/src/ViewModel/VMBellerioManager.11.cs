@@ -5,17 +5,9 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using CP;
 using NkLoginCLI;
-using NXTether.Commands;
-using NXTether.Constants;
-using NXTether.Utility;
-using NXTether.View.Popup;
-using NXTether.ViewModel.Popup;
-using NXTether.ViewModel.Property;
 using NXTether.Views;
 using System.Windows.Controls;
-using NXTether.Dialog;
 using System.Resources;
 using System.Windows.Resources;
 

@@ -9,17 +9,11 @@ using System.Windows.Forms;
 using System.Timers;
 using System.Drawing.Imaging;
 using System.Media;
-using NkMAID;
-using NXTether.View;
 using NXTether.Model;
-using FolderBrowserDialog = Ookii.Dialogs.Wpf.VistaFolderBrowserDialog;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using Point = System.Drawing.Point;
 using Size = System.Windows.Size;
-using System.Windows.Interactivity;
-using Prism.Commands;
 using System.Drawing;
-using NXTether.Utils;
 
 namespace NXTether.ViewModel
 {

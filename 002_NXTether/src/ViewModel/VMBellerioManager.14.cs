@@ -9,13 +9,8 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using NXLib;
-using NXTether.Helpers;
 using NXTether.Model;
-using NXTether.UserControl;
-using NXTether.View;
 using Timer = System.Timers.Timer;
-using Movie = NXTether.View.Movie;
 
 namespace NXTether.ViewModel
 {

@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using Microsoft.Win32;
 using System.ComponentModel;
-using Ookii.Dialogs.Wpf;
-using NXTether.View;
 using NXTether.Properties;
 using NkLoginCLI;
 using System.Windows.Threading;

@@ -3,19 +3,17 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Threading;
 using System.Windows.Input;
-using Ookii.Dialogs.Wpf;
 using System.Windows.Interop;
 using System.Linq;
 using System.Security.Principal;
 using System.Windows.Media;
 
-using NKCLLOGINLib;
 using NXTether.Views;
 using NXTether.Model;
 using System.Drawing;
 namespace NXTether.ViewModel
 {
-    public partial class VMBellerioManager : INotifyPropertyChanged, NXTether.Model.IPopupHost
+    public partial class VMBellerioManager : INotifyPropertyChanged, NXTether.ViewModel.IPopupHost
     {
         #region Property declaration이벤트 바인딩
 

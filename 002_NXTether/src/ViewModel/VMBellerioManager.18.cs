@@ -8,27 +8,19 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Annotations;
-using Ookii.Dialogs.Wpf;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
 using System.Windows.Interop;
-using NXTether.BellerioImport;
 using Newtonsoft.Json;
 using Microsoft.Win32;
-using NXTether.Windows;
-using ConnectionDetails = NXTether.BellerioImport.ConnectionDetails;
 using System.Timers;
 using NXTether.Model;
-using NXTether.ViewModel.Serialization;
-using NXTether.ViewModel.Services;
-using NXTether.ViewModel.Serialization.Cameras;
 using System.Windows.Resources;
 using Timer = System.Timers.Timer;
 
 using NXTether.Views;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Effects;
-using NXTether.Plugin;
 
 namespace NXTether.ViewModel
 {

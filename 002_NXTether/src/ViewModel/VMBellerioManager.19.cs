@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
-using Ookii.Dialogs.Wpf;
 using System.Runtime.InteropServices;
 
 using System.Windows.Forms;

@@ -5,14 +5,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using Microsoft.Win32;
-using NkSDK;
 using NXTether.CustomUserControl;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities;
-using Prism.Commands;
-using NXTether.CustomUserControl.VMEvents;
-using NkMAIDCLI;
-using Common;
 using System.Collections.Concurrent;
 
 namespace NXTether.ViewModel
@@ -137,11 +132,6 @@ namespace NXTether.ViewModel
         public void LoadSelectedCardSlot(object obj = null)
         {
             SelectedCardSlotCapability.OnCapabilityStateChange();
-        }
-
-        public void LoadPowerZoom(object obj = null)
-        {
-            PowerZoomCapability.OnCapabilityStateChange();
         }
 
         public void CheckPowerZoom(object obj = null)

@@ -1,7 +1,3 @@
-using Ookii.Dialogs.Wpf;
-using Prism;
-using Prism.Commands;
-using Prism.Mvvm;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -3,7 +3,6 @@ using Bellerio;
 using NXTether.Common;
 using NXTether.Model;
 using NXTether.Properties;
-using Ookii.Dialogs.Wpf;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -16,7 +15,6 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using System.Windows.Interactivity;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
@@ -189,7 +187,7 @@ namespace NXTether.ViewModel
                     if (DrpDown_iconsize != previousIconsize)
                     {
                         NotificationSound(NotificationType.Warning);
-                        Ookii.Dialogs.Wpf.CustomMessageBox.Show(NXTether.Options._instance, bellerioManager.getLocalizedString(IDS_ENUM.IDS_WARNING_TEXTSIZE_CHANGED), "Bellerio", MessageBoxButton.OK, MessageBoxImage.Warning);
+                        NXTether.CustomMessageBox.Show(NXTether.Options._instance, bellerioManager.getLocalizedString(IDS_ENUM.IDS_WARNING_TEXTSIZE_CHANGED), "Bellerio", MessageBoxButton.OK, MessageBoxImage.Warning);
                         UpdateSetting("WindowState", WindowState.Normal.ToString());
                         UpdateSetting("WindowWidth", Convert.ToString("408"));
                         PreviousIconsize = previousIconsize;

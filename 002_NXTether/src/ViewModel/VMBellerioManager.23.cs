@@ -1,5 +1,4 @@
 using NkLoginCLI;
-using Ookii.Dialogs.Wpf;
 using System;
 using System.Configuration;
 using System.ComponentModel;

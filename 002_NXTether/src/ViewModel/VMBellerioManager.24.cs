@@ -7,14 +7,9 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Microsoft.Win32;
-using NXTether.ViewModel.Utility;
 using NXTether.Model;
-using NXTether.ViewModel.LvImage;
-using NXTether.ViewModel.SendToAdobe;
-using Ookii.Dialogs.Wpf;
 using System.ComponentModel;
 using System.Windows.Shell;
-using static NXTether.Model.JSonFunctions;
 
 
 

@@ -1,8 +1,5 @@
 using Microsoft.Win32;
 using NXTether.Model;
-using Ookii.Dialogs.Wpf;
-using Prism.Commands;
-using Prism.Mvvm;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -6,23 +6,18 @@ using System.Collections.Concurrent;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.IO;
-using NXTether.Model.Command;
 using NXTether.Model;
 using System.Windows.Controls;
 using static NXTether.Model.BellerioManager;
 using static NXTether.ViewModel.VMBellerioManager;
 using System.Threading.Tasks;
-using Microsoft.Shell;
-using NXTether.UtilUI;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Drawing;
 using System.Drawing.Imaging;
-using Ookii.Dialogs.Wpf;
 using System.Media;
 using System.Windows.Threading;
-using NXTether.Model.Class;
 using Newtonsoft.Json;
 
 namespace NXTether.ViewModel

@@ -11,14 +11,11 @@ using System.Linq;
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
 using NXTether.Properties;
-using Ookii.Dialogs.Wpf;
 using System.Windows.Shell;
 using NXTether.Model;
 using System.Configuration;
 using System.Windows.Input.StylusPlugIns;
-using Ookii.Dialogs;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
-using NKLoginCLI;
 using System.Security.Cryptography;
 
 namespace NXTether.ViewModel

@@ -2,17 +2,14 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Collections.ObjectModel;
 using NXTether.Common;
-using NXTether.Common.Model;
 using System.Collections.Generic;
 using System.Windows;
 using Microsoft.Win32;
 using System.IO;
 using System;
 using System.Linq;
-using Ookii.Dialogs.Wpf;
 using NXTether.Model;
 using BellerioManager = NXTether.Model.BellerioManager;
-using NXTether.Common.Utility;
 
 namespace NXTether.ViewModel
 {

@@ -1,13 +1,8 @@
 using Microsoft.Win32;
-using NkLoginCLI.Device;
-using NkLoginCLI.PTPCamera;
 using NXTether.Model;
 using NXTether.Properties;
 using NXTether.ViewModel.CameraCapabilities;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
-using NXTether.ViewModel.CameraCapabilities.DeviceCapabilities;
-using Ookii.Dialogs.Wpf;
-using Prism;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

@@ -10,8 +10,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Microsoft.Win32;
 using NkLoginCLI;
-using NXTether.Helper;
-using NXTether.Controls;
 using NXTether.Model;
 
 

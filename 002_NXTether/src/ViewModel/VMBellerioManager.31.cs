@@ -7,31 +7,15 @@ using System.Windows.Controls;
 
 using System.Windows.Media;
 using NXTether.Model;
-using NXTether.View;
 using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
 using System.Windows.Threading;
 using NkLoginCLI;
-using System.Windows.Interactivity;
-using Ookii.Dialogs.Wpf;
-using NXTether.ViewModel.Extension;
-using NXTether.Infrastructure;
-using NXTether.View.ModalPopup.DialogWindow;
-using NXTether.Model.Util;
 using System.ComponentModel;
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
 using System.Media;
-using NkLoginCLI.PCParameter;
-using NkLoginCLI.BaseControl;
-using NkLoginCLI.Enum;
-using NkLoginCLI.CameraControl;
-using NkLoginCLI.PCParamManager;
 using System.Windows.Threading;
-using NkLoginCLI.TetherControl;
-using NkLoginCLI.UIControl;
-using NkLoginCLI.Util.Message;
-using NkLoginCLI.Exception;
 using NXTether.ViewModel;
 using NXTether.ViewModel.CameraCapabilities;
 using System.Windows.Media.Animation;
@@ -40,12 +24,8 @@ using System.Windows.Automation.Peers;
 using System.Windows.Media.Effects;
 using System.Runtime.ExceptionServices;
 using Microsoft.Win32;
-using NXTether.Util;
-using NXTether.Model.PCParamManager;
 using System.Windows.Input;
-using Keys = NkLoginCLI.Util.Message.Keys;
 using System.Windows.Threading;
-using Prism.Commands;
 using System.Linq.Expressions;
 using System.Windows.Forms.VisualStyles;
 
@@ -901,10 +881,10 @@ namespace NXTether.ViewModel
             if (args.NewValue?.Equals(args.OldValue) == false)
             {
 
-                var capability = sender as CapabilityBase.ICapabilityBase;
+                var capability = sender as CameraCapabilities.CapabilityBase.ICapabilityBase;
                 switch (args.Source)
                 {
-                    case CapabilityBase.CapabilityChangedSource.UserInteraction:
+                    case CameraCapabilities.CapabilityBase.CapabilityChangedSource.UserInteraction:
 
                         var finename = FindPropertyName(capability);
                         var oldValue = args.OldValue;
@@ -912,7 +892,7 @@ namespace NXTether.ViewModel
                         var addactionobj = new AddAction("###" + finename, oldValue);
                         RegisterAction(addactionobj);
                         break;
-                    case CapabilityBase.CapabilityChangedSource.Redo:
+                    case CameraCapabilities.CapabilityBase.CapabilityChangedSource.Redo:
 
                         var findename = FindPropertyName(capability);
                         var oldValue2 = args.OldValue;
@@ -920,7 +900,7 @@ namespace NXTether.ViewModel
                         var addactionobj2 = new AddAction("###" + findename, oldValue2);
                         _undoStack.Add(addactionobj2);
                         break;
-                    case CapabilityBase.CapabilityChangedSource.Undo:
+                    case CameraCapabilities.CapabilityBase.CapabilityChangedSource.Undo:
 
                         var findename3 = FindPropertyName(capability);
                         var oldValue3 = args.OldValue;

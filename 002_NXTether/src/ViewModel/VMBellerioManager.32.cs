@@ -1,15 +1,10 @@
 using System.ComponentModel;
-using NkLoginManangerSDKNet;
-using NKDN_TYPENET;
 using System.Windows;
-using NXTether.Library;
 using System.Windows.Threading;
-using NXTether.View;
 using Newtonsoft.Json.Linq;
 using NXTether.Model;
 using Microsoft.Win32;
 using Newtonsoft.Json.Serialization;
-using Ookii.Dialogs.Wpf;
 
 namespace NXTether.ViewModel
 {

@@ -1,12 +1,8 @@
 using Newtonsoft.Json;
 using NXTether.Model;
 using NXTether.Properties;
-using NXTether.View;
 using NXTether.ViewModel.CameraCapabilities;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
-using NXTether.ViewModel.CameraCapabilities.CapabilityProperty;
-using Ookii.Dialogs.Wpf;
-using Prism.Commands;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -16,7 +16,6 @@ using System.IO;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
-using Ookii.Dialogs.Wpf;
 using Microsoft.Win32;
 using NXTether.Model;
 using NXTether.CustomClass;
@@ -959,7 +958,7 @@ namespace NXTether.ViewModel
                 string capValue = "*#*";
                 switch (args.Source)
                 {
-                    case CameraCapabilities.CapabilityBase.CapabilityChangedSource.UserInterface:
+                    case CameraCapabilities.CapabilityBase.CapabilityChangedSource.UserInteraction:
                         // A null state is stored as a null value rather than as text.
                         capValue = capability.CurrentState == null ? null : capability.CurrentState.State?.ToString();          /* Get the state of the capability and search for it's state value. */
                         SettingsManager.AddScript(new Tuple<string, string>("###" + FindPropertyName(capability), capValue));     /* Add a settings script for this capability. */

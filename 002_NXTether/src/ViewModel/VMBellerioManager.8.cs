@@ -23,14 +23,10 @@ using System.Windows.Threading;
 using System.Threading.Tasks;
 using System.Text;
 using Microsoft.Win32;
-using Prism.Commands;
 using NXTether.Model;
-using NXTether.Utility;
 using System.Text.RegularExpressions;
 using System.Windows.Controls;
-using NXTether.View;
 using System.Net.NetworkInformation;
-using Ookii.Dialogs.Wpf;
 using NXTether;
 using NXTether.ViewModel.CameraCapabilities;
 

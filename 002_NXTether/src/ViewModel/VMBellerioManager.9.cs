@@ -1,10 +1,7 @@
 using Microsoft.Win32;
 using NXTether.Common;
-using NXTether.Debug;
-using NXTether.Localize;
 using NXTether.Model;
 using NXTether.Properties;
-using NXTether.View;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

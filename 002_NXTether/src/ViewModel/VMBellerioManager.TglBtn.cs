@@ -8,9 +8,6 @@ using System.Windows;
 using NXTether.Views;
 using System.IO;
 using System.ComponentModel;
-using NkMAIDCapInfoStr;
-using NkCamera;
-using NkMAIDEnum;
 
 
 namespace NXTether.ViewModel

@@ -16,7 +16,6 @@ using NXTether.CustomUserControl;
 using NXTether;
 using NXTether.Properties;
 using Color = System.Windows.Media.Color;
-using Encoder = System.Windows.Media.Imaging.Encoder;
 using Rectangle = System.Drawing.Rectangle;
 using StringAlignment = System.Drawing.StringAlignment;
 

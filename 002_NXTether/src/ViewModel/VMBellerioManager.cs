@@ -1,10 +1,8 @@
 using System;
 using System.ComponentModel;
-using NXTether.Helper;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
-using NXTether.ViewModel.CameraCapabilities.ValueTexts;
 
 namespace NXTether.ViewModel
 {

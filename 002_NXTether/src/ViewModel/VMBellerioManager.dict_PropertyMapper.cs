@@ -10,10 +10,8 @@ namespace NXTether.ViewModel
     using Microsoft.Win32;
     using System.Windows.Threading;
     using NXTether.CustomUserControl;
-    using Battery = NXTether.CustomUserControl.BatteryWindow;
     using NXTether;
     using NXTether.Properties;
-    using NXTether.ViewModel.Tethering;
     using Application = System.Windows.Application;
     using System.Collections.Generic;
 

@@ -7,7 +7,6 @@ namespace NXTether.ViewModel
     using System.Windows.Threading;
     using System.Windows.Forms;
     using NkLoginCLI;
-    using NkLoginCLI.Models;
     using NXTether.Common;
     using NXTether.Model;
     using Configuration = System.Configuration.Configuration;
@@ -21,10 +20,8 @@ namespace NXTether.ViewModel
     using NXTether.Properties;
 
     using Color = System.Windows.Media.Color;
-    using Encoder = System.Windows.Media.Imaging.Encoder;
     using Rectangle = System.Drawing.Rectangle;
     using StringAlignment = System.Drawing.StringAlignment;
-    using Ookii.Dialogs.Wpf;
 
     public partial class VMBellerioManager
     {

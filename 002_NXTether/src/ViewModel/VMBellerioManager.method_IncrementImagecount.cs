@@ -21,7 +21,6 @@ namespace NXTether.ViewModel
     using NXTether.Properties;
 
     using Color = System.Windows.Media.Color;
-    using Encoder = System.Windows.Media.Imaging.Encoder;
     using Rectangle = System.Drawing.Rectangle;
     using StringAlignment = System.Drawing.StringAlignment;
 

@@ -1,7 +1,5 @@
 using Microsoft.Win32;
 using NkLoginCLI;
-using NkLoginCLI.Models;
-using Ookii.Dialogs.Wpf;
 using System;
 using System.Drawing;
 using System.Linq;
@@ -20,7 +18,6 @@ using TabItem = System.Windows.Controls.TabItem;
 using Color = System.Windows.Media.Color;
 using MessageBox = System.Windows.MessageBox;
 using Application = System.Windows.Application;
-using Encoder = System.Windows.Media.Imaging.Encoder;
 using Rectangle = System.Drawing.Rectangle;
 using ComboBox = System.Windows.Controls.ComboBox;
 using StringAlignment = System.Drawing.StringAlignment;
@@ -30,7 +27,6 @@ using NXTether.CustomClass;
 using NXTether.Common;
 using NXTether.Properties;
 using NXTether.CustomUserControl;
-using NXTether.View;
 
 namespace NXTether.ViewModel
 {

@@ -1,9 +1,6 @@
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using NkLoginCLI;
-using NkLoginCLI.Models;
-using Ookii.Dialogs.Wpf;
-using Prism.Commands;
 using System;
 using System.Drawing;
 using System.Resources;
@@ -22,7 +19,6 @@ using TabItem = System.Windows.Controls.TabItem;
 using Color = System.Windows.Media.Color;
 using MessageBox = System.Windows.MessageBox;
 using Application = System.Windows.Application;
-using Encoder = System.Windows.Media.Imaging.Encoder;
 using Rectangle = System.Drawing.Rectangle;
 using ComboBox = System.Windows.Controls.ComboBox;
 using StringAlignment = System.Drawing.StringAlignment;
@@ -32,7 +28,6 @@ using NXTether.CustomClass;
 using NXTether.Common;
 using NXTether.Properties;
 using NXTether.CustomUserControl;
-using NXTether.View;
 
 namespace NXTether.ViewModel
 {

@@ -9,10 +9,8 @@ namespace NXTether.ViewModel
     using Microsoft.Win32;
     using System.Windows.Threading;
     using NXTether.CustomUserControl;
-    using Battery = NXTether.CustomUserControl.BatteryWindow;
     using NXTether;
     using NXTether.Properties;
-    using NXTether.ViewModel.Tethering;
     using Application = System.Windows.Application;
 
     public partial class VMBellerioManager

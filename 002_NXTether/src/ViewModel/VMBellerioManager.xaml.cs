@@ -22,14 +22,9 @@ using NkLoginCLI;
 using Newtonsoft.Json;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Ookii.Dialogs.Wpf;
 using System.Diagnostics.Eventing.Reader;
 
-using Prism;
-using NXTether.Prop;
 using NXTether.Properties;
-using System.Windows.Interactivity;
-using Prism.Mvvm;
 using Prism.Commands;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.TrackBar;
 

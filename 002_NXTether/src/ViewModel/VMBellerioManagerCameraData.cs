@@ -5,17 +5,10 @@ using System.Windows;
 using System.Windows.Interop;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using NXTether.Events;
 using NXTether.Model;
 using NXTether.Properties;
-using NXTether.Resources;
-using NXTether.Utilities;
-using NXTether.Utilities.Network;
 using System.Windows.Threading;
-using NXTether.Utilities.ImageProcessing;
 using System.Windows.Controls;
-using NXTether.View;
-using Ookii.Dialogs.Wpf;
 using NkLoginCLI;
 
 

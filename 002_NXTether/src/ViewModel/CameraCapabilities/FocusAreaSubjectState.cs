@@ -1,8 +1,6 @@
 using Newtonsoft.Json;
-using NXTether.DI;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
-using NXTether.ViewModel.Serialization.Converters;
 
 namespace NXTether.ViewModel.CameraCapabilities
 {

@@ -2,7 +2,6 @@ using System.Linq;
 using Newtonsoft.Json;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
-using NXTether.ViewModel.Serialization.Converters;
 
 namespace NXTether.ViewModel.CameraCapabilities
 {

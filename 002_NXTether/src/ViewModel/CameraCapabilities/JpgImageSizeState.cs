@@ -1,7 +1,6 @@
 using System.Linq;
 using Newtonsoft.Json;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
-using NXTether.ViewModel.Serialization.Converters;
 
 namespace NXTether.ViewModel.CameraCapabilities
 {

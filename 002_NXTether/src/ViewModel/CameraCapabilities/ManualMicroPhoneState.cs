@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
-using NXTether.ViewModel.Serialization.Converters;
 
 namespace NXTether.ViewModel.CameraCapabilities
 {

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using Newtonsoft.Json;
-using NXTether.DI;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
-using NXTether.ViewModel.Serialization.Converters;
 
 namespace NXTether.ViewModel.CameraCapabilities
 {

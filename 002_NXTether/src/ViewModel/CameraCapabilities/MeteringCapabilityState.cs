@@ -1,7 +1,6 @@
 using System.Windows.Media;
 using Newtonsoft.Json;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
-using NXTether.ViewModel.Serialization.Converters;
 
 namespace NXTether.ViewModel.CameraCapabilities
 {

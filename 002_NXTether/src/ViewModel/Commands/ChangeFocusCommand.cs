@@ -1,6 +1,4 @@
-using NXTether.Device;
 using NXTether.Model;
-using Prism.Mvvm;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;

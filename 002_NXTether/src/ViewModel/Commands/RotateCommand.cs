@@ -1,5 +1,4 @@
 using System;
-using Prism.Mvvm;
 using System.Windows.Input;
 
 namespace NXTether.ViewModel.Commands

@@ -1,5 +1,4 @@
 using NXTether.Views;
-using Prism.Commands;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using NXTether.Utility;
 using NXTether.ViewModel;
 
 using System.Windows;

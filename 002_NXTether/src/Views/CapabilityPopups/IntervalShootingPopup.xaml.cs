@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NXTether.Model;
 using NXTether.ViewModel;
-using Prism.Commands;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Text.RegularExpressions;

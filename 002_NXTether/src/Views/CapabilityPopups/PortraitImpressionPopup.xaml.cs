@@ -1,5 +1,4 @@
 using NXTether.ViewModel;
-using Prism.Events;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -15,7 +15,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Input;
 
 using NXTether.Model;
-using NXTether.ViewModels;
 
 namespace NXTether.Views.CapabilityPopups
 {

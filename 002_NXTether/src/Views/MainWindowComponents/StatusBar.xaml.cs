@@ -6,7 +6,6 @@ using NkLoginCLI;
 using Image = System.Windows.Controls.Image;
 using Application = System.Windows.Application;
 using Brushes = System.Windows.Media.Brushes;
-using Ookii.Dialogs.Wpf;
 using System.Net.NetworkInformation;
 using System.Timers;
 using System.Xml.XPath;
@@ -14,7 +13,6 @@ using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using NXTether;
 using Point = System.Windows.Point;
-using System.Windows.Interactivity;
 using NXTether.Properties;
 
 namespace NXTether.Views.MainWindowComponents
