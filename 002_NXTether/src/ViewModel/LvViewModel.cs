@@ -346,7 +346,7 @@ namespace NXTether.ViewModel
         {
             StopLiveView();
             OnPropertyChanged(nameof(IsConnected));
-            TouchNavigation.OnCamera_Connected();
+            TouchNavigation.OnCamera_Disconnected();
         }
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace NXTether.ViewModel
         {
             LiveViewEnabled = true;
             OnPropertyChanged(nameof(IsConnected));
-            TouchNavigation.OnCamera_Disconnected();
+            TouchNavigation.OnCamera_Connected();
         }
         #endregion
     }

@@ -249,14 +249,14 @@ namespace NXTether.ViewModel
             };
 
             MovieISOSettings.PropertyChanged += (s, e) => {
-                if (e.PropertyName == nameof(ISOSettingsViewModel.DisplayISOValue))
+                if (e.PropertyName == nameof(MovieISOSettingsViewModel.DisplayISOValue))
                     UpdateISOValue();
             };
 
             //NOTE: Some times PhotoISOControl does not have valid SelectedItem object after first initialization, such cases raise StateChanged event.
             //So need to update UI after 1st initialization is complete.
             PhotoISOSettings.PropertyChanged += (s, e) => {
-                if (e.PropertyName == nameof(ISOSettingsViewModel.DisplayISOValue))
+                if (e.PropertyName == nameof(PhotoISOSettingsViewModel.DisplayISOValue))
                     UpdateISOValue();
             };
             // Called once after subscribing, so the ISO text is correct even if neither ISO view
