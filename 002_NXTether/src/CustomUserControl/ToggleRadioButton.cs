@@ -73,7 +73,11 @@ namespace NXTether.CustomUserControl
             popupHost?.OnPopupRequested();
             // The host may have unchecked this button while closing its other panels.
             if (IsChecked != true)
+            {
+                popupHost?.OnPopupClosed();
+                popupHost = null;
                 return;
+            }
 
             popup = (Window)Activator.CreateInstance(WindowType);
             popup.DataContext = WindowDataContext ?? DataContext;
