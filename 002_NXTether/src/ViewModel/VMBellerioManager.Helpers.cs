@@ -10,7 +10,7 @@ namespace NXTether.ViewModel
         /// <summary>
         /// Display name of the companion viewer in the installed-software list.
         /// </summary>
-        private const string Nxstudio = "NX Studio";
+        private const string Nxstudio = "NXStudio";
 
         /// <summary>
         /// First bytes of a settings file written by this program, in ASCII.
