@@ -96,7 +96,7 @@ namespace NXTether.ViewModel
             // loses the pixel shift capability, not when its mode value changes.
             PixelShiftShootingModeCapability.PropertyChanged += (s, e) =>
             {
-                if (e.PropertyName == nameof(PropertyBase.CameraHasCapability))
+                if (e.PropertyName == nameof(ObjectBase.CameraHasCapability))
                     raisePropertyChange(nameof(IsPixelOn));
             };
 
@@ -267,13 +267,13 @@ namespace NXTether.ViewModel
             {
                 // Only changes made from the UI are counted; changes reported by the camera are
                 // not.
-                if (e.Source == ChangeSource.UI)
+                if (e.Source == CapabilityChangedSource.UserInteraction)
                     BellerioManager.GlogCountUp(Convert.ToUInt32(GlogKeys.GLOG_U1940_SETTINGS_ISO), null, 1);
             };
 
             MovieISOCapability.StateChanged += (s, e) =>
             {
-                if (e.Source == ChangeSource.UI)
+                if (e.Source == CapabilityChangedSource.UserInteraction)
                     BellerioManager.GlogCountUp(Convert.ToUInt32(GlogKeys.GLOG_U1940_SETTINGS_ISO), null, 1);
             };
 
@@ -312,12 +312,12 @@ namespace NXTether.ViewModel
             // IsPowerZoomAvailable is re-announced when the power zoom capability appears or goes,
             // and when the position capability's support changes.
             PowerZoomCapability.PropertyChanged += (s, e) => {
-                if (e.PropertyName == nameof(PropertyBase.CameraHasCapability))
+                if (e.PropertyName == nameof(ObjectBase.CameraHasCapability))
                     raisePropertyChange(nameof(IsPowerZoomAvailable));
             };
 
             PowerZoomPositionCapability.PropertyChanged += (s, e) => {
-                if (e.PropertyName == nameof(CapabilityBase.ObjectBase.CapabilityIsSupported))
+                if (e.PropertyName == nameof(ObjectBase.CapabilityIsSupported))
                     raisePropertyChange(nameof(IsPowerZoomAvailable));
             };
 
@@ -339,7 +339,7 @@ namespace NXTether.ViewModel
             };
 
             SelfTimerStatusCapability.PropertyChanged += (s, e) => {
-                if (e.PropertyName == nameof(CapabilityBase.ObjectBase.CapabilityIsSupported)) {
+                if (e.PropertyName == nameof(ObjectBase.CapabilityIsSupported)) {
                     Application.Current.Dispatcher.Invoke(() => {
                         if (this.ReleaseSettingMode != null)
                             foreach (var item in this.ReleaseSettingMode)

@@ -1,0 +1,38 @@
+using NXTether.Model;
+
+namespace NXTether.ViewModel.CameraCapabilities
+{
+    /// <summary>
+    /// The portrait impression balance data set: the live-view mode (0 photo, 1 movie), the
+    /// portrait impression mode, its brightness and hue, and the camera's element info per mode.
+    /// </summary>
+    public struct PortraitImpressionBalanceDataSet
+    {
+        public PortraitImpressionBalanceDataSet(uint liveViewMode, uint mode)
+            : this(default(PortraitImpressionBalanceDataSet), liveViewMode, mode, 0, 0)
+        {
+        }
+
+        /// <summary>
+        /// A data set with new values that keeps the element info of the given one.
+        /// </summary>
+        public PortraitImpressionBalanceDataSet(PortraitImpressionBalanceDataSet current, uint liveViewMode, uint mode, int brightness, int hue)
+        {
+            stElementInfo = current.stElementInfo;
+            LiveViewMode = liveViewMode;
+            Mode = mode;
+            Brightness = brightness;
+            Hue = hue;
+        }
+
+        public uint LiveViewMode { get; }
+
+        public uint Mode { get; }
+
+        public int Brightness { get; }
+
+        public int Hue { get; }
+
+        public MAIDElementInfo[] stElementInfo { get; }
+    }
+}
