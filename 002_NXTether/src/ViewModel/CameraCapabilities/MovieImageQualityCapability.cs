@@ -9,7 +9,7 @@ namespace NXTether.ViewModel.CameraCapabilities
     public class MovieImageQualityCapability : EnumCapabilityBase<string>
     {
         public MovieImageQualityCapability(BellerioManager bellerioManager)
-            : base("MovieImageQuality", bellerioManager, eNkMAIDCapability.kNkMAIDCapability_MovieImageQuality, false)
+            : base("ImageQuality", bellerioManager, eNkMAIDCapability.kNkMAIDCapability_MovieImageQuality, false)
         { }
 
         protected override ICapabilityState<string, string> GetCapabilityFromState(string value)
