@@ -10,5 +10,7 @@ namespace NXTether.Common
         kNkSDKShootingTypeBULBInterval = 6,
         kNkSDKShootingTypeFocusShift = 7,
         kNkSDKShootingTypePixelShift = 8,
+        kNkSDKShootingTypeTimeLaspe = 9,
+        kNkSDKShootingTypeTimeLaspeBulb = 10,
     }
 }

@@ -11,6 +11,12 @@ namespace NXTether.Model
     {
         #region Variable Declarations
 
+        /// <summary>Result of a capability call that succeeded.</summary>
+        public const eNkMAIDResult CAPSTE_OK = eNkMAIDResult.kNkMAIDResult_NoError;
+
+        /// <summary>Lens type value that stands for no usable lens.</summary>
+        public const eNkMAIDLensType CAST_INVALID_VALUE = eNkMAIDLensType.kNkMAIDLensType_None;
+
         private readonly BellerioSdkLoader _libLoader;
         protected static readonly BellerioRC3LangLoader _RC3LangLoader;
 

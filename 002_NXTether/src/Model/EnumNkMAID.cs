@@ -109,6 +109,9 @@ namespace NXTether.Model
 		kNkMAIDLensType_CD         = 0x00000080,
 		kNkMAIDLensType_PowerZoom  = 0x00004000,
 		kNkMAIDLensType_PowerZoom2 = 0x00008000,
+		kNkMAIDLensType_GType      = kNkMAIDLensType_G,
+		kNkMAIDLensType_None       = kNkMAIDLensType_NonCpuOrNoLens,
+		kNkMAIDLensType_NotSupport = 0x40000000,
 	}
 	#endregion
 	#region eNkMAIDLensTypeBellerio1
@@ -202,6 +205,7 @@ namespace NXTether.Model
 		kNkMAIDLiveViewSelector_None = -1,
 		kNkMAIDLiveViewSelector_Photo = 0,
 		kNkMAIDLiveViewSelector_Movie = 1,
+		ePhoto = kNkMAIDLiveViewSelector_Photo,
 	}
 	#endregion
 	#region eNkMAIDLiveViewStatus

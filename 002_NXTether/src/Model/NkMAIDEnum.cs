@@ -97,6 +97,7 @@ namespace NXTether.Model
     kNkSDKShootingExecuting = 2, //!< Shooting.
     kNkMAIDShootingCancelled = 3, //!< Cancel the shooting.
     kNkMAIDShootingInvalidStatus = 4, //!<  Failure due to other factors. (e.g. It is remained in the RAM, Camera protects itself, insufficient memory etc.)
+    kNkSDKShootingReady = kNkSDKShootingFinishedOrNotStarted, //!< Idle: ready for a new shooting.
   }
   public enum eNkMAIDShutterSpeedLockSetting
   {
@@ -249,6 +250,8 @@ namespace NXTether.Model
     kSrcD2CameraType_D2XS = 6, //!<  D2XS
     kSrcD2CameraType_D2HS_VER2 = 7, //!<  D2HS ver.2
     kSrcD2CameraType_Unknown = 0, //!<  Unknown
+    kSrcD3CameraType_D5000 = 8, //!<  D5000
+    kSrcD3CameraType_D5100 = 9, //!<  D5100
   }
   /// <summary>
   /// Structuring the D3 camera type. 

@@ -1,0 +1,11 @@
+using System;
+
+namespace NXTether.Model
+{
+    internal delegate eNkMAIDResult MAIDInitializeSDKProcDelegate(IntPtr pCallbacks);
+    internal delegate eNkMAIDResult MAIDConnectDeviceProcDelegate(uint deviceId);
+    internal delegate IntPtr MAIDMemoryAllocateProcDelegate(int memorySize);
+    internal delegate void MAIDMemoryDeAllocateProcDelegate(IntPtr memoryPtr);
+    internal delegate int RC3LoadStringsProcDelegate(string language);
+    internal delegate IntPtr RC3GetLocalizedStringProcDelegate(IDS_ENUM id);
+}

@@ -1,0 +1,9 @@
+namespace NXTether.Model
+{
+    /// <summary>
+    /// Recording bands of the movie microphone.
+    /// </summary>
+    public enum MovieRecordingZone
+    {
+    }
+}
