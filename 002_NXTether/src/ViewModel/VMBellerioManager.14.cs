@@ -684,7 +684,7 @@ namespace NXTether.ViewModel
             set
             {
                 TxtBlk_IntervalValueCurrent = _TxtBlk_IntervalValue;
-                _TxtBlk_IntervalValue = "ON";
+                _TxtBlk_IntervalValue = value;
             }
         }
 

@@ -747,7 +747,7 @@ namespace NXTether.ViewModel
 
         // Save Media PCボタンがクリック
         // #NT0138： オムニバスバージョンアップ対応
-        private void btn_PC_Checked(object obj)
+        private void btn_PC_Checked(object obj = null)
         {
 
             if (obj == null)
@@ -783,7 +783,7 @@ namespace NXTether.ViewModel
 
         // Save Media CFCARDボタンがクリック
         // #NT0138： オムニバスバージョンアップ対応
-        private void btn_Card_Checked(object obj)
+        private void btn_Card_Checked(object obj = null)
         {
             if (obj == null)
             {
@@ -825,7 +825,7 @@ namespace NXTether.ViewModel
 
         // Save Media Both_CF_PC(PC take priority)ON
         // #NT0138： オムニバスバージョンアップ対応
-        private void btn_PC_Card_Checked(object obj)
+        private void btn_PC_Card_Checked(object obj = null)
         {
             if (obj == null)
             {

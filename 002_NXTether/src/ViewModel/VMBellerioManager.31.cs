@@ -352,7 +352,9 @@ namespace NXTether.ViewModel
             Connected,
             Disconnected,
             Error,
-            Warning
+            Warning,
+            // A connected camera, which can start shooting (ShootingUsingShortcut).
+            SHOOTING_STARTED = Connected
         }
 
         enum MessageType

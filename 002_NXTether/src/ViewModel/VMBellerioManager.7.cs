@@ -970,8 +970,7 @@ namespace NXTether.ViewModel
                         {
                             if (SettingsManager.Count > 0)
                             {
-                                AddAction ad = new AddAction();
-                                ad = SettingsManager[SettingsManager.Count - 1];
+                                AddAction ad = SettingsManager[SettingsManager.Count - 1];
                                 capValue = ad.GetValue();
                                 // The settings manager is reverted before the capability is set,
                                 // and the entry was read beforehand because the revert can change
@@ -986,8 +985,7 @@ namespace NXTether.ViewModel
                         {
                             if (_backup.Count > 0)
                             {
-                                AddAction ad = new AddAction();
-                                ad = _backup.Pop();
+                                AddAction ad = _backup.Pop();
                                 capValue = ad.GetValue();
                                 SettingsManager.AddScript(new Tuple<string, string>(ad.GetKey(), ad.GetValue()));
                                 // Applying with the Redo source sets the state without recording

@@ -287,6 +287,9 @@ namespace NXTether.ViewModel
             _Cmd_Btn_NumberofShotsUp_Click = new DelegateCommand<object>(Btn_NumberofShotsUp_Click);
             _Cmd_Btn_NumberofShotsDown_Click = new DelegateCommand<object>(Btn_NumberofShotsDown_Click);
             _Cmd_RdiBtn_RelaseMode_Checked = new DelegateCommand<object>(RdiBtn_RelaseMode_Checked);
+            _Cmd_TglBtn_ReleaseMode_Checked = new DelegateCommand<object>(TglBtn_ReleaseMode_Checked);
+            _Cmd_TglBtn_ReleaseMode_Unchecked = new DelegateCommand<object>(TglBtn_ReleaseMode_Unchecked);
+            _Cmd_MenuEnd_Click = new DelegateCommand<object>(MenuEnd_Click);
             _Cmd_Btn_ColorTemperature1_Click = new DelegateCommand<object>(Btn_ColorTemperature1_Click);
             _Cmd_Btn_ColorTemperature2_Click = new DelegateCommand<object>(Btn_ColorTemperature2_Click);
             _Cmd_Btn_ColorTemperature3_Click = new DelegateCommand<object>(Btn_ColorTemperature3_Click);

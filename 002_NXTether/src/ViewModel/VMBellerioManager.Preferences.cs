@@ -71,6 +71,7 @@ namespace NXTether.ViewModel
         private string PreviousIconsize;
         private string NotificationSoundType;
         public string separation;
+        public string NamingConvention;
         private string sLanguage;
         private const short nccAppBaseVersion = 1;
         private NkMutex mutexId = new NkMutex();

@@ -30,7 +30,7 @@ namespace NXTether.ViewModel
     {
 
    
-        private string AddorRemovedoublequote(string shutterspeedvalue, bool isadddoublequote)
+        private string AddorRemovedoublequote(string shutterspeedvalue, bool isadddoublequote = true)
         {
             string strADDQuote = "''";
             if (isadddoublequote)

@@ -52,7 +52,8 @@ namespace NXTether.ViewModel
     {
         Info,
         Warning,
-        Error
+        Error,
+        Notice
     }
 
     public enum FocusTouch
@@ -75,7 +76,8 @@ namespace NXTether.ViewModel
     {
         Info,
         Warning,
-        Error
+        Error,
+        Ignore
     }
 
     public enum SpotWbResult

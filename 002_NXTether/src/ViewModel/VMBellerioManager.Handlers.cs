@@ -1,0 +1,404 @@
+/*
+ * Handlers that the commands, the keyboard spin control and the loaders call: the up/down buttons
+ * of the bulb time, the interval and the shot counts; interval on/off; the release mode choice;
+ * opening a setting panel and marking its toggle; the interval and release mode toggles; menu End;
+ * disconnecting the camera; and the helpers for the minimum interval, the free space of the save
+ * folder, the screen scaling and the live-view focus frame.
+ */
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Media;
+using NXTether.Model;
+
+namespace NXTether.ViewModel
+{
+    public partial class VMBellerioManager : INotifyPropertyChanged, IPopupHost
+    {
+        #region Spin buttons
+
+        /// <summary>
+        /// True when an up/down button works on the interval fields rather than on the bulb time or
+        /// the release shot count: a parameter naming the field decides ("IntervalMinutes",
+        /// "NumberOfShots", "BulbMinute", "ReleaseTopValue" ...); without one, the open interval
+        /// panel does.
+        /// </summary>
+        private bool IsIntervalTarget(object obj)
+        {
+            string target = Convert.ToString(obj);
+            if (string.IsNullOrEmpty(target))
+            {
+                return Ischecked_TglBtn_Interval;
+            }
+            return target.StartsWith("Interval") || target == "NumberOfShots";
+        }
+
+        private void Btn_BlubMinuteUp_Click(object obj)
+        {
+            if (IsIntervalTarget(obj))
+                TxtIntervalMinutes = TxtIntervalMinutes + 1;
+            else
+                Txt_BulbMinuteValue = Txt_BulbMinuteValue + 1;
+        }
+
+        private void Btn_BlubMinuteDown_Click(object obj)
+        {
+            if (IsIntervalTarget(obj))
+            {
+                if (TxtIntervalMinutes > 0)
+                    TxtIntervalMinutes = TxtIntervalMinutes - 1;
+            }
+            else if (Txt_BulbMinuteValue > 0)
+            {
+                Txt_BulbMinuteValue = Txt_BulbMinuteValue - 1;
+            }
+        }
+
+        private void Btn_BlubSecondUp_Click(object obj)
+        {
+            if (IsIntervalTarget(obj))
+                TxtIntervalSeconds = TxtIntervalSeconds + 1;
+            else
+                Txt_BulbSecondValue = Txt_BulbSecondValue + 1;
+        }
+
+        /// <summary>
+        /// Lowers the seconds by one; a bulb time without minutes keeps at least 5 seconds, as the
+        /// minute setter requires.
+        /// </summary>
+        private void Btn_BlubSecondDown_Click(object obj)
+        {
+            if (IsIntervalTarget(obj))
+            {
+                if (TxtIntervalSeconds > 0)
+                    TxtIntervalSeconds = TxtIntervalSeconds - 1;
+            }
+            else if (Txt_BulbSecondValue > (Txt_BulbMinuteValue == 0 ? 5 : 0))
+            {
+                Txt_BulbSecondValue = Txt_BulbSecondValue - 1;
+            }
+        }
+
+        private void Btn_HoursUp_Click(object obj)
+        {
+            TxtIntervalHour = TxtIntervalHour + 1;
+        }
+
+        private void Btn_HoursDown_Click(object obj)
+        {
+            if (TxtIntervalHour > 0)
+                TxtIntervalHour = TxtIntervalHour - 1;
+        }
+
+        /// <summary>
+        /// Raises the number of interval shots, or the shot count of the release mode; the setters
+        /// keep each within its range.
+        /// </summary>
+        private void Btn_NumberofShotsUp_Click(object obj)
+        {
+            if (IsIntervalTarget(obj))
+                TxtNumberofshots = TxtNumberofshots + 1;
+            else
+                Release_TopValue = Release_TopValue + 1;
+        }
+
+        /// <summary>
+        /// Lowers the number of shots by one, down to one shot.
+        /// </summary>
+        private void Btn_NumberofShotsDown_Click(object obj)
+        {
+            if (IsIntervalTarget(obj))
+            {
+                if (TxtNumberofshots > 1)
+                    TxtNumberofshots = TxtNumberofshots - 1;
+            }
+            else if (Release_TopValue > 1)
+            {
+                Release_TopValue = Release_TopValue - 1;
+            }
+        }
+
+        #endregion
+
+        #region Interval on/off
+
+        private void RdiBtn_Interval_ON_Checked(object obj)
+        {
+            Ischecked_RdiBtn_Timelapme_OFF = false;
+            Ischecked_RdiBtn_Interval_ON = true;
+            TxtBlk_IntervalValue = "ON";
+            raisePropertyChange(nameof(TxtBlk_IntervalValue));
+            TxtBlk_Interval_OFF_fgcolor = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#D9FFFFFF"));
+            TxtBlk_Interval_ON_fgcolor = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF000000"));
+        }
+
+        private void RdiBtn_Timelapme_OFF_Checked(object obj)
+        {
+            Ischecked_RdiBtn_Interval_ON = false;
+            Ischecked_RdiBtn_Timelapme_OFF = true;
+            TxtBlk_IntervalValue = "OFF";
+            raisePropertyChange(nameof(TxtBlk_IntervalValue));
+            TxtBlk_Interval_ON_fgcolor = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#D9FFFFFF"));
+            TxtBlk_Interval_OFF_fgcolor = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF000000"));
+        }
+
+        #endregion
+
+        #region Release mode
+
+        /// <summary>
+        /// Sets the camera's release mode to the one named by the image path in obj (for example
+        /// "...\Images\ReleaseL.png" or its "_Black" variant), records the previous mode for undo,
+        /// and marks the chosen mode in the list and the status texts.
+        /// </summary>
+        private void RdiBtn_RelaseMode_Checked(object obj)
+        {
+            getCapResult = bellerioManager.GetCapability(out int previousIndex, out string[] releaseModes, "ReleaseMode");
+            if (getCapResult != eNkMAIDResult.kNkMAIDResult_NoError || releaseModes == null)
+            {
+                return;
+            }
+            ReleaseModeCurrent = previousIndex.ToString();
+            if (!ActionUndoRedo && previousIndex >= 0)
+            {
+                RegisterAction(new AddAction("ReleaseMode", previousIndex.ToString()));
+            }
+
+            string modeName = Path.GetFileNameWithoutExtension(Convert.ToString(obj)).Replace("_Black", string.Empty).Replace("Release", string.Empty);
+            int index = Array.IndexOf(releaseModes, modeName);
+            if (index < 0)
+            {
+                return;
+            }
+            setCapResult = bellerioManager.SetCapability("ReleaseMode", Convert.ToUInt32(index), 0);
+            if (setCapResult != eNkMAIDResult.kNkMAIDResult_NoError)
+            {
+                return;
+            }
+
+            ReleaseIcon = GetReleaseIconFromName(modeName);
+            Txt_ReleaseModeNon = modeName;
+            ReleaseModeSubText = UpdateReleaseModeSubText(modeName);
+            if (ReleaseModeValue != null)
+            {
+                LoadReleaseMode(ReleaseModeValue, modeName);
+            }
+        }
+
+        #endregion
+
+        #region Setting panels
+
+        /// <summary>
+        /// Shows the panel of the given CurrentEditToggleStatus: the camera list or the save
+        /// media choice in the connection panel, or one setting panel in the setting window.
+        /// </summary>
+        private void ShowSettingPanel(object mode)
+        {
+            var status = (CurrentEditToggleStatus)mode;
+            switch (status)
+            {
+                case CurrentEditToggleStatus.CameraPanel:
+                case CurrentEditToggleStatus.SaveMediaSelectPanel:
+                    IsVisible_ConnectPanel = _IsVisible_ConnectPanel = Visibility.Visible;
+                    IsVisible_GridCameraSelectPanel = _IsVisible_GridCameraSelectPanel =
+                        status == CurrentEditToggleStatus.CameraPanel ? Visibility.Visible : Visibility.Hidden;
+                    IsVisible_SaveMediaSelectPanel = _IsVisible_SaveMediaSelectPanel =
+                        status == CurrentEditToggleStatus.SaveMediaSelectPanel ? Visibility.Visible : Visibility.Hidden;
+                    break;
+                default:
+                    IsVisible_SettingPanel = _IsVisible_SettingPanel = Visibility.Visible;
+                    Isvisible_SettingVisible = _Isvisible_SettingVisible = Visibility.Visible;
+                    IsVisible_Mode_Panel = PanelVisibility(status, CurrentEditToggleStatus.Mode);
+                    IsVisible_SutterSpeed_Panel = PanelVisibility(status, CurrentEditToggleStatus.ShutterSpeed);
+                    IsVisible_Apeture_Panel = PanelVisibility(status, CurrentEditToggleStatus.Aperture);
+                    IsVisible_ISO_Panel = PanelVisibility(status, CurrentEditToggleStatus.ISO);
+                    IsVisible_WB_Panel = PanelVisibility(status, CurrentEditToggleStatus.WhiteBalance);
+                    IsVisible_ExposureAdj_Panel = PanelVisibility(status, CurrentEditToggleStatus.Exposure);
+                    IsVisible_LightAdj_Panel = PanelVisibility(status, CurrentEditToggleStatus.Light);
+                    IsVisible_AEL_Panel = PanelVisibility(status, CurrentEditToggleStatus.AEL);
+                    IsVisible_IntervalMode_Panel = PanelVisibility(status, CurrentEditToggleStatus.Interval);
+                    break;
+            }
+        }
+
+        private static Visibility PanelVisibility(CurrentEditToggleStatus shown, CurrentEditToggleStatus panel)
+        {
+            return shown == panel ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// Checks the toggle button of the setting being edited and unchecks the other setting
+        /// toggles; NON unchecks them all.
+        /// </summary>
+        private void setEditToggleStatus(CurrentEditToggleStatus status)
+        {
+            Ischecked_TglBtn_Mode = status == CurrentEditToggleStatus.Mode;
+            Ischecked_TglBtn_ShutterSpeed = status == CurrentEditToggleStatus.ShutterSpeed;
+            Ischecked_TglBtn_Apeture = status == CurrentEditToggleStatus.Aperture;
+            Ischecked_TglBtn_ISO = status == CurrentEditToggleStatus.ISO;
+            Ischecked_TglBtn_WB = status == CurrentEditToggleStatus.WhiteBalance;
+            Ischecked_TglBtn_ExposureAdj = status == CurrentEditToggleStatus.Exposure;
+            Ischecked_TglBtn_LightAdj = status == CurrentEditToggleStatus.Light;
+            Ischecked_TglBtn_ReleaseMode = status == CurrentEditToggleStatus.ReleaseMode;
+            Ischecked_TglBtn_Interval = status == CurrentEditToggleStatus.Interval;
+            Ischecked_TglBtn_AEL = status == CurrentEditToggleStatus.AEL;
+        }
+
+        /// <summary>
+        /// Opens the interval panel of the setting window, as the AE lock toggle opens its own.
+        /// </summary>
+        private void TglBtn_Interval_Checked(object obj)
+        {
+            OpenSettingPanel(CurrentEditToggleStatus.Interval, ButtonKind.CameraSettingInterval);
+        }
+
+        private void TglBtn_Interval_Unchecked(object obj)
+        {
+            sModeDlg.Visibility = Visibility.Hidden;
+            sModeDlg.IntervalTimer_Panel.Height = 0;
+            sModeDlg.Hide();
+            isCloseSettingPanel = true;
+        }
+
+        /// <summary>
+        /// Opens the release mode panel of the setting window.
+        /// </summary>
+        private void TglBtn_ReleaseMode_Checked(object obj)
+        {
+            OpenSettingPanel(CurrentEditToggleStatus.ReleaseMode, ButtonKind.CameraSettingReleaseMode);
+        }
+
+        private void TglBtn_ReleaseMode_Unchecked(object obj)
+        {
+            sModeDlg.Visibility = Visibility.Hidden;
+            sModeDlg.ReleaseMode_Panel.Height = 0;
+            sModeDlg.Hide();
+            isCloseSettingPanel = true;
+        }
+
+        /// <summary>
+        /// Places the setting window, shows the panel of mode in it and checks only that mode's
+        /// toggle.
+        /// </summary>
+        private void OpenSettingPanel(CurrentEditToggleStatus mode, ButtonKind button)
+        {
+            if (CheckPanelVisibility("Setting"))
+            {
+                PopupPosition("SetttingWindow");
+            }
+            else
+            {
+                NxTetherLayout.MaintainHorizontalAlignment(sModeDlg, Application.Current.MainWindow);
+            }
+            setEditToggleStatus(mode);
+            ShowSettingPanel(mode);
+            Comm_ButtonExclusionON(button);
+            showSettingsMode(mode);
+            sModeDlg.ShowInTaskbar = false;
+            Ischecked_TglBtn_SaveMedia = false;
+            Ischecked_TglBtn_Camera = false;
+            sModeDlg.Visibility = Visibility.Visible;
+            isCloseConnectionPanel = true;
+            isCloseSettingPanel = false;
+        }
+
+        #endregion
+
+        #region Menu and connection
+
+        /// <summary>
+        /// File ▸ End: closes the main window, which ends the program unless it may not exit now.
+        /// </summary>
+        private void MenuEnd_Click(object obj)
+        {
+            Application.Current.MainWindow?.Close();
+        }
+
+        /// <summary>
+        /// Disconnects the camera: stops the live view, marks the camera as gone, which resets
+        /// every camera-driven state, and shows the window disconnected. obj names the caller:
+        /// null for the button and the sign-out, "connectCamera" before another camera is
+        /// connected, "Closed" when the window closes.
+        /// </summary>
+        public void Btn_DisconnectButton_Click(object obj)
+        {
+            if (!cameraConnected)
+            {
+                return;
+            }
+            LvViewModel.StopLiveView();
+            IsDisconnected = true;
+            cameraConnected = false;
+            setConnectionStatus(ConnectionStatus.Disconnected, ConnetedCameraName);
+        }
+
+        #endregion
+
+        #region Helpers
+
+        /// <summary>
+        /// The shortest interval the camera can keep between two shots, in whole seconds: the
+        /// current shutter speed ("1/250", "2.5", "30''") rounded up. Bulb, Time or an unreadable
+        /// value give 0.
+        /// </summary>
+        private double Validateintervaltimer()
+        {
+            string shutterSpeed = AddorRemovedoublequote(GetCurrentShutterSpeed() ?? string.Empty, false).Replace("\n", string.Empty).Replace("\"", string.Empty).Trim();
+            string[] parts = shutterSpeed.Split('/');
+            double seconds;
+            if (parts.Length == 2
+                && double.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out double numerator)
+                && double.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double denominator)
+                && denominator != 0)
+            {
+                seconds = numerator / denominator;
+            }
+            else if (!double.TryParse(shutterSpeed, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+            {
+                return 0;
+            }
+            return Math.Ceiling(seconds);
+        }
+
+        /// <summary>
+        /// Free space, in megabytes, of the drive that holds the PC save folder.
+        /// </summary>
+        private double GetDirectorySize()
+        {
+            var drive = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(TxtBlk_PcSavePath)));
+            return drive.AvailableFreeSpace / (1024.0 * 1024.0);
+        }
+
+        /// <summary>
+        /// Reads a device capability of a display context (gdi32).
+        /// </summary>
+        [DllImport("gdi32.dll")]
+        private static extern int GetDeviceCaps(IntPtr hdc, int nIndex);
+
+        /// <summary>
+        /// Colours the live-view focus frame by the focus state of the camera (a FocusType value):
+        /// green when focused, red when not, white otherwise.
+        /// </summary>
+        private void SetLvRectBorder(double focused)
+        {
+            switch ((FocusType)(int)focused)
+            {
+                case FocusType.Focused:
+                    RectBorderColor = "Green";
+                    break;
+                case FocusType.UnFocused:
+                    RectBorderColor = "Red";
+                    break;
+                default:
+                    RectBorderColor = "White";
+                    break;
+            }
+        }
+
+        #endregion
+    }
+}
