@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
-using NXTether.ViewModel.Serialization.Converters;
 
 namespace NXTether.ViewModel.CameraCapabilities
 {
@@ -9,7 +8,7 @@ namespace NXTether.ViewModel.CameraCapabilities
     public class MovieImageQualityCapability : EnumCapabilityBase<string>
     {
         public MovieImageQualityCapability(BellerioManager bellerioManager)
-            : base("MovieImageQuality", bellerioManager, eNkMAIDCapability.kNkMAIDCapability_MovieImageQuality, false)
+            : base("ImageQuality", bellerioManager, eNkMAIDCapability.kNkMAIDCapability_MovieImageQuality, false)
         { }
 
         protected override ICapabilityState<string, string> GetCapabilityFromState(string value)
