@@ -960,7 +960,7 @@ namespace NXTether.ViewModel
                 {
                     case CameraCapabilities.CapabilityBase.CapabilityChangedSource.UserInteraction:
                         // A null state is stored as a null value rather than as text.
-                        capValue = capability.CurrentState == null ? null : capability.CurrentState.State?.ToString();          /* Get the state of the capability and search for it's state value. */
+                        capValue = CapabilityStateText(capability);          /* Get the state of the capability and search for it's state value. */
                         SettingsManager.AddScript(new Tuple<string, string>("###" + FindPropertyName(capability), capValue));     /* Add a settings script for this capability. */
                         _changedCapabilites.Add(FindPropertyName(capability));
                         break;

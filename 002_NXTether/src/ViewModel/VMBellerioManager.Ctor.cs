@@ -104,7 +104,7 @@ namespace NXTether.ViewModel
             MovieNRaw12bitToneModeCapability = new MovieNRaw12bitToneModeCapability(bellerioManager);
             MovieProResToneModeCapability = new MovieProResToneModeCapability(bellerioManager);
             MovieProResRawHq12BitToneModeCapability = new MovieProResRawHq12bitToneModeCapability(bellerioManager);
-            MoviePcTransferCapability = new PlaceholderBooleanCapability(bellerioManager);
+            MoviePcTransferCapability = new PlaceholderBooleanCapability();
 
             // picture control
             PhotoPictureControlCapability = new PictureControlCapability(bellerioManager, eNkMAIDCapability.kNkMAIDCapability_PictureControl);

@@ -13,6 +13,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Media;
 using NXTether.Model;
+using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
 
 namespace NXTether.ViewModel
 {
@@ -339,6 +340,20 @@ namespace NXTether.ViewModel
         #endregion
 
         #region Helpers
+
+        /// <summary>
+        /// The state of a capability as the text its SetState takes back: "True"/"False" for an
+        /// on/off capability, otherwise the State of its current state; null when it has none.
+        /// </summary>
+        private static string CapabilityStateText(ICapabilityBase capability)
+        {
+            if (capability is IBoolCapabilityBase boolCapability)
+            {
+                return boolCapability.CurrentState.ToString();
+            }
+            object currentState = capability.GetType().GetProperty("CurrentState")?.GetValue(capability);
+            return currentState?.GetType().GetProperty("State")?.GetValue(currentState)?.ToString();
+        }
 
         /// <summary>
         /// The shortest interval the camera can keep between two shots, in whole seconds: the

@@ -27,8 +27,6 @@ namespace NXTether.ViewModel
         private System.Windows.Forms.NotifyIcon TaskTrayIcon;
         private SoundPlayer player;
         public Options option;
-        private string Nxstudio;
-        private const string Gui_Id = "NXTether";
         private bool NXStudioInstalled;
         private bool directoryExistEarlier;
         private int timeSeparatorIndex;

@@ -139,6 +139,11 @@ namespace NXTether.ViewModel
         private bool _isMirrorUp;
         private const string Interval = "Interval";
 
+
+        /// <summary>
+        /// The power zoom position that the power zoom view model shows, for the main window.
+        /// </summary>
+        public string CurrentPowerZoomPosition => PowerZoomViewModel?.CurrentPowerZoomPosition;
         #endregion
     }
 }

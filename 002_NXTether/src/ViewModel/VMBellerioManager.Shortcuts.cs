@@ -24,11 +24,6 @@ namespace NXTether.ViewModel
 
         private IList<string> _shortcut = new List<string>();
         private List<AddAction> _undoStack = new List<AddAction>();
-
-        /// <summary>
-        /// The capability changes the user made, kept as scripts for undo and redo.
-        /// </summary>
-        public SettingsManager SettingsManager { get; } = new SettingsManager();
         private List<AddAction> _redoStack = new List<AddAction>();
         private bool Temp_Ischecked_AF_photograph;
         private bool Temp_Ischecked_photograph;
