@@ -27,7 +27,7 @@ namespace NXTether.ViewModel
         /// <param name="errorType"></param>
         /// <param name="noticeType"></param>
         /// <param name="strErrorMsg"></param>
-        public void ShowErrorMessage(int MID, ErrorType errorType, NoticeType noticeType, string strErrorMsg)
+        public void ShowErrorMessage(object MID, ErrorType errorType, NoticeType noticeType, string strErrorMsg = "")
         {
             strForwardingErrorMsg = string.Empty; 
             strConnectionErrorMsg = string.Empty; 
