@@ -1,6 +1,6 @@
 /*
  * Stand-in for Prism.Core's DelegateCommand (the package is not served here): an ICommand that
- * runs the action it was given, and asks an optional predicate whether it may run.
+ * runs the action it was given.
  */
 using System;
 using System.Windows.Input;
@@ -10,20 +10,23 @@ namespace Prism.Commands
     public class DelegateCommand : ICommand
     {
         private readonly Action _execute;
-        private readonly Func<bool> _canExecute;
 
-        public DelegateCommand(Action execute, Func<bool> canExecute = null)
+        public DelegateCommand(Action execute)
         {
             _execute = execute ?? throw new ArgumentNullException(nameof(execute));
-            _canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        /// <summary>
+        /// The command can always run, so it never raises this.
+        /// </summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
 
-        public bool CanExecute(object parameter) => _canExecute == null || _canExecute();
+        public bool CanExecute(object parameter) => true;
 
         public void Execute(object parameter) => _execute();
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 }
