@@ -46,7 +46,7 @@ namespace NXTether.ViewModel.CameraCapabilities
     }
     public class ActiveDLightingCapability : EnumCapabilityBase<string>
     {
-        public string Title => BellerioManager.getLocalizedString(IDS_ENUM.IDS_ACTIVE_D_LIGHTINGVC_TITLE);
+        public string Title => BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ACTIVE_D_LIGHTINGVC_TITLE);
 
         public string DisplayState => (CurrentValue == BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ACTIVE_D_LIGHTINGVC_SPT_SAMEASPHOTO)) ? ActiveDLighingState.GetState(BellerioManager.GetPhotoADL()) : CurrentState?.State;
 

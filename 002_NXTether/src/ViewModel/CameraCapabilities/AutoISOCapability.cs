@@ -13,6 +13,6 @@ namespace NXTether.ViewModel.CameraCapabilities
         public override string CurrentStateName => this.CurrentState == false ? "OFF" : "ON";
 
         public string AutoISOTitle => this._capability == eNkMAIDCapability.kNkMAIDCapability_IsoControl ?
-                    BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_AUTO_TITLE) : BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_VIDEO_AUTOMATIC_SENSITIVITYCONTROL_MMODE);
+                    BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ISOVC_AUTO_TITLE) : BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ISOVC_VIDEO_AUTOMATIC_SENSITIVITYCONTROL_MMODE);
     }
 }

@@ -5,7 +5,7 @@ namespace NXTether.ViewModel.CameraCapabilities
 {
     public class ElectronicVRCapability : BoolCapabilityBase, IBoolCapabilityBase
     {
-        public string Title => BellerioManager.getLocalizedString(IDS_ENUM.IDS_ELECTRONICVRVC_TITLE);
+        public string Title => BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ELECTRONICVRVC_TITLE);
 
         public ElectronicVRCapability(BellerioManager bellerioManager)
             : base("ElectronicVR", bellerioManager, eNkMAIDCapability.kNkMAIDCapability_ElectronicVR)

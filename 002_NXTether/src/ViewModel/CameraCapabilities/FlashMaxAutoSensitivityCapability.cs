@@ -24,8 +24,8 @@ namespace NXTether.ViewModel.CameraCapabilities
 
         public override string SpecialValueName => "NoneFlash"; 
 
-        public string HiddenStateTitle => BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_NOFLASHSETTING);
-        public string FlashMaxAutoSensitivityTitle => BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_CONTROL_UPPERLIMITSENSITIVITY);
+        public string HiddenStateTitle => BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ISOVC_NOFLASHSETTING);
+        public string FlashMaxAutoSensitivityTitle => BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ISOVC_CONTROL_UPPERLIMITSENSITIVITY);
 
         protected override ICapabilityState<string, string> GetCapabilityFromState(string value)
         {

@@ -16,8 +16,8 @@ namespace NXTether.ViewModel.CameraCapabilities
         public override string SpecialValueName => "###";
 
         public string ISOTitle => _capability == eNkMAIDCapability.kNkMAIDCapability_Sensitivity ? 
-            BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_TITLE) : 
-            BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_VIDEO_ISOSENSITIVITY_MMODE);
+            BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ISOVC_TITLE) : 
+            BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ISOVC_VIDEO_ISOSENSITIVITY_MMODE);
 
         protected override ICapabilityState<string, string> GetCapabilityFromState(string value)
         {

@@ -44,7 +44,7 @@ namespace NXTether.ViewModel.CameraCapabilities
 
         public override string CurrentStateName
         {
-            get { return BellerioManager.getLocalizedString(CurrentState ? IDS_ENUM.IDS_ENUM_NKMAIDJPEGTRANSFERSTATUS_RAW : IDS_ENUM.IDS_ENUM_NKMAIDJPEGTRANSFERSTATUS_JPEG); }
+            get { return BellerioManager.GetLocalizedString(CurrentState ? IDS_ENUM.IDS_ENUM_NKMAIDJPEGTRANSFERSTATUS_RAW : IDS_ENUM.IDS_ENUM_NKMAIDJPEGTRANSFERSTATUS_JPEG); }
         }
     }
 

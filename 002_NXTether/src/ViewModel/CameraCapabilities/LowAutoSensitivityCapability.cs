@@ -14,11 +14,11 @@ namespace NXTether.ViewModel.CameraCapabilities
 
         public override string SpecialValueName => "Auto";
 
-        public string LowAutoSensitivityTitle => BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_LOWSPEEDSETTING);
+        public string LowAutoSensitivityTitle => BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ISOVC_LOWSPEEDSETTING);
 
-        public string AutoTitle => BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_AUTO);
+        public string AutoTitle => BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ISOVC_AUTO);
 
-        public string ManualTitle => BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_MANUAL);
+        public string ManualTitle => BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ISOVC_MANUAL);
         
         protected override ICapabilityState<string, string> GetCapabilityFromState(string value)
         {

@@ -12,7 +12,7 @@ namespace NXTether.ViewModel.CameraCapabilities
             : base("MaxAutoSensitivity", bellerioManager, capability , false)
         { }
 
-        public string MaxAutoSenstivityTitle => BellerioManager.getLocalizedString(IDS_ENUM.IDS_ISOVC_CONTROL_UPPERSENSITIVITY);
+        public string MaxAutoSenstivityTitle => BellerioManager.GetLocalizedString(IDS_ENUM.IDS_ISOVC_CONTROL_UPPERSENSITIVITY);
 
         [JsonProperty(TypeNameHandling = TypeNameHandling.None)]
         public override string SpecialValueName => "#####";

@@ -12,7 +12,7 @@ namespace NXTether.ViewModel.CameraCapabilities
     [JsonObject(MemberSerialization.OptOut)]
     public class MeteringCapability : EnumCapabilityBase<Geometry>
     {
-        public string Title => BellerioManager.getLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_TITLE);
+        public string Title => BellerioManager.GetLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_TITLE);
 
         [JsonProperty(TypeNameHandling = TypeNameHandling.None)]
         public string SubTitle
@@ -23,11 +23,11 @@ namespace NXTether.ViewModel.CameraCapabilities
                 {
                     switch (CurrentState.Value)
                     {
-                        case "Spot": return BellerioManager.getLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_SPOT);
-                        case "Matrix": return BellerioManager.getLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_MATRIX);
-                        case "CenterWeighted": return BellerioManager.getLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_CENTER_WEIGHTED);
-                        case "HighLight": return BellerioManager.getLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_HIGHLIGHT);
-                        case "AfSpot": return BellerioManager.getLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_AFSPOT);
+                        case "Spot": return BellerioManager.GetLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_SPOT);
+                        case "Matrix": return BellerioManager.GetLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_MATRIX);
+                        case "CenterWeighted": return BellerioManager.GetLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_CENTER_WEIGHTED);
+                        case "HighLight": return BellerioManager.GetLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_HIGHLIGHT);
+                        case "AfSpot": return BellerioManager.GetLocalizedString(IDS_ENUM.IDS_METERINGMODEVC_AFSPOT);
                     }
                 }
 
