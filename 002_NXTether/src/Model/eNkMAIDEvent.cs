@@ -5,5 +5,9 @@ namespace NXTether.Model
     /// </summary>
     public enum eNkMAIDEvent
     {
+        kNkMAIDEvent_ShootingStarted = 1,
+        kNkMAIDEvent_ShootingFinished = 2,
+        kNkMAIDEvent_RecordingStarted = 3,
+        kNkMAIDEvent_RecordingStopped = 4
     }
 }

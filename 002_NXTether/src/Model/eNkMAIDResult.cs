@@ -9,6 +9,9 @@ namespace NXTether.Model
         NoError = kNkMAIDResult_NoError,
         kNkMAIDResult_Succeeded = kNkMAIDResult_NoError,
         kNkMAIDResult_NotSupported = 1,
-        kNkMAIDResult_DeviceVersionNotSupported = 2
+        kNkMAIDResult_DeviceVersionNotSupported = 2,
+        kNkMAIDResult_ValueOutOfBounds = 3,
+        kNkMAIDResult_DeviceBusy = 4,
+        kNkMAIDResult_UnexpectedError = 5
     }
 }

@@ -207,6 +207,9 @@ namespace NXTether.ViewModel
             ZoomNavigation = new ZoomNavigation(this);
             TouchNavigation = new TouchNavigation(this);
 
+            // Each live-view frame of the camera layer comes to OnCamera_LvDataRecieved.
+            BellerioManager.LiveViewDataReceived += OnCamera_LvDataRecieved;
+
             // Returns at its first await, so StopLiveView runs only after the constructor,
             // including the subscription below, has completed.
             InitialSetup();

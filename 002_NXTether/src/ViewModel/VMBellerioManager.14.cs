@@ -34,7 +34,7 @@ namespace NXTether.ViewModel
                         if (TxtBlk_ShutterSpeedValue2?.ToLower() == "time")
                         {
                             UInt32 i = Convert.ToUInt32(Array.IndexOf(Shutterspeed, this.MinShutterspeed.Replace("'", "")));
-                            nxError error = bellerioManager.SetCapability("ShutterSpeed", i, 0d);
+                            nxError error = (nxError)bellerioManager.SetCapability("ShutterSpeed", i, 0d);
                             if (nxError.Success != error)
                             {
                                 bellerioManager.SetCapability("ShutterSpeed", Convert.ToUInt32(index),

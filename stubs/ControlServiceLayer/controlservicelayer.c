@@ -1,0 +1,506 @@
+/*
+ * Stand-in for the camera's native service layer, ControlServiceLayer.dll, which NXTether binds
+ * through BellerioSdkLoader. It simulates one attached camera: for every capability of
+ * BellerioBase's two dictionaries (tables.h, generated from them) it keeps the kind, a list of
+ * values and the current value, reads and changes them on request and refuses unknown ones. A
+ * capture hands blank images to the data callback, as JPEG, TIFF or both as the CompressionLevel
+ * capability asks; live view hands blank JPEG frames with a filled header to the live-view
+ * callback; movie start and stop report through the event callback and hand the movie file on.
+ */
+#include <pthread.h>
+#include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <time.h>
+#include <unistd.h>
+#include "images.h"
+#include "liveview.h"
+#include "tables.h"
+
+#define EXPORT __attribute__((visibility("default")))
+#define CAP_COUNT ((int)(sizeof CAP_DEFS / sizeof CAP_DEFS[0]))
+#define ENUM_VALUES 8       /* values "0" .. "7" */
+#define RANGE_STEPS 6       /* values "-6" .. "6" */
+#define STRING_STEPS 16     /* values "0" .. "15" */
+#define DEVICE_ID 1
+
+typedef void *(*alloc_fn)(int32_t size);
+typedef void (*free_fn)(void *memory);
+typedef void (*event_fn)(void *ref, uint32_t event, uint64_t data);
+typedef int32_t (*data_fn)(uint64_t client, void *info, void *data);
+typedef void (*liveview_fn)(void *ref, void *liveViewData);
+
+/* Same layout as NkMAIDCSCallback in ViewModel/CommandCallBacks.cs. */
+typedef struct
+{
+    void *ui;
+    event_fn event;
+    void *progress;
+    data_fn data;
+    liveview_fn liveview;
+    void *dummy;
+} callbacks_t;
+
+/* What the data callback receives as its info: the camera's file name, its size and whether it
+ * is a still image (0) or a movie (1). */
+typedef struct
+{
+    char name[256];
+    uint64_t size;
+    uint32_t kind;
+} file_info_t;
+
+static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+static pthread_cond_t changed = PTHREAD_COND_INITIALIZER;
+static callbacks_t callbacks;
+static alloc_fn host_alloc;
+static free_fn host_free;
+static int connected;
+static struct { int32_t current, y; } caps[sizeof CAP_DEFS / sizeof CAP_DEFS[0]];
+static uint32_t shooting_status = kNkSDKShootingFinishedOrNotStarted, file_number;
+static int cancel_requested, liveview_on, recording;
+static struct timespec recording_start;
+
+static int find_cap(uint32_t id)
+{
+    int i;
+    for (i = 0; i < CAP_COUNT; i++)
+        if (CAP_DEFS[i].id == id)
+            return i;
+    return -1;
+}
+
+/* Number of values a capability of this kind lists. */
+static int value_count(int kind)
+{
+    switch (kind)
+    {
+    case KIND_ENUM: return ENUM_VALUES;
+    case KIND_RANGE: return 2 * RANGE_STEPS + 1;
+    case KIND_STRINGSTEP: return STRING_STEPS;
+    case KIND_POINT: return 2;
+    case KIND_STRING: return 1;
+    default: return 0;
+    }
+}
+
+static int32_t cap_current(uint32_t id)
+{
+    int i = find_cap(id);
+    return i < 0 ? 0 : caps[i].current;
+}
+
+static void *allocate(size_t size)
+{
+    return host_alloc ? host_alloc((int32_t)size) : malloc(size);
+}
+
+static void deliver(const char *extension, uint32_t kind, uint8_t *data, size_t size)
+{
+    file_info_t info;
+    memset(&info, 0, sizeof info);
+    snprintf(info.name, sizeof info.name, "%s_%04u.%s", kind ? "MOV" : "IMG", ++file_number % 10000, extension);
+    info.size = size;
+    info.kind = kind;
+    if (callbacks.data)
+        callbacks.data(0, &info, data);
+}
+
+static void report(uint32_t event, uint64_t data)
+{
+    if (callbacks.event)
+        callbacks.event(NULL, event, data);
+}
+
+EXPORT int32_t MAIDInitializeSDK(const callbacks_t *cb, alloc_fn alloc, free_fn dealloc)
+{
+    int i;
+    pthread_mutex_lock(&lock);
+    callbacks = *cb;
+    host_alloc = alloc;
+    host_free = dealloc;
+    for (i = 0; i < CAP_COUNT; i++)
+    {
+        caps[i].current = CAP_DEFS[i].kind == KIND_RANGE ? RANGE_STEPS
+                        : CAP_DEFS[i].kind == KIND_STRINGSTEP ? STRING_STEPS / 2 : 0;
+        caps[i].y = 0;
+    }
+    pthread_mutex_unlock(&lock);
+    return kNkMAIDResult_NoError;
+}
+
+/* Lists the attached cameras: ids and types, returning how many there are. */
+EXPORT int32_t MAIDEnumDevices(uint32_t *ids, uint32_t *types, int32_t capacity)
+{
+    if (capacity > 0)
+    {
+        ids[0] = DEVICE_ID;
+        types[0] = DEVICE_ID;
+    }
+    return 1;
+}
+
+EXPORT int32_t MAIDGetDeviceName(uint32_t id, char *name, int32_t size)
+{
+    if (id != DEVICE_ID)
+        return kNkMAIDResult_NotSupported;
+    snprintf(name, (size_t)size, "Camera %u", id);
+    return kNkMAIDResult_NoError;
+}
+
+EXPORT int32_t MAIDConnectDevice(uint32_t id)
+{
+    if (id != DEVICE_ID)
+        return kNkMAIDResult_NotSupported;
+    pthread_mutex_lock(&lock);
+    connected = 1;
+    pthread_mutex_unlock(&lock);
+    return kNkMAIDResult_NoError;
+}
+
+EXPORT int32_t MAIDCheckCapability(uint32_t cap, uint32_t operation)
+{
+    int i = find_cap(cap);
+    if (!connected || i < 0)
+        return kNkMAIDResult_NotSupported;
+    if (operation == kNkMAIDCapOperation_Set && CAP_DEFS[i].kind == KIND_STRING)
+        return kNkMAIDResult_NotSupported;
+    return kNkMAIDResult_NoError;
+}
+
+/* Current value (an index for lists, the value itself for Integer and Bool, x for Point) and the
+ * number of values that MAIDGetCapabilityValue lists. The kind asked for must be the
+ * capability's own. */
+EXPORT int32_t MAIDGetCapability(uint32_t cap, int32_t kind, int32_t *current, int32_t *count)
+{
+    int i = find_cap(cap);
+    if (!connected || i < 0 || CAP_DEFS[i].kind != kind)
+        return kNkMAIDResult_NotSupported;
+    pthread_mutex_lock(&lock);
+    *current = caps[i].current;
+    *count = value_count(CAP_DEFS[i].kind);
+    pthread_mutex_unlock(&lock);
+    return kNkMAIDResult_NoError;
+}
+
+EXPORT int32_t MAIDGetCapabilityValue(uint32_t cap, int32_t index, char *text, int32_t size)
+{
+    int i = find_cap(cap), value;
+    if (!connected || i < 0)
+        return kNkMAIDResult_NotSupported;
+    if (index < 0 || index >= value_count(CAP_DEFS[i].kind))
+        return kNkMAIDResult_ValueOutOfBounds;
+    switch (CAP_DEFS[i].kind)
+    {
+    case KIND_RANGE: value = index - RANGE_STEPS; break;
+    case KIND_POINT: value = index ? caps[i].y : caps[i].current; break;
+    case KIND_STRING: text[0] = '\0'; return kNkMAIDResult_NoError;
+    default: value = index; break;
+    }
+    snprintf(text, (size_t)size, "%d", value);
+    return kNkMAIDResult_NoError;
+}
+
+/* Changes a capability: selects a list index, sets an Integer, switches a Bool, moves a Point to
+ * (index, value) or steps a StringStep up (index 0) or down (index 1) by value steps. */
+EXPORT int32_t MAIDSetCapability(uint32_t cap, int32_t kind, uint32_t index, double value)
+{
+    int i = find_cap(cap), next;
+    int32_t result = kNkMAIDResult_NoError;
+    if (!connected || i < 0 || CAP_DEFS[i].kind != kind)
+        return kNkMAIDResult_NotSupported;
+    pthread_mutex_lock(&lock);
+    switch (kind)
+    {
+    case KIND_ENUM:
+    case KIND_RANGE:
+        if (index >= (uint32_t)value_count(kind))
+            result = kNkMAIDResult_ValueOutOfBounds;
+        else
+            caps[i].current = (int32_t)index;
+        break;
+    case KIND_BOOL:
+        if (index > 1)
+            result = kNkMAIDResult_ValueOutOfBounds;
+        else
+            caps[i].current = (int32_t)index;
+        break;
+    case KIND_INTEGER:
+        caps[i].current = (int32_t)index;
+        break;
+    case KIND_POINT:
+        caps[i].current = (int32_t)index;
+        caps[i].y = (int32_t)value;
+        break;
+    case KIND_STRINGSTEP:
+        next = caps[i].current + (index ? -(int)value : (int)value);
+        if (index > 1 || next < 0 || next >= STRING_STEPS)
+            result = kNkMAIDResult_ValueOutOfBounds;
+        else
+            caps[i].current = next;
+        break;
+    default:
+        result = kNkMAIDResult_NotSupported;
+    }
+    pthread_mutex_unlock(&lock);
+    return result;
+}
+
+/* ---- shooting ---- */
+
+typedef struct { uint32_t type, bulb, interval, shots; } shooting_t;
+
+/* Waits the given seconds unless a cancel comes first; returns nonzero when cancelled. */
+static int wait_seconds(uint32_t seconds)
+{
+    struct timespec until;
+    int cancelled;
+    clock_gettime(CLOCK_REALTIME, &until);
+    until.tv_sec += seconds;
+    pthread_mutex_lock(&lock);
+    while (!cancel_requested && pthread_cond_timedwait(&changed, &lock, &until) == 0)
+        ;
+    cancelled = cancel_requested;
+    pthread_mutex_unlock(&lock);
+    return cancelled;
+}
+
+/* Hands one shot to the host, unless the SaveMedia capability keeps it on the card, as the
+ * CompressionLevel capability asks: index 0 RAW (a TIFF
+ * container), 1 JPEG, 2 RAW and JPEG, 3 TIFF; any other index JPEG. */
+static void take_picture(void)
+{
+    const int width = 160, height = 120;
+    int32_t quality = cap_current(kNkMAIDCapability_CompressionLevel);
+    uint8_t *data;
+    size_t size;
+    if (cap_current(kNkMAIDCapability_SaveMedia) == XQD)
+        return;
+    if (quality == 0 || quality == 2 || quality == 3)
+    {
+        data = allocate(blank_tiff_size(width, height));
+        size = blank_tiff(data, width, height);
+        deliver(quality == 3 ? "TIF" : "RAW", 0, data, size);
+    }
+    if (quality != 0 && quality != 3)
+    {
+        data = allocate(blank_jpeg_size(width, height));
+        size = blank_jpeg(data, width, height);
+        deliver("JPG", 0, data, size);
+    }
+}
+
+/* Single, continuous and bracketing shots follow each other at once; BULB exposes for the bulb
+ * seconds; Interval repeats every bulb seconds (the caller's interval length); BULBInterval
+ * exposes for the bulb seconds and repeats every interval seconds. */
+static void *shoot(void *arg)
+{
+    shooting_t s = *(shooting_t *)arg;
+    uint32_t shots = s.shots ? s.shots : 1, exposure = 0, period = 0, i;
+    free(arg);
+    if (s.type == kNkSDKShootingTypeBULB || s.type == kNkSDKShootingTypeBULBInterval)
+        exposure = s.bulb;
+    if (s.type == kNkSDKShootingTypeInterval)
+        period = s.bulb;
+    if (s.type == kNkSDKShootingTypeBULBInterval)
+        period = s.interval;
+    report(kNkMAIDEvent_ShootingStarted, s.type);
+    for (i = 0; i < shots; i++)
+    {
+        if (wait_seconds(exposure))
+            break;
+        take_picture();
+        if (i + 1 < shots && wait_seconds(period > exposure ? period - exposure : 0))
+            break;
+    }
+    pthread_mutex_lock(&lock);
+    shooting_status = kNkSDKShootingFinishedOrNotStarted;
+    pthread_cond_broadcast(&changed);
+    pthread_mutex_unlock(&lock);
+    report(kNkMAIDEvent_ShootingFinished, s.type);
+    return NULL;
+}
+
+/* Starts a shooting of the given type; when async is nonzero it runs on its own thread and the
+ * call returns at once, otherwise the call returns when the shooting is over. */
+EXPORT int32_t MAIDCapture(uint32_t type, int32_t autoFocus, uint32_t bulb, uint32_t interval, uint32_t shots, int32_t async)
+{
+    shooting_t *s;
+    pthread_t thread;
+    (void)autoFocus;
+    pthread_mutex_lock(&lock);
+    if (!connected || shooting_status != kNkSDKShootingFinishedOrNotStarted)
+    {
+        pthread_mutex_unlock(&lock);
+        return connected ? kNkMAIDResult_DeviceBusy : kNkMAIDResult_NotSupported;
+    }
+    shooting_status = kNkSDKShootingExecuting;
+    cancel_requested = 0;
+    pthread_mutex_unlock(&lock);
+    s = malloc(sizeof *s);
+    s->type = type;
+    s->bulb = bulb;
+    s->interval = interval;
+    s->shots = shots;
+    if (!async)
+        shoot(s);
+    else if (pthread_create(&thread, NULL, shoot, s) == 0)
+        pthread_detach(thread);
+    return kNkMAIDResult_NoError;
+}
+
+/* Stops a running shooting and returns once it has ended. */
+EXPORT int32_t MAIDCancelShooting(void)
+{
+    pthread_mutex_lock(&lock);
+    if (shooting_status == kNkSDKShootingFinishedOrNotStarted)
+    {
+        pthread_mutex_unlock(&lock);
+        return kNkMAIDResult_UnexpectedError;
+    }
+    cancel_requested = 1;
+    pthread_cond_broadcast(&changed);
+    while (shooting_status != kNkSDKShootingFinishedOrNotStarted)
+        pthread_cond_wait(&changed, &lock);
+    pthread_mutex_unlock(&lock);
+    return kNkMAIDResult_NoError;
+}
+
+EXPORT uint32_t MAIDGetShootingStatus(void)
+{
+    return shooting_status;
+}
+
+EXPORT int32_t MAIDGetSpecialShootingInfo(uint32_t type, uint32_t *number, int32_t *step)
+{
+    (void)type;
+    *number = 0;
+    *step = -1;
+    return kNkMAIDResult_NotSupported;
+}
+
+/* ---- live view ---- */
+
+/* Sends a blank frame every 100 ms while live view is on, sized by the LiveViewImageSize
+ * capability: index 0 QVGA, 1 VGA, 2 XGA. */
+static void *run_liveview(void *arg)
+{
+    static const int widths[] = { 320, 640, 1024 }, heights[] = { 240, 480, 768 };
+    uint32_t frame = 0;
+    (void)arg;
+    while (liveview_on)
+    {
+        int32_t size = cap_current(kNkMAIDCapability_LiveViewImageSize);
+        int w = widths[size >= 0 && size < 3 ? size : 0], h = heights[size >= 0 && size < 3 ? size : 0];
+        NkMAIDLiveViewData *lv = allocate(sizeof *lv);
+        memset(lv, 0, sizeof *lv);
+        fill_liveview_header(&lv->stLiveViewHeader, w, h, ++frame);
+        lv->ulLvImageSize = (uint32_t)blank_jpeg_size(w, h);
+        lv->pImageData = allocate(lv->ulLvImageSize);
+        blank_jpeg(lv->pImageData, w, h);
+        if (callbacks.liveview)
+            callbacks.liveview(NULL, lv);
+        else if (host_free)
+        {
+            host_free(lv->pImageData);
+            host_free(lv);
+        }
+        usleep(100000);
+    }
+    return NULL;
+}
+
+EXPORT int32_t MAIDStartLiveView(void)
+{
+    pthread_t thread;
+    if (!connected)
+        return kNkMAIDResult_NotSupported;
+    if (!liveview_on)
+    {
+        liveview_on = 1;
+        if (pthread_create(&thread, NULL, run_liveview, NULL) == 0)
+            pthread_detach(thread);
+    }
+    return kNkMAIDResult_NoError;
+}
+
+EXPORT int32_t MAIDStopLiveView(void)
+{
+    liveview_on = 0;
+    return kNkMAIDResult_NoError;
+}
+
+EXPORT uint32_t MAIDGetLiveViewStatus(void)
+{
+    return liveview_on ? eNkMAIDLVStatus_ON_RemoteLV : eNkMAIDLVStatus_OFF;
+}
+
+/* ---- movie ---- */
+
+EXPORT int32_t MAIDStartMovie(void)
+{
+    if (!connected)
+        return kNkMAIDResult_NotSupported;
+    if (recording)
+        return kNkMAIDResult_DeviceBusy;
+    recording = 1;
+    clock_gettime(CLOCK_MONOTONIC, &recording_start);
+    report(kNkMAIDEvent_RecordingStarted, 0);
+    return kNkMAIDResult_NoError;
+}
+
+/* Ends the recording, hands the movie file on and reports the stop. */
+EXPORT int32_t MAIDStopMovie(void)
+{
+    struct timespec now;
+    uint32_t ms;
+    uint8_t *data;
+    if (!recording)
+        return kNkMAIDResult_UnexpectedError;
+    recording = 0;
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    ms = (uint32_t)((now.tv_sec - recording_start.tv_sec) * 1000 + (now.tv_nsec - recording_start.tv_nsec) / 1000000);
+    data = allocate(BLANK_MOVIE_SIZE);
+    deliver("MOV", 1, data, blank_movie(data, ms));
+    report(kNkMAIDEvent_RecordingStopped, ms);
+    return kNkMAIDResult_NoError;
+}
+
+/* ---- focus and other calls ---- */
+
+EXPORT int32_t MAIDSetAFTracking(int32_t state, int32_t x, int32_t y)
+{
+    (void)state;
+    return MAIDSetCapability(kNkMAIDCapability_TrackingAFArea, KIND_POINT, (uint32_t)x, y);
+}
+
+EXPORT int32_t MAIDIsFullFunctionSupported(void)
+{
+    return connected;
+}
+
+/* Fills a camera-control structure of the given size from a settings block of another
+ * platform; this camera knows no other layout than the structure's own, so the block's bytes
+ * are laid over it. */
+EXPORT int32_t MAIDSetCameraControlState(void *control, int32_t controlSize, const void *data, uint64_t size, void **result)
+{
+    if (!control)
+        control = allocate((size_t)controlSize);
+    memset(control, 0, (size_t)controlSize);
+    memcpy(control, data, size < (uint64_t)controlSize ? (size_t)size : (size_t)controlSize);
+    *result = control;
+    return kNkMAIDResult_NoError;
+}
+
+EXPORT void MAIDFreeSDK(void)
+{
+    liveview_on = 0;
+    if (shooting_status != kNkSDKShootingFinishedOrNotStarted)
+        MAIDCancelShooting();
+    pthread_mutex_lock(&lock);
+    connected = 0;
+    recording = 0;
+    memset(&callbacks, 0, sizeof callbacks);
+    pthread_mutex_unlock(&lock);
+}
