@@ -59,7 +59,7 @@ static free_fn host_free;
 static int connected;
 static struct { int32_t current, y; } caps[sizeof CAP_DEFS / sizeof CAP_DEFS[0]];
 static uint32_t shooting_status = kNkSDKShootingFinishedOrNotStarted, file_number;
-static int cancel_requested, liveview_on, recording;
+static int cancel_requested, shots_taken, liveview_on, recording;
 static struct timespec recording_start;
 
 static int find_cap(uint32_t id)
@@ -113,19 +113,23 @@ static void report(uint32_t event, uint64_t data)
         callbacks.event(NULL, event, data);
 }
 
-EXPORT int32_t MAIDInitializeSDK(const callbacks_t *cb, alloc_fn alloc, free_fn dealloc)
+/* The camera's settings when the module is loaded: lists at their first entry, a Range at its
+ * middle ("0"), a StringStep in the middle of its steps, numbers at 0. */
+__attribute__((constructor)) static void reset_capabilities(void)
 {
     int i;
+    for (i = 0; i < CAP_COUNT; i++)
+        caps[i].current = CAP_DEFS[i].kind == KIND_RANGE ? RANGE_STEPS
+                        : CAP_DEFS[i].kind == KIND_STRINGSTEP ? STRING_STEPS / 2 : 0;
+}
+
+/* Takes the host's callbacks and memory functions; a later call replaces them. */
+EXPORT int32_t MAIDInitializeSDK(const callbacks_t *cb, alloc_fn alloc, free_fn dealloc)
+{
     pthread_mutex_lock(&lock);
     callbacks = *cb;
     host_alloc = alloc;
     host_free = dealloc;
-    for (i = 0; i < CAP_COUNT; i++)
-    {
-        caps[i].current = CAP_DEFS[i].kind == KIND_RANGE ? RANGE_STEPS
-                        : CAP_DEFS[i].kind == KIND_STRINGSTEP ? STRING_STEPS / 2 : 0;
-        caps[i].y = 0;
-    }
     pthread_mutex_unlock(&lock);
     return kNkMAIDResult_NoError;
 }
@@ -266,9 +270,9 @@ static int wait_seconds(uint32_t seconds)
     return cancelled;
 }
 
-/* Hands one shot to the host, unless the SaveMedia capability keeps it on the card, as the
- * CompressionLevel capability asks: index 0 RAW (a TIFF
- * container), 1 JPEG, 2 RAW and JPEG, 3 TIFF; any other index JPEG. */
+/* Hands one shot to the host in the kinds the CompressionLevel capability asks for (index 0 RAW,
+ * kept in a TIFF container; 1 JPEG; 2 RAW and JPEG; 3 TIFF; any other JPEG), unless SaveMedia
+ * keeps the shots on the card. */
 static void take_picture(void)
 {
     const int width = 160, height = 120;
@@ -311,6 +315,10 @@ static void *shoot(void *arg)
         if (wait_seconds(exposure))
             break;
         take_picture();
+        pthread_mutex_lock(&lock);
+        shots_taken++;
+        pthread_cond_broadcast(&changed);
+        pthread_mutex_unlock(&lock);
         if (i + 1 < shots && wait_seconds(period > exposure ? period - exposure : 0))
             break;
     }
@@ -322,8 +330,8 @@ static void *shoot(void *arg)
     return NULL;
 }
 
-/* Starts a shooting of the given type; when async is nonzero it runs on its own thread and the
- * call returns at once, otherwise the call returns when the shooting is over. */
+/* Starts a shooting of the given type on its own thread. With async nonzero the call returns at
+ * once, otherwise when the first shot has been handed over (or the shooting ended before it). */
 EXPORT int32_t MAIDCapture(uint32_t type, int32_t autoFocus, uint32_t bulb, uint32_t interval, uint32_t shots, int32_t async)
 {
     shooting_t *s;
@@ -337,16 +345,26 @@ EXPORT int32_t MAIDCapture(uint32_t type, int32_t autoFocus, uint32_t bulb, uint
     }
     shooting_status = kNkSDKShootingExecuting;
     cancel_requested = 0;
+    shots_taken = 0;
     pthread_mutex_unlock(&lock);
     s = malloc(sizeof *s);
     s->type = type;
     s->bulb = bulb;
     s->interval = interval;
     s->shots = shots;
-    if (!async)
-        shoot(s);
-    else if (pthread_create(&thread, NULL, shoot, s) == 0)
-        pthread_detach(thread);
+    if (pthread_create(&thread, NULL, shoot, s) != 0)
+    {
+        free(s);
+        pthread_mutex_lock(&lock);
+        shooting_status = kNkSDKShootingFinishedOrNotStarted;
+        pthread_mutex_unlock(&lock);
+        return kNkMAIDResult_UnexpectedError;
+    }
+    pthread_detach(thread);
+    pthread_mutex_lock(&lock);
+    while (!async && shots_taken == 0 && shooting_status != kNkSDKShootingFinishedOrNotStarted)
+        pthread_cond_wait(&changed, &lock);
+    pthread_mutex_unlock(&lock);
     return kNkMAIDResult_NoError;
 }
 

@@ -59,17 +59,18 @@ namespace NXTether.Tests
         public void InMovieModeANameReadsTheMovieCapabilityAndFallsBackToThePhotoOne()
         {
             var manager = Connected();
-            manager.GetCapability(out int photoIso, out _, "ISO");
+            manager.GetCapability(out int photoIso, out string[] isoValues, "ISO");
             manager.SetCapability("AELock", 1);
+            int movieChoice = (photoIso + 1) % isoValues.Length;
 
             manager.viewMode = eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie;
-            manager.SetCapability("ISO", (uint)photoIso + 1);
+            manager.SetCapability("ISO", (uint)movieChoice);
             manager.GetCapability(out int movieIso, out _, "ISO");
             manager.GetCapability(out int aeLock, out _, "AELock");
             manager.viewMode = BellerioManager.ModeType.Photo;
             manager.GetCapability(out int photoIsoAfter, out _, "ISO");
 
-            Assert.Equal(photoIso + 1, movieIso);
+            Assert.Equal(movieChoice, movieIso);
             Assert.Equal(photoIso, photoIsoAfter);
             Assert.Equal(1, aeLock);
         }
@@ -105,8 +106,9 @@ namespace NXTether.Tests
 
                 Assert.True(manager.Capture(ref shootingType, false, 0, 0, 0, false));
 
-                var file = Assert.Single(Directory.GetFiles(folder));
-                Assert.NotEqual(0, new FileInfo(file).Length);
+                var files = Directory.GetFiles(folder);
+                Assert.NotEmpty(files);
+                Assert.All(files, f => Assert.NotEqual(0, new FileInfo(f).Length));
                 Assert.True(started.Wait(5000));
                 Assert.True(over.Wait(5000));
                 Assert.Equal(eNkMAIDShootingStatus.kNkSDKShootingFinishedOrNotStarted, manager.checkShootingStaus());

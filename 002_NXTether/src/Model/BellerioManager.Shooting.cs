@@ -82,8 +82,9 @@ namespace NXTether.Model
 
         /// <summary>
         /// Starts a shooting of the given type. Bulb seconds is the exposure of BULB shots and the
-        /// period of Interval shooting; interval seconds the period of BULB interval shooting. With
-        /// async the call returns at once, otherwise when the shooting is over.
+        /// period of Interval shooting; interval seconds the period of BULB interval shooting. The
+        /// shooting runs in the layer; with async the call returns at once, otherwise once the
+        /// first shot has been taken.
         /// </summary>
         public bool Capture(ref eNkMAIDShootingType shootingType, bool autoFocus, uint bulbSeconds, uint intervalSeconds, uint numberOfShots, bool async)
         {

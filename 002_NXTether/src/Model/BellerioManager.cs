@@ -28,6 +28,8 @@ namespace NXTether.Model
 
         private readonly List<BellerioDevice> _devices = new List<BellerioDevice>();
 
+        private bool _registered;
+
         #endregion
 
         #region Constructor
@@ -43,7 +45,6 @@ namespace NXTether.Model
             _RC3GetLocalizedStringProcDelegate = RC3Lang.GetLocalizedString;
 
             _callbacks = new NkMAIDCSCallback { _event = OnEvent, _data = OnData, _liveview = OnLiveView };
-            _InitializeSDKProcDelegate(ref _callbacks, _memoryAllocProcDelegate, _memoryDeAllocateProcDelegate);
         }
 
         #endregion
@@ -79,10 +80,16 @@ namespace NXTether.Model
         #region Devices
 
         /// <summary>
-        /// Lists the attached cameras into Devices and returns their names and types.
+        /// Lists the attached cameras into Devices and returns their names and types. The first
+        /// call hands the layer this object's callbacks, so the instance that looks for cameras is
+        /// the one that receives their reports (the windows create others only for their texts).
         /// </summary>
         public void EnumDevices(out string[] names, out uint[] types)
         {
+            if (!_registered)
+            {
+                _registered = _InitializeSDKProcDelegate(ref _callbacks, _memoryAllocProcDelegate, _memoryDeAllocateProcDelegate) == eNkMAIDResult.kNkMAIDResult_NoError;
+            }
             var ids = new uint[16];
             types = new uint[ids.Length];
             int count = Math.Min(BellerioSdkLoader.MAIDEnumDevices(ids, types, ids.Length), ids.Length);
@@ -217,7 +224,7 @@ namespace NXTether.Model
         }
 
         /// <summary>
-        /// Drives the focus by step in a direction (1 toward infinity, 0 toward close range).
+        /// Drives the focus by step steps in direction 1 or 0.
         /// </summary>
         public eNkMAIDResult SetFocusAdjustment(int step, uint direction)
         {
@@ -226,7 +233,7 @@ namespace NXTether.Model
         }
 
         /// <summary>
-        /// Starts (state 1) or ends (state 0) tracking autofocus at the point (x, y).
+        /// Sets tracking autofocus to state at the point (x, y); state 0 ends it.
         /// </summary>
         public eNkMAIDResult SetAFTracking(int state, int x, int y)
         {

@@ -10,12 +10,6 @@ namespace NXTether.Model
     /// </summary>
     public sealed class BellerioRC3LangLoader
     {
-        #region Variable Declarations
-
-        private const string Module = "RC3LangDlll.dll";
-
-        #endregion
-
         #region Constructor
 
         /// <summary>
@@ -42,10 +36,10 @@ namespace NXTether.Model
 
         #region Exports
 
-        [DllImport(Module, CharSet = CharSet.Unicode)]
+        [DllImport("RC3LangDlll.dll", CharSet = CharSet.Unicode)]
         private static extern int RC3LoadStrings(string language);
 
-        [DllImport(Module)]
+        [DllImport("RC3LangDlll.dll")]
         private static extern IntPtr RC3GetLocalizedString(IDS_ENUM id);
 
         #endregion
