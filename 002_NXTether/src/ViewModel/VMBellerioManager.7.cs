@@ -960,7 +960,7 @@ namespace NXTether.ViewModel
                 {
                     case CameraCapabilities.CapabilityBase.CapabilityChangedSource.UserInteraction:
                         // A null state is stored as a null value rather than as text.
-                        capValue = capability.CurrentState == null ? null : capability.CurrentState.State?.ToString();          /* Get the state of the capability and search for it's state value. */
+                        capValue = CapabilityStateText(capability);          /* Get the state of the capability and search for it's state value. */
                         SettingsManager.AddScript(new Tuple<string, string>("###" + FindPropertyName(capability), capValue));     /* Add a settings script for this capability. */
                         _changedCapabilites.Add(FindPropertyName(capability));
                         break;
@@ -969,8 +969,7 @@ namespace NXTether.ViewModel
                         {
                             if (SettingsManager.Count > 0)
                             {
-                                AddAction ad = new AddAction();
-                                ad = SettingsManager[SettingsManager.Count - 1];
+                                AddAction ad = SettingsManager[SettingsManager.Count - 1];
                                 capValue = ad.GetValue();
                                 // The settings manager is reverted before the capability is set,
                                 // and the entry was read beforehand because the revert can change
@@ -985,8 +984,7 @@ namespace NXTether.ViewModel
                         {
                             if (_backup.Count > 0)
                             {
-                                AddAction ad = new AddAction();
-                                ad = _backup.Pop();
+                                AddAction ad = _backup.Pop();
                                 capValue = ad.GetValue();
                                 SettingsManager.AddScript(new Tuple<string, string>(ad.GetKey(), ad.GetValue()));
                                 // Applying with the Redo source sets the state without recording
