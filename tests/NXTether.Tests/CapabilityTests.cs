@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using System.Linq;
+using NXTether.Model;
+using NXTether.ViewModel.CameraCapabilities;
+using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
+using Xunit;
+
+namespace NXTether.Tests
+{
+    /// <summary>
+    /// The capability classes on BellerioManager over the service-layer stand-in, which holds the
+    /// state of one simulated camera for the whole process.
+    /// </summary>
+    [Collection("Camera stand-in")]
+    public class CapabilityTests
+    {
+        private readonly BellerioManager _bellerioManager;
+        private readonly List<CapabilityChangedEventArgs> _changes = new List<CapabilityChangedEventArgs>();
+
+        public CapabilityTests()
+        {
+            _bellerioManager = new BellerioManager();
+            _bellerioManager.EnumDevices(out string[] names, out uint[] types);
+            _bellerioManager.ConnectDevice(out eNkMAIDResult result, _bellerioManager.Devices[0].ItemID, names[0]);
+        }
+
+        private T Load<T>(T capability) where T : ICapabilityBase
+        {
+            capability.CheckForCapability();
+            capability.OnCapabilityStateChange();
+            capability.StateChanged += (s, e) => _changes.Add(e);
+            return capability;
+        }
+
+        private int CameraValue(string name)
+        {
+            Assert.Equal(eNkMAIDResult.kNkMAIDResult_NoError, _bellerioManager.GetCapability(out int value, out string[] values, name));
+            return value;
+        }
+
+        [Fact]
+        public void EnumCapabilityListsTheCameraValuesAndSelectsOne()
+        {
+            _bellerioManager.GetCapability(out int index, out string[] values, "ColorSpace");
+            var colorSpace = Load(new ColorSpaceCapability(_bellerioManager));
+
+            Assert.True(colorSpace.IsFuctional);
+            Assert.Equal(values, colorSpace.AvailableStates.Select(x => x.Value));
+            Assert.Equal(values[index], colorSpace.CurrentValue);
+            Assert.True(colorSpace.CurrentState.IsActiveState);
+
+            var chosen = colorSpace.AvailableStates[index + 1];
+            chosen.IsActiveState = true;
+
+            Assert.Equal(index + 1, CameraValue("ColorSpace"));
+            Assert.Same(chosen, colorSpace.CurrentState);
+            Assert.False(colorSpace.AvailableStates[index].IsActiveState);
+            var change = Assert.Single(_changes);
+            Assert.Equal(values[index], change.OldValue);
+            Assert.Equal(chosen.Value, change.NewValue);
+            Assert.Equal(CapabilityChangedSource.UserInteraction, change.Source);
+            Assert.Equal(chosen.Value, Load(new ColorSpaceCapability(_bellerioManager)).CurrentValue);
+        }
+
+        [Fact]
+        public void BoolCapabilityChangesState()
+        {
+            var autoBracketing = Load(new AutoBracketingCapability(_bellerioManager));
+            bool before = autoBracketing.CurrentState;
+
+            autoBracketing.CurrentState = !before;
+
+            Assert.Equal(!before, autoBracketing.CurrentState);
+            Assert.Equal(before ? 0 : 1, CameraValue("AutoBracketing"));
+            Assert.Equal((!before).ToString(), Assert.Single(_changes).NewValue);
+        }
+
+        [Fact]
+        public void IntegerCapabilityChangesState()
+        {
+            var microphone = Load(new MicroPhoneSensitivityCapability(_bellerioManager));
+            var other = microphone.AvailableStates.First(x => x.Value != microphone.CurrentValue);
+
+            other.IsActiveState = true;
+
+            Assert.Equal(other.Value, microphone.CurrentValue);
+            Assert.Same(other, microphone.CurrentState);
+            Assert.Equal((int)other.Value, CameraValue("Microphone"));
+            Assert.Equal(other.Value.ToString(), Assert.Single(_changes).NewValue);
+        }
+
+        [Fact]
+        public void CapabilityTheCameraLacksIsUnsupportedAndRefusesToChange()
+        {
+            // The photo settings hold no electronic VR; only the movie settings do.
+            var electronicVR = Load(new ElectronicVRCapability(_bellerioManager));
+
+            Assert.False(electronicVR.CapabilityIsSupported);
+            Assert.False(electronicVR.IsFuctional);
+
+            electronicVR.CurrentState = true;
+
+            Assert.False(electronicVR.CurrentState);
+            Assert.Empty(_changes);
+            _bellerioManager.viewMode = eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie;
+            Assert.Equal(0, CameraValue("ElectronicVR"));
+        }
+    }
+}
