@@ -11,7 +11,7 @@ namespace NXTether.Tests
     /// The capability classes on BellerioManager over the service-layer stand-in, which holds the
     /// state of one simulated camera for the whole process.
     /// </summary>
-    [Collection("Camera stand-in")]
+    [Collection("ControlServiceLayer")]
     public class CapabilityTests
     {
         private readonly BellerioManager _bellerioManager;
@@ -49,10 +49,11 @@ namespace NXTether.Tests
             Assert.Equal(values[index], colorSpace.CurrentValue);
             Assert.True(colorSpace.CurrentState.IsActiveState);
 
-            var chosen = colorSpace.AvailableStates[index + 1];
+            int other = (index + 1) % values.Length;
+            var chosen = colorSpace.AvailableStates[other];
             chosen.IsActiveState = true;
 
-            Assert.Equal(index + 1, CameraValue("ColorSpace"));
+            Assert.Equal(other, CameraValue("ColorSpace"));
             Assert.Same(chosen, colorSpace.CurrentState);
             Assert.False(colorSpace.AvailableStates[index].IsActiveState);
             var change = Assert.Single(_changes);
