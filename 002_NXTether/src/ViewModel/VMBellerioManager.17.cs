@@ -745,7 +745,7 @@ namespace NXTether.ViewModel
 
         // Save Media PCボタンがクリック
         // #NT0138： オムニバスバージョンアップ対応
-        private void btn_PC_Checked(object obj)
+        private void btn_PC_Checked(object obj = null)
         {
 
             if (obj == null)
@@ -781,7 +781,7 @@ namespace NXTether.ViewModel
 
         // Save Media CFCARDボタンがクリック
         // #NT0138： オムニバスバージョンアップ対応
-        private void btn_Card_Checked(object obj)
+        private void btn_Card_Checked(object obj = null)
         {
             if (obj == null)
             {
@@ -823,7 +823,7 @@ namespace NXTether.ViewModel
 
         // Save Media Both_CF_PC(PC take priority)ON
         // #NT0138： オムニバスバージョンアップ対応
-        private void btn_PC_Card_Checked(object obj)
+        private void btn_PC_Card_Checked(object obj = null)
         {
             if (obj == null)
             {

@@ -27,8 +27,6 @@ namespace NXTether.ViewModel
         private System.Windows.Forms.NotifyIcon TaskTrayIcon;
         private SoundPlayer player;
         public Options option;
-        private string Nxstudio;
-        private const string Gui_Id = "NXTether";
         private bool NXStudioInstalled;
         private bool directoryExistEarlier;
         private int timeSeparatorIndex;
@@ -71,6 +69,7 @@ namespace NXTether.ViewModel
         private string PreviousIconsize;
         private string NotificationSoundType;
         public string separation;
+        public string NamingConvention;
         private string sLanguage;
         private const short nccAppBaseVersion = 1;
         private NkMutex mutexId = new NkMutex();
