@@ -39,6 +39,11 @@ namespace NXTether
         /// NXTether.ｃonfigファイルの情報
         /// </summary>
         private Configuration xconfiguration;
+        /// <summary>
+        /// The BellerioManager that the window's resources create under the key VMBellerioManager
+        /// (a named resource gets no field of its own).
+        /// </summary>
+        internal BellerioManager VMBellerioManager => (BellerioManager)Resources["VMBellerioManager"];
         public MainWindow()
         {
             // Assigned before InitializeComponent, so the static instance already exists while the

@@ -48,6 +48,11 @@ namespace NXTether
             return !_regex.IsMatch(text);
         }
         public static Settings_ModeWindow _instance;
+        /// <summary>
+        /// The BellerioManager that the window's resources create under the key VMBellerioManager
+        /// (a named resource gets no field of its own).
+        /// </summary>
+        internal BellerioManager VMBellerioManager => (BellerioManager)Resources["VMBellerioManager"];
         public bool isFirstShow = true;
         public string CameraName { get; set; }
         public Settings_ModeWindow(ViewModel.VMBellerioManager vModel)

@@ -90,7 +90,7 @@ namespace NXTether.ViewModel
                 OnPropertyChanged(nameof(IsToneModeFunctional));
                 return;
             }
-            if (e.PropertyName == nameof(IToneModeCapability.CurrentState))
+            if (e.PropertyName == nameof(MovieH265ToneModeCapability.CurrentState))
             {
                 // Case-insensitive match: a state of "HLG" lowercases to "hlg" and sets true. If
                 // the file type has no tone mode, SelectedToneMode is null, the comparison sees
