@@ -47,7 +47,7 @@ namespace NXTether.ViewModel
             }
 
             // MainWindow's resources create the camera layer before this view model.
-            bellerioManager = MainWindow._instance.VMBellerioManager;
+            bellerioManager = (BellerioManager)MainWindow._instance.Resources["VMBellerioManager"];
 
             GetConfigData();
 
@@ -278,6 +278,8 @@ namespace NXTether.ViewModel
             _Cmd_TglBtn_AEL_Unchecked = new DelegateCommand<object>(TglBtn_AEL_Unchecked);
             _Cmd_RdiBtn_AEL_OFF_Checked = new DelegateCommand<object>(RdiBtn_AEL_OFF_Checked);
             _Cmd_RdiBtn_AEL_ON_Checked = new DelegateCommand<object>(RdiBtn_AEL_ON_Checked);
+            _Cmd_RdiBtn_AEL_OFF_unchecked = new DelegateCommand<object>(RdiBtn_AEL_OFF_unchecked);
+            _Cmd_RdiBtn_AEL_ON_Click = new DelegateCommand<object>(RdiBtn_AEL_ON_Checked);
             _Cmd_TglBtn_Interval_Checked = new DelegateCommand<object>(TglBtn_Interval_Checked);
             _Cmd_TglBtn_Interval_Unchecked = new DelegateCommand<object>(TglBtn_Interval_Unchecked);
             _Cmd_RdiBtn_Timelapme_OFF_Checked = new DelegateCommand<object>(RdiBtn_Timelapme_OFF_Checked);
@@ -289,7 +291,15 @@ namespace NXTether.ViewModel
             _Cmd_RdiBtn_RelaseMode_Checked = new DelegateCommand<object>(RdiBtn_RelaseMode_Checked);
             _Cmd_TglBtn_ReleaseMode_Checked = new DelegateCommand<object>(TglBtn_ReleaseMode_Checked);
             _Cmd_TglBtn_ReleaseMode_Unchecked = new DelegateCommand<object>(TglBtn_ReleaseMode_Unchecked);
+            _Cmd_RdiBtn_ReleaseMode_Pressed = new DelegateCommand<object>(RdiBtn_ReleaseMode_Pressed);
+            _Cmd_RdiBtn_ReleaseMode_UnChecked = new DelegateCommand<object>(RdiBtn_ReleaseMode_UnChecked);
             _Cmd_MenuEnd_Click = new DelegateCommand<object>(MenuEnd_Click);
+            _Cmd_MenuHelp_Click = new DelegateCommand<object>(MenuHelp_Click);
+            _Cmd_MenuVersion_Click = new DelegateCommand<object>(MenuVersion_Click);
+            _Cmd_MenuCheckUpdate_Click = new DelegateCommand<object>(MenuCheckUpdate_Click);
+            _Cmd_MainWindow_Closing = new DelegateCommand<object>(MainWindow_Closing);
+            _Cmd_MainWindow_PreviewKeyDown = new DelegateCommand<object>(MainWindow_PreviewKeyDown);
+            _Cmd_MouseWheelCommand = new DelegateCommand<object>(MouseWheel);
             _Cmd_Btn_ColorTemperature1_Click = new DelegateCommand<object>(Btn_ColorTemperature1_Click);
             _Cmd_Btn_ColorTemperature2_Click = new DelegateCommand<object>(Btn_ColorTemperature2_Click);
             _Cmd_Btn_ColorTemperature3_Click = new DelegateCommand<object>(Btn_ColorTemperature3_Click);
@@ -351,6 +361,8 @@ namespace NXTether.ViewModel
             _Cmd_TglBtn_Mode_Checked = new DelegateCommand<object>(TglBtn_Mode_Checked);
             _Cmd_TglBtn_Mode_Unchecked = new DelegateCommand<object>(TglBtn_Mode_Unchecked);
             _Cmd_RdiBtn_Mode_Checked = new DelegateCommand<object>(RdiBtn_Mode_Checked);
+            _Cmd_RdiBtn_Mode_Pressed = new DelegateCommand<object>(RdiBtn_Mode_Pressed);
+            _Cmd_RdiBtn_Mode_UnChecked = new DelegateCommand<object>(RdiBtn_Mode_UnChecked);
             _Cmd_btn_Close_ModePanel_Click = new DelegateCommand<object>(btn_Close_ModePanel_Click);
             _Cmd_TglBtn_StartMovie_Checked = new DelegateCommand<object>(TglBtn_StartMovie_Checked);
             _Cmd_TglBtn_StartMovie_Unchecked = new DelegateCommand<object>(TglBtn_StartMovie_Unchecked);
@@ -364,6 +376,7 @@ namespace NXTether.ViewModel
             _Cmd_btn_Close_ShutterSpeedPanel_Click = new DelegateCommand<object>(btn_Close_ShutterSpeedPanel_Click);
             _Cmd_Btn_DisconnectButton_Click = new DelegateCommand<object>(Btn_DisconnectButton_Click);
             _Cmd_Chk_Bulb_Checked = new DelegateCommand<object>(Chk_Bulb_Checked);
+            _Cmd_Chk_Bulb_Click = new DelegateCommand<object>(Chk_Bulb_Click);
             _Cmd_Window_Loaded = new DelegateCommand<object>(Window_Loaded);
             _Cmd_TglBtn_Aperture_Checked = new DelegateCommand<object>(TglBtn_Aperture_Checked);
             _Cmd_TglBtn_Aperture_Unchecked = new DelegateCommand<object>(TglBtn_Aperture_Unchecked);

@@ -1,16 +1,22 @@
 /*
  * Handlers that the commands, the keyboard spin control and the loaders call: the up/down buttons
  * of the bulb time, the interval and the shot counts; interval on/off; the release mode choice;
- * opening a setting panel and marking its toggle; the interval and release mode toggles; menu End;
+ * opening a setting panel and marking its toggle; the interval and release mode toggles; the
+ * menus End, Version information and Check for updates; the main window's closing and keys;
  * disconnecting the camera; and the helpers for the minimum interval, the free space of the save
- * folder, the screen scaling and the live-view focus frame.
+ * folder, the screen scaling and the live-view focus frame. The commands that the window names but
+ * gives no action (Help, the mouse wheel, the press and release of a chosen exposure or release
+ * mode, AE lock OFF losing its check, the bulb check box click) get handlers that do nothing.
  */
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows;
+using System.Windows.Input;
 using System.Windows.Media;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
@@ -191,6 +197,46 @@ namespace NXTether.ViewModel
 
         #endregion
 
+        #region Commands without an action
+
+        // The window names these commands but gives them nothing to do; a chosen mode is set by
+        // the Checked commands, the bulb time by Ischecked_chk_Bulb and AE lock by its ON and OFF
+        // Checked commands.
+
+        private void MenuHelp_Click(object obj)
+        {
+        }
+
+        private void MouseWheel(object obj)
+        {
+        }
+
+        private void RdiBtn_Mode_Pressed(object obj)
+        {
+        }
+
+        private void RdiBtn_Mode_UnChecked(object obj)
+        {
+        }
+
+        private void RdiBtn_ReleaseMode_Pressed(object obj)
+        {
+        }
+
+        private void RdiBtn_ReleaseMode_UnChecked(object obj)
+        {
+        }
+
+        private void RdiBtn_AEL_OFF_unchecked(object obj)
+        {
+        }
+
+        private void Chk_Bulb_Click(object obj)
+        {
+        }
+
+        #endregion
+
         #region Setting panels
 
         /// <summary>
@@ -317,6 +363,69 @@ namespace NXTether.ViewModel
         private void MenuEnd_Click(object obj)
         {
             Application.Current.MainWindow?.Close();
+        }
+
+        /// <summary>
+        /// Help ▸ Version information: shows the about window over the main window with the file
+        /// version and copyright of the program, the installed language and the version name.
+        /// </summary>
+        private void MenuVersion_Click(object obj)
+        {
+            GetLanguageKey();
+            FileVersionInfo fileVersion = FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location);
+            var versionInformation = new VersionInformation(fileVersion.FileVersion, Language, fileVersion.LegalCopyright, VersionName);
+            versionInformation.Owner = Application.Current.MainWindow;
+            versionInformation.ShowDialog();
+        }
+
+        /// <summary>
+        /// Help ▸ Check for updates: compares the configuration that the update tool downloaded
+        /// with the one in use. One that needs another program version leads to the download page
+        /// (message 1), a newer profile offers to run Tools\UpdateConfig.exe (message 2), and
+        /// otherwise all is up to date (message 4). A skip saved for an older profile is dropped
+        /// first, so the skip box of the message shows only a choice about this profile.
+        /// </summary>
+        private void MenuCheckUpdate_Click(object obj)
+        {
+            IsSkipUpdateSet();
+            Window owner = Application.Current.MainWindow;
+            string title = MainWindow._instance.popupTitle;
+            if (!IsApplicationVersionMatch())
+            {
+                CheckBoxDialogCustomHelper.Show(owner, 1, MessageBoxImage.Information, MessageBoxButtonCustom.GoToDownloadPageClose, title);
+            }
+            else if (!IsProfileVersionMatch())
+            {
+                CheckBoxDialogCustomHelper.Show(owner, 2, MessageBoxImage.Information, MessageBoxButtonCustom.UpdateClose, title);
+            }
+            else
+            {
+                CheckBoxDialogCustomHelper.Show(owner, 4, MessageBoxImage.Information, MessageBoxButtonCustom.Ok, title);
+            }
+        }
+
+        /// <summary>
+        /// Cancels the closing of the main window (the CancelEventArgs of Closing) while the program
+        /// may not exit, as MainWindow.OnClosing does.
+        /// </summary>
+        private void MainWindow_Closing(object obj)
+        {
+            if (obj is CancelEventArgs e && !CanExitApplication)
+            {
+                e.Cancel = true;
+            }
+        }
+
+        /// <summary>
+        /// Swallows an auto-repeated key, and Space or Return when the shutter shortcut used it,
+        /// as the PreviewKeyDown of each window does.
+        /// </summary>
+        private void MainWindow_PreviewKeyDown(object obj)
+        {
+            if (obj is KeyEventArgs e && (e.IsRepeat || (e.Key == Key.Space || e.Key == Key.Return) && ShootingUsingShortcut("", out bool isMuteShortcut)))
+            {
+                e.Handled = true;
+            }
         }
 
         /// <summary>
