@@ -2,10 +2,10 @@
  * Handlers that the commands, the keyboard spin control and the loaders call: the up/down buttons
  * of the bulb time, the interval and the shot counts; interval on/off; the release mode choice;
  * opening a setting panel and marking its toggle; the interval and release mode toggles; the
- * menus End, Version information and Check for updates; the main window's closing and keys;
- * disconnecting the camera; and the helpers for the minimum interval, the free space of the save
- * folder, the screen scaling and the live-view focus frame. The commands that the window names but
- * gives no action (Help, the mouse wheel, the press and release of a chosen exposure or release
+ * menus End, Version information and Check for updates; disconnecting the camera; and the helpers
+ * for the minimum interval, the free space of the save folder, the screen scaling and the
+ * live-view focus frame. The commands that the window names but gives no action (Help, the main
+ * window's closing and keys, the mouse wheel, the press and release of a chosen exposure or release
  * mode, AE lock OFF losing its check, the bulb check box click) get handlers that do nothing.
  */
 using System;
@@ -16,7 +16,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows;
-using System.Windows.Input;
 using System.Windows.Media;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
@@ -201,9 +200,19 @@ namespace NXTether.ViewModel
 
         // The window names these commands but gives them nothing to do; a chosen mode is set by
         // the Checked commands, the bulb time by Ischecked_chk_Bulb and AE lock by its ON and OFF
-        // Checked commands.
+        // Checked commands. The main window's Closing and PreviewKeyDown reach their commands
+        // without the event's arguments; MainWindow.OnClosing and Window_PreviewKeyDown do those
+        // jobs.
 
         private void MenuHelp_Click(object obj)
+        {
+        }
+
+        private void MainWindow_Closing(object obj)
+        {
+        }
+
+        private void MainWindow_PreviewKeyDown(object obj)
         {
         }
 
@@ -401,30 +410,6 @@ namespace NXTether.ViewModel
             else
             {
                 CheckBoxDialogCustomHelper.Show(owner, 4, MessageBoxImage.Information, MessageBoxButtonCustom.Ok, title);
-            }
-        }
-
-        /// <summary>
-        /// Cancels the closing of the main window (the CancelEventArgs of Closing) while the program
-        /// may not exit, as MainWindow.OnClosing does.
-        /// </summary>
-        private void MainWindow_Closing(object obj)
-        {
-            if (obj is CancelEventArgs e && !CanExitApplication)
-            {
-                e.Cancel = true;
-            }
-        }
-
-        /// <summary>
-        /// Swallows an auto-repeated key, and Space or Return when the shutter shortcut used it,
-        /// as the PreviewKeyDown of each window does.
-        /// </summary>
-        private void MainWindow_PreviewKeyDown(object obj)
-        {
-            if (obj is KeyEventArgs e && (e.IsRepeat || (e.Key == Key.Space || e.Key == Key.Return) && ShootingUsingShortcut("", out bool isMuteShortcut)))
-            {
-                e.Handled = true;
             }
         }
 
