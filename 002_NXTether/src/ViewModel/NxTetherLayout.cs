@@ -32,6 +32,14 @@ namespace NXTether.ViewModel
 
         public VMBellerioManager VMBellerioManager { get; }
 
+        private Commands.AlingWindowCommand _alingWindowCommand;
+
+        /// <summary>
+        /// Lays the main and live-view windows side by side; created on first use, since it
+        /// follows the live-view model's open/close command.
+        /// </summary>
+        public Commands.AlingWindowCommand AlingWindowCommand => _alingWindowCommand ?? (_alingWindowCommand = new Commands.AlingWindowCommand(this));
+
         /// <summary>
         /// True while the connected camera supports the full function set; set by CheckVersion.
         /// </summary>
