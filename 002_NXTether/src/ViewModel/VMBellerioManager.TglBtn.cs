@@ -533,6 +533,13 @@ namespace NXTether.ViewModel
             sModeDlg.SizeChanged += SModeDlg_SizeChanged;
             SyncPopup(sModeDlg);
             SyncPopup(connModeDlg);
+
+            // A camera attached at start is connected automatically.
+            bellerioManager.EnumDevices(out string[] cameraNames, out uint[] cameraTypes);
+            if (cameraNames.Length > 0)
+            {
+                AutomaticCameraDetection(cameraNames[0]);
+            }
         }
 
         private void SModeDlg_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
