@@ -424,6 +424,7 @@ namespace NXTether.ViewModel
             if (checkLogin == LoginState.NOT_SAVED || checkLogin == LoginState.INVALID_ACCESS_TOKEN || checkLogin == LoginState.REQUESTED_GRANT_AGAIN)
             {
                 loggedIn = true;
+                ConnectAttachedCamera();
             }
             else
             {

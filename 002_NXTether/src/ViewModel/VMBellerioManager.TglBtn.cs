@@ -534,7 +534,20 @@ namespace NXTether.ViewModel
             SyncPopup(sModeDlg);
             SyncPopup(connModeDlg);
 
-            // A camera attached at start is connected automatically.
+            ConnectAttachedCamera();
+        }
+
+        /// <summary>
+        /// Connects the first attached camera through AutomaticCameraDetection once the main
+        /// window has loaded and the user has signed in; Window_Loaded and SignIn both call it, so
+        /// whichever comes last connects.
+        /// </summary>
+        private void ConnectAttachedCamera()
+        {
+            if (!loggedIn || connModeDlg == null)
+            {
+                return;
+            }
             bellerioManager.EnumDevices(out string[] cameraNames, out uint[] cameraTypes);
             if (cameraNames.Length > 0)
             {
