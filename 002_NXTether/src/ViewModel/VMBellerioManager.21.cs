@@ -94,6 +94,7 @@ namespace NXTether.ViewModel
                 UpdateSetting("ShortCut_photograph", Current_photograph);
                 UpdateSetting("ShortCut_AF_photograph", Current_AF_photograph);
                 UpdateSetting("ShortCut_VideRecording", Current_VideRecording);
+                RecordingCommand.RestoreFromConfiguration(xconfiguration);
                 Temp_Ischecked_photograph = Ischecked_photograph;
                 Temp_Ischecked_photograph_Alt = Ischecked_photograph_Alt;
                 Temp_Ischecked_photograph_Ctrl = Ischecked_photograph_Ctrl;
