@@ -538,9 +538,11 @@ namespace NXTether.ViewModel
         }
 
         /// <summary>
-        /// Connects the first attached camera through AutomaticCameraDetection once the main
-        /// window has loaded and the user has signed in; Window_Loaded and SignIn both call it, so
-        /// whichever comes last connects.
+        /// Runs AutomaticCameraDetection with the first attached camera once the main window has
+        /// loaded and the user has signed in; Window_Loaded and SignIn both call it, so whichever
+        /// comes last runs it. sta starts as Connected (the enum's first value), so the detection
+        /// first sets the disconnected state, with the window title and the tray icon that
+        /// Window_Closed needs to shut down, and then connects the camera if there is one.
         /// </summary>
         private void ConnectAttachedCamera()
         {
@@ -549,10 +551,7 @@ namespace NXTether.ViewModel
                 return;
             }
             bellerioManager.EnumDevices(out string[] cameraNames, out uint[] cameraTypes);
-            if (cameraNames.Length > 0)
-            {
-                AutomaticCameraDetection(cameraNames[0]);
-            }
+            AutomaticCameraDetection(cameraNames.Length > 0 ? cameraNames[0] : null);
         }
 
         private void SModeDlg_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
