@@ -33,14 +33,14 @@ namespace NXTether.Views.LiveViewComponents {
         private void WTButton_PreviewKeyDown(object sender, KeyEventArgs e) {
             if (e.Key == Key.Return) {
                 var p = sender as CustomUserControl.PressReleaseButton;
-                p.PressedCommand.Execute(p.PressedCommandParameter);
+                p.PressedCommand?.Execute(p.PressedCommandParameter);
             }
         }
 
         private void WTButton_PreviewKeyUp(object sender, KeyEventArgs e) {
             if (e.Key == Key.Return) {
                 var p = sender as CustomUserControl.PressReleaseButton;
-                p.ReleaseCommand.Execute(p.ReleaseCommandParameter);
+                p.ReleaseCommand?.Execute(p.ReleaseCommandParameter);
             }
         }
     }
