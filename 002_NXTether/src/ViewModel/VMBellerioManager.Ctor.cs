@@ -246,12 +246,6 @@ namespace NXTether.ViewModel
 
             OnIntialization();
             RestoreShortcutAssignment();
-            KeyValue = GetKey(Temp_photograph_Number, "Photogaphy");
-            ModifierValue = GetModifers("Photography");
-            AFPhotographyKey = GetKey(Temp_AF_photograph_Number, "AFPhotogaphy");
-            AFPhotographyModifiers = GetModifers("AFPhotography");
-            VideoRecordingKey = GetKey(Temp_VideoRecording_Number, "");
-            VideoRecordingModifiers = GetModifers("VideoRecording");
             RecordingCommand.RestoreFromConfiguration(xconfiguration);
 
             // The sign-in asks the user, so it waits until the main window is shown.
