@@ -51,7 +51,7 @@ namespace NXTether.ViewModel
         private bool _loggedIn;
         public List<Tuple<ICapabilityBase, int>> FailedFileLoadCap = new List<Tuple<ICapabilityBase, int>>();
         private bool isAutomaticConnectionExecuting;
-        private ObservableCollection<ButtonList> _CameraItems;
+        private ObservableCollection<ButtonList> _CameraItems = new ObservableCollection<ButtonList>();
         private bool _IsEnabled_PcCameraMode;
         private bool _IsEnabled_ConnectArea;
         private System.Windows.Media.Brush _TxtBlk_ConnectedCName_fgColor;

@@ -94,9 +94,9 @@ namespace NXTether.ViewModel
         private int _exposureSteps;
         private int _flashSteps;
         private string _EnumWBAutoPropertyCurrent;
-        private ObservableCollection<SettingMode> _CameraSettingMode;
-        private ObservableCollection<WBMode> _WBModeList;
-        private ObservableCollection<WhiteBalanceFlourescent> _flourescentList;
+        private ObservableCollection<SettingMode> _CameraSettingMode = new ObservableCollection<SettingMode>();
+        private ObservableCollection<WBMode> _WBModeList = new ObservableCollection<WBMode>();
+        private ObservableCollection<WhiteBalanceFlourescent> _flourescentList = new ObservableCollection<WhiteBalanceFlourescent>();
         private bool _ExpouserComp;
         private bool _FlashCompImage;
         private bool _Ischecked_ISOAutoSensitiityCurrent;

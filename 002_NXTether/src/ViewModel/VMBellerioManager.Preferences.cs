@@ -44,7 +44,7 @@ namespace NXTether.ViewModel
         public string dateFormat;
         public string dateTimeFormat;
         public string timeFormat;
-        private ObservableCollection<Installedsoftware> _Installedsoftwares;
+        private ObservableCollection<Installedsoftware> _Installedsoftwares = new ObservableCollection<Installedsoftware>();
         private string _SelectedSoftwarePath;
         private bool _IsSelectSoftwareDialogCancelled;
         private string _SelectedSoftwareName;

@@ -85,7 +85,7 @@ namespace NXTether.ViewModel
         private bool _BracketingTypeUpdatedUser;
         private bool _actualRecording;
         private bool _savingMovie;
-        private ObservableCollection<ReleaseMode> _ReleaseSettingMode;
+        private ObservableCollection<ReleaseMode> _ReleaseSettingMode = new ObservableCollection<ReleaseMode>();
         private bool _IsEnabled_Release_Panel;
         private bool _Isenabled_BtnStop;
         private bool _IsEnabled_Bulb;
