@@ -30,7 +30,7 @@ namespace NXTether.ViewModel
         private bool NXStudioInstalled;
         private bool directoryExistEarlier;
         private int timeSeparatorIndex;
-        public string strUri;
+        public string strUri = "pack://application:,,,/NXTether;component/Images/ImageName";
         private int namingConventionIndex;
         private string _TxtBlk_PcSavePath;
         private string txt_StartNum_date;
