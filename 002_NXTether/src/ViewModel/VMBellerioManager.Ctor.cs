@@ -51,6 +51,11 @@ namespace NXTether.ViewModel
 
             GetConfigData();
 
+            // The sound and mute buttons and the Mute menu item start as MuteStatus was last saved.
+            Ischecked_Mute = IsContainsKey("MuteStatus") && xconfiguration.AppSettings.Settings["MuteStatus"].Value == Convert.ToString(true);
+            IsVisible_MuteButton = Ischecked_Mute;
+            IsVisible_SoundButton = !Ischecked_Mute;
+
             TxtBlk_Card = bellerioManager.getLocalizedString(IDS_ENUM.IDS_PCSELECTIONVC_CARD);
             TxtBlk_Pc = "PC";
             TxtBlk_Pc_Card = bellerioManager.getLocalizedString(IDS_ENUM.IDS_PCSELECTIONVC_PCCARD);
