@@ -13,8 +13,10 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Media;
 using NXTether.Model;
@@ -376,11 +378,16 @@ namespace NXTether.ViewModel
 
         /// <summary>
         /// Help ▸ Version information: shows the about window over the main window with the file
-        /// version and copyright of the program, the installed language and the version name.
+        /// version and copyright of the program, the installed language and the version name, which
+        /// the window shows under its tether profile label: the ProfileVersion of the profile in use,
+        /// read as IsProfileVersionMatch reads it.
         /// </summary>
         private void MenuVersion_Click(object obj)
         {
             GetLanguageKey();
+            string profile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), @"Bellerio\NXTether\DC_PTP_Config.config");
+            if (File.Exists(profile))
+                VersionName = Regex.Match(File.ReadLines(profile).FirstOrDefault() ?? "", @"(?<=<ProfileVersion>)(.*?)(?=<\/ProfileVersion>)").Value;
             FileVersionInfo fileVersion = FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location);
             var versionInformation = new VersionInformation(fileVersion.FileVersion, Language, fileVersion.LegalCopyright, VersionName);
             versionInformation.Owner = Application.Current.MainWindow;
