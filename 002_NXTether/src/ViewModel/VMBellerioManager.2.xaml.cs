@@ -242,6 +242,8 @@ namespace NXTether.ViewModel
                         TglBtn_Info_Opacity = _TglBtn_Info_Opacity;
                         _IsEnabled_TglBtn_Info = true;
                         IsEnabled_TglBtn_Info = _IsEnabled_TglBtn_Info;
+                        devSound = DeviceSoundStatus.Connected;
+                        NotificationSound(NotificationType.Connection);
 
                         
                         break;
@@ -251,6 +253,8 @@ namespace NXTether.ViewModel
                     {
                         SetIcon_Step1("Error");
                         MainWindow._instance.SetAppTitle(bellerioManager.getLocalizedString(Model.IDS_ENUM.IDS_MENU_APP));
+                        devSound = DeviceSoundStatus.Disconnected;
+                        NotificationSound(NotificationType.Disconnection);
                         break;
                     }
                 case VMBellerioManager.ConnectionStatus.Warning:
