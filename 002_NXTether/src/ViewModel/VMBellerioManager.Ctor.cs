@@ -60,6 +60,8 @@ namespace NXTether.ViewModel
             TxtBlk_Pc = "PC";
             TxtBlk_Pc_Card = bellerioManager.getLocalizedString(IDS_ENUM.IDS_PCSELECTIONVC_PCCARD);
             SaveMediaValue = new[] { TxtBlk_Card, TxtBlk_Pc, TxtBlk_Pc_Card };
+            // The viewer list's entry for opening no program, named as the options' other None choices.
+            Txt_DoNothing = bellerioManager.getLocalizedString(IDS_ENUM.IDS_OPTIONWINDOW_NONE_TITLE);
             // The AE lock choices carry the words that TxtBlk_AELValue shows for the two states.
             TxtBlk_AEL_ON = "ON";
             TxtBlk_AEL_OFF = "OFF";
