@@ -2,7 +2,9 @@
  * Stand-in for the camera's native service layer, ControlServiceLayer.dll, which NXTether binds
  * through BellerioSdkLoader. It simulates one attached camera: for every capability of
  * BellerioBase's two dictionaries (tables.h, generated from them) it keeps the kind, a list of
- * values and the current value, reads and changes them on request and refuses unknown ones. A
+ * values and the current value, reads and changes them on request and refuses unknown ones. The
+ * lists whose entries the view model names (exposure, release and white-balance modes, fluorescent
+ * types) hold those names, taken by tables.h from the view model's own mappings. A
  * capture hands blank images to the data callback, as JPEG, TIFF or both as the CompressionLevel
  * capability asks; live view hands blank JPEG frames with a filled header to the live-view
  * callback; movie start and stop report through the event callback and hand the movie file on.
@@ -71,10 +73,22 @@ static int find_cap(uint32_t id)
     return -1;
 }
 
-/* Number of values a capability of this kind lists. */
-static int value_count(int kind)
+/* The names capability i lists when the view model names its entries, else NULL. */
+static const struct cap_names *names_of(int i)
 {
-    switch (kind)
+    int n;
+    for (n = 0; n < (int)(sizeof CAP_NAMES / sizeof CAP_NAMES[0]); n++)
+        if (CAP_NAMES[n].id == CAP_DEFS[i].id)
+            return &CAP_NAMES[n];
+    return NULL;
+}
+
+/* Number of values capability i lists: its names, or a count by its kind. */
+static int value_count(int i)
+{
+    if (names_of(i))
+        return names_of(i)->count;
+    switch (CAP_DEFS[i].kind)
     {
     case KIND_ENUM: return ENUM_VALUES;
     case KIND_RANGE: return 2 * RANGE_STEPS + 1;
@@ -183,7 +197,7 @@ EXPORT int32_t MAIDGetCapability(uint32_t cap, int32_t kind, int32_t *current, i
         return kNkMAIDResult_NotSupported;
     pthread_mutex_lock(&lock);
     *current = caps[i].current;
-    *count = value_count(CAP_DEFS[i].kind);
+    *count = value_count(i);
     pthread_mutex_unlock(&lock);
     return kNkMAIDResult_NoError;
 }
@@ -193,8 +207,13 @@ EXPORT int32_t MAIDGetCapabilityValue(uint32_t cap, int32_t index, char *text, i
     int i = find_cap(cap), value;
     if (!connected || i < 0)
         return kNkMAIDResult_NotSupported;
-    if (index < 0 || index >= value_count(CAP_DEFS[i].kind))
+    if (index < 0 || index >= value_count(i))
         return kNkMAIDResult_ValueOutOfBounds;
+    if (names_of(i))
+    {
+        snprintf(text, (size_t)size, "%s", names_of(i)->names[index]);
+        return kNkMAIDResult_NoError;
+    }
     switch (CAP_DEFS[i].kind)
     {
     case KIND_RANGE: value = index - RANGE_STEPS; break;
@@ -219,7 +238,7 @@ EXPORT int32_t MAIDSetCapability(uint32_t cap, int32_t kind, uint32_t index, dou
     {
     case KIND_ENUM:
     case KIND_RANGE:
-        if (index >= (uint32_t)value_count(kind))
+        if (index >= (uint32_t)value_count(i))
             result = kNkMAIDResult_ValueOutOfBounds;
         else
             caps[i].current = (int32_t)index;

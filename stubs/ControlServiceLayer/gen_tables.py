@@ -1,12 +1,17 @@
 #!/usr/bin/env python3
 # Writes tables.h for the service-layer stand-in from 002_NXTether's own sources: the numeric
-# values of the camera-layer enums it answers with, and its capability table (id and kind of every
-# entry of BellerioBase.CapabilityDictionary and MovieCapabilityDictionary).
+# values of the camera-layer enums it answers with, its capability table (id and kind of every
+# entry of BellerioBase.CapabilityDictionary and MovieCapabilityDictionary), and the value names of
+# the capabilities whose entries the view model compares or turns into image file names: the case
+# labels of the view-model method that maps each such entry.
 import pathlib, re, sys
 
 src = pathlib.Path(sys.argv[1])
 ENUMS = ["eNkMAIDResult", "eNkMAIDEvent", "eNkMAIDCapOperation", "eNkMAIDCapability",
          "eNkMAIDLVStatus", "eNkMAIDShootingStatus", "eNkMAIDShootingType", "eNkMAIDSaveMediaValues"]
+NAMED = [("ExposureMode", "UpdateExposureModeSubText"), ("ShootingMode", "UpdateReleaseModeSubText"),
+         ("WBMode", "WBModeText"), ("MovieWBMode", "WBModeText"),
+         ("WBFluorescentType", "GetWBFlourecentHeader"), ("MovieWBFluorescentType", "GetWBFlourecentHeader")]
 KINDS = ["Enum", "Range", "Integer", "Bool", "Point", "String", "StringStep"]
 
 def strip(text):
@@ -39,5 +44,25 @@ for kind, cap in entries:
     if cap not in seen:
         seen.add(cap)
         out.append("    { %s, KIND_%s }," % (cap, kind.upper()))
+out.append("};")
+
+def case_labels(method):
+    for path in sorted(src.rglob("*.cs")):
+        text = strip(path.read_text(encoding="utf-8-sig"))
+        match = re.search(r"\bstring\s+%s\s*\(" % method, text)
+        if match:
+            start = text.index("{", match.end())
+            depth, end = 0, start
+            for end in range(start, len(text)):
+                depth += {"{": 1, "}": -1}.get(text[end], 0)
+                if depth == 0:
+                    break
+            return re.findall(r'case\s+"([^"]*)"\s*:', text[start:end])
+    raise SystemExit("no method " + method)
+
+out.append("static const struct cap_names { unsigned id; int count; const char *const *names; } CAP_NAMES[] = {")
+for cap, method in NAMED:
+    names = case_labels(method)
+    out.append("    { kNkMAIDCapability_%s, %d, (const char *const[]){ %s } }," % (cap, len(names), ", ".join('"%s"' % n for n in names)))
 out.append("};")
 print("\n".join(out))
