@@ -128,13 +128,14 @@ static void report(uint32_t event, uint64_t data)
 }
 
 /* The camera's settings when the module is loaded: lists at their first entry, a Range at its
- * middle ("0"), a StringStep in the middle of its steps, numbers at 0. */
+ * middle ("0"), a StringStep in the middle of its steps, the battery full, other numbers at 0. */
 __attribute__((constructor)) static void reset_capabilities(void)
 {
     int i;
     for (i = 0; i < CAP_COUNT; i++)
         caps[i].current = CAP_DEFS[i].kind == KIND_RANGE ? RANGE_STEPS
-                        : CAP_DEFS[i].kind == KIND_STRINGSTEP ? STRING_STEPS / 2 : 0;
+                        : CAP_DEFS[i].kind == KIND_STRINGSTEP ? STRING_STEPS / 2
+                        : CAP_DEFS[i].id == kNkMAIDCapability_BatteryLevel ? 100 : 0;
 }
 
 /* Takes the host's callbacks and memory functions; a later call replaces them. */
@@ -219,6 +220,16 @@ EXPORT int32_t MAIDGetCapabilityValue(uint32_t cap, int32_t index, char *text, i
     case KIND_RANGE: value = index - RANGE_STEPS; break;
     case KIND_POINT: value = index ? caps[i].y : caps[i].current; break;
     case KIND_STRING: text[0] = '\0'; return kNkMAIDResult_NoError;
+    case KIND_STRINGSTEP:
+        /* While high-speed flicker reduction is off there is no flicker-reduction shutter speed:
+         * the view model reads "1/0.0" as that and then loads the plain shutter speeds. */
+        if (CAP_DEFS[i].id == kNkMAIDCapability_FlickerReductionShutterSpeed && !cap_current(kNkMAIDCapability_HighSpeedFlickerReduction))
+        {
+            snprintf(text, (size_t)size, "1/0.0");
+            return kNkMAIDResult_NoError;
+        }
+        value = index;
+        break;
     default: value = index; break;
     }
     snprintf(text, (size_t)size, "%d", value);
