@@ -1,24 +1,11 @@
 /*
  * Backing fields of the Cmd_... command properties; the constructor fills them.
  */
-using System;
-using System.Linq;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.ComponentModel;
-using System.Media;
-using System.Windows;
 using System.Windows.Input;
-using System.Windows.Media;
-using System.Windows.Media.Imaging;
-using System.Windows.Threading;
-using NXTether.Common;
-using NXTether.Model;
-using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
 
 namespace NXTether.ViewModel
 {
-    public partial class VMBellerioManager : INotifyPropertyChanged, IPopupHost
+    public partial class VMBellerioManager
     {
         #region Commands fields
 

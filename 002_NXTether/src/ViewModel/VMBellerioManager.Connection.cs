@@ -2,23 +2,15 @@
  * State of the camera connection: the camera layer, the last capability results, save media and error texts.
  */
 using System;
-using System.Linq;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
-using System.Media;
 using System.Windows;
-using System.Windows.Input;
-using System.Windows.Media;
-using System.Windows.Media.Imaging;
-using System.Windows.Threading;
-using NXTether.Common;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
 
 namespace NXTether.ViewModel
 {
-    public partial class VMBellerioManager : INotifyPropertyChanged, IPopupHost
+    public partial class VMBellerioManager
     {
         #region Connection fields
 

@@ -1,24 +1,16 @@
 /*
  * State of the exposure panels: mode, shutter speed, aperture, ISO, exposure and flash compensation, white balance.
  */
-using System;
-using System.Linq;
 using System.Collections.Generic;
+using System.Linq;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
-using System.Media;
 using System.Windows;
-using System.Windows.Input;
-using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using NXTether.Common;
-using NXTether.Model;
-using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
 
 namespace NXTether.ViewModel
 {
-    public partial class VMBellerioManager : INotifyPropertyChanged, IPopupHost
+    public partial class VMBellerioManager
     {
         #region Exposure fields
 

@@ -2,23 +2,13 @@
  * State of the window layout: panel sizes and colours, status texts, live-view grid and window positions.
  */
 using System;
-using System.Linq;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
-using System.Media;
+using System.Linq;
 using System.Windows;
-using System.Windows.Input;
-using System.Windows.Media;
-using System.Windows.Media.Imaging;
-using System.Windows.Threading;
-using NXTether.Common;
-using NXTether.Model;
-using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
 
 namespace NXTether.ViewModel
 {
-    public partial class VMBellerioManager : INotifyPropertyChanged, IPopupHost
+    public partial class VMBellerioManager
     {
         #region Layout fields
 

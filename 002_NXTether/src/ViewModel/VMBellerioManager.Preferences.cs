@@ -1,24 +1,13 @@
 /*
  * State of the options window: configuration file, image naming, viewer software, sounds, tray icon.
  */
-using System;
-using System.Linq;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.Media;
 using System.Windows;
-using System.Windows.Input;
-using System.Windows.Media;
-using System.Windows.Media.Imaging;
-using System.Windows.Threading;
-using NXTether.Common;
-using NXTether.Model;
-using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
 
 namespace NXTether.ViewModel
 {
-    public partial class VMBellerioManager : INotifyPropertyChanged, IPopupHost
+    public partial class VMBellerioManager
     {
         #region Preferences fields
 
