@@ -31,6 +31,9 @@ namespace NXTether
             DataContext = vModel;
 
             setOptionText();
+            // No text id names the themes; the choices carry the view model's own theme names.
+            Dark.Content = vModel.GetThemetext(0);
+            Bright.Content = vModel.GetThemetext(1);
             InputMethod.SetIsInputMethodEnabled(txt_StartNum, false);
             InputMethod.Current.ImeState = InputMethodState.Off;
             InputScope inputScope = new InputScope();
@@ -66,6 +69,7 @@ namespace NXTether
 
 
             Image_Display.Text = VMBellerioManager.getLocalizedString(IDS_ENUM.IDS_OPTIONWINDOW_IMAGEDISPLAY_LABEL_TITLE);
+            btn_SelectSoftware.Content = VMBellerioManager.getLocalizedString(IDS_ENUM.IDS_OPTIONWINDOW_TRANSFER_OPTION_SELECTAPP);
             file_name.Text = VMBellerioManager.getLocalizedString(IDS_ENUM.IDS_OPTIONWINDOW_FILE_NAME_LABEL_TITLE);
             Lbl_Prefix.Content = VMBellerioManager.getLocalizedString(IDS_ENUM.IDS_OPTIONWINDOW_PREFIX_LABEL_TITLE);
             Lbl_suffix.Content = VMBellerioManager.getLocalizedString(IDS_ENUM.IDS_OPTIONWINDOW_SUFIX_LABEL_TITLE);

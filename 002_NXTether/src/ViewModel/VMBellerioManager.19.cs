@@ -553,6 +553,7 @@ namespace NXTether.ViewModel
         }
         private void btn_OpenClose_Click(object obj)
         {
+            IsRowHide = !IsRowHide;
         }
         private void btn_SoundButton_Click(object obj)
         {

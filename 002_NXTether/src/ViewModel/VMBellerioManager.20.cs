@@ -176,6 +176,10 @@ namespace NXTether.ViewModel
                 {
                     SelectedIndex_iconsize = System.Convert.ToInt32(config == null ? "1" : config.AppSettings.Settings["ScalingTransform"].Value);
                 }
+                if (IsContainsKey("Theme"))
+                {
+                    SelectedIndex_Theme = System.Convert.ToInt32(config == null ? "0" : config.AppSettings.Settings["Theme"].Value);
+                }
                 if (IsContainsKey("NotificationSound"))
                 {
                     Notification_SelectionIndex = System.Convert.ToInt32(config == null ? "1" : string.IsNullOrEmpty(System.Convert.ToString(config.AppSettings.Settings["NotificationSound"].Value)) ? "1" : config.AppSettings.Settings["NotificationSound"].Value);

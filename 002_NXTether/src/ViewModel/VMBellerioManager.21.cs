@@ -129,6 +129,9 @@ namespace NXTether.ViewModel
                     }
                 }
 
+                // The entry picked in cmb_ViewerSettings is the one saved.
+                if (SoftwareIndex >= 0 && SoftwareIndex < Installedsoftwares.Count)
+                    DrpDown_ImageDisplay = Installedsoftwares[SoftwareIndex].SofwareName;
                 if (IsContainsKey("CurrentSelectedSoftwareName") && !string.IsNullOrEmpty(DrpDown_ImageDisplay))
                     UpdateSetting("CurrentSelectedSoftwareName", DrpDown_ImageDisplay);
 
@@ -166,25 +169,13 @@ namespace NXTether.ViewModel
                     previousIconsize = GetIconsizetext(Convert.ToInt32(xconfiguration.AppSettings.Settings["ScalingTransform"].Value));
 
                 UpdateSetting("Theme", Convert.ToString(SelectedIndex_Theme));
-                if (SelectedIndex_Theme == 0)
-                {
-                    Bgcolor_SettingGrid = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#333333"));
-                    Bgcolor_ConnectArea = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#191919"));
-                    Bgcolor_SettingPanel = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#191919"));
-                    Bgcolor_OpenClosePanel = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#444444"));
-                }
-                else if (SelectedIndex_Theme == 1)
-                {
-                    Bgcolor_SettingGrid = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#FFFFFF"));
-                    Bgcolor_ConnectArea = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#FFFFFF"));
-                    Bgcolor_SettingPanel = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#FFFFFF"));
-                    Bgcolor_OpenClosePanel = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#FFFFFF"));
-                }
+                SetThemeColors();
 
                 if (!string.IsNullOrEmpty(DrpDown_iconsize))
                 {
                     DrpDown_iconsize = GetIconsizetext(SelectedIndex_iconsize);
                     UpdateSetting("ScalingTransform", Convert.ToString(SelectedIndex_iconsize));
+                    ScaleValue = scalingTransform(DrpDown_iconsize);
                     if (DrpDown_iconsize != previousIconsize)
                     {
                         NotificationSound(NotificationType.Warning);
@@ -199,6 +190,28 @@ namespace NXTether.ViewModel
             }
             else
                 ShowErrorMessage((int)IDS_ENUM.IDS_E_FILENAME_SPECIALSYMBOL, ErrorType.Info, NoticeType.Info, "");
+        }
+
+        /// <summary>
+        /// Colours the settings window, the connection and setting areas and the open/close panel
+        /// for the theme chosen in SelectedIndex_Theme (0 dark, 1 bright).
+        /// </summary>
+        private void SetThemeColors()
+        {
+            if (SelectedIndex_Theme == 0)
+            {
+                Bgcolor_SettingGrid = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#333333"));
+                Bgcolor_ConnectArea = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#191919"));
+                Bgcolor_SettingPanel = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#191919"));
+                Bgcolor_OpenClosePanel = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#444444"));
+            }
+            else if (SelectedIndex_Theme == 1)
+            {
+                Bgcolor_SettingGrid = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#FFFFFF"));
+                Bgcolor_ConnectArea = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#FFFFFF"));
+                Bgcolor_SettingPanel = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#FFFFFF"));
+                Bgcolor_OpenClosePanel = new SolidColorBrush((System.Windows.Media.Color)ColorConverter.ConvertFromString("#FFFFFF"));
+            }
         }
 
         private bool validateFilename()
@@ -277,6 +290,21 @@ namespace NXTether.ViewModel
             cmb_dateTimeFormatIndex = dateTimeFormatIndex;
             cmb_timeFormatIndex = timeFormatIndex;
             DrpDown_NumberofDigits_date = NumberofDigits_date;
+            Ischecked_photograph = Temp_Ischecked_photograph;
+            Ischecked_photograph_Ctrl = Temp_Ischecked_photograph_Ctrl;
+            Ischecked_photograph_Alt = Temp_Ischecked_photograph_Alt;
+            Ischecked_photograph_Shift = Temp_Ischecked_photograph_Shift;
+            SelectedShortcut = Temp_photograph_Number;
+            Ischecked_AF_photograph = Temp_Ischecked_AF_photograph;
+            Ischecked_AF_photograph_Ctrl = Temp_Ischecked_AF_photograph_Ctrl;
+            Ischecked_AF_photograph_Alt = Temp_Ischecked_AF_photograph_Alt;
+            Ischecked_AF_photograph_Shift = Temp_Ischecked_AF_photograph_Shift;
+            SelectedShortcut_AF_Photography = Temp_AF_photograph_Number;
+            Ischecked_VideoRecording = Temp_Ischecked_VideoRecording;
+            Ischecked_VideoRecording_Ctrl = Temp_Ischecked_VideoRecording_Ctrl;
+            Ischecked_VideoRecording_Alt = Temp_Ischecked_VideoRecording_Alt;
+            Ischecked_VideoRecording_Shift = Temp_Ischecked_VideoRecording_Shift;
+            SelectedShortcut_Videography = Temp_VideoRecording_Number;
             if (option != null)
                 option.Hide();
         }
@@ -432,7 +460,7 @@ namespace NXTether.ViewModel
                 }
                 else
                 {
-                    Shortcut = "UnChecked" + "|";
+                    Shortcut = "Unchecked" + "|";
                 }
 
                 if (Ischecked_photograph_Ctrl == true)
@@ -461,7 +489,7 @@ namespace NXTether.ViewModel
                 }
                 else
                 {
-                    Shortcut = "UnChecked" + "|";
+                    Shortcut = "Unchecked" + "|";
                 }
 
                 if (Ischecked_AF_photograph_Ctrl == true)
@@ -490,7 +518,7 @@ namespace NXTether.ViewModel
                 }
                 else
                 {
-                    Shortcut = "UnChecked" + "|";
+                    Shortcut = "Unchecked" + "|";
                 }
 
                 if (Ischecked_VideoRecording_Ctrl == true)

@@ -716,7 +716,7 @@ namespace NXTether.ViewModel
         /// </summary>
         /// <param name="Themeindex">Cobobox integer value for UI theme index</param>
         /// <returns>Return UI theme string </returns>
-        private string GetThemetext(int Themeindex)
+        internal string GetThemetext(int Themeindex)
         {
             string strTheme = string.Empty;
 

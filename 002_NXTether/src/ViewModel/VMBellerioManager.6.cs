@@ -5,8 +5,8 @@
  * dependent movie-side displays, or set the shooting type when the camera starts interval, focus
  * shift or pixel shift shooting. Handlers that touch collections or transfer state use the WPF
  * dispatcher's synchronous Invoke, so their UI work finishes before the handler returns. A
- * reflection pass then adds the shared Capability_StateChanged handler to every capability
- * property except power zoom and focal length. GetStepSizeAndCenterPosition turns an ordered list
+ * reflection pass then adds the shared Capability_StateChanged and CapabilityValueChanged handlers
+ * to every capability property except power zoom and focal length. GetStepSizeAndCenterPosition turns an ordered list
  * of value strings into a per-unit step count and the index of the zero entry.
  */
 using System;
@@ -353,7 +353,8 @@ namespace NXTether.ViewModel
             //Attach state changed event on all CapabilityBase objects
             var objs = typeof(VMBellerioManager).GetProperties();
             // Every property whose type implements ICapabilityBase gets the shared
-            // Capability_StateChanged handler, and unset ones are skipped. Delegates run in
+            // Capability_StateChanged handler and CapabilityValueChanged, which records each user
+            // change for Undo and Redo; unset ones are skipped. Delegates run in
             // subscription order, so where a capability has a specific handler above, that handler
             // runs before the shared one.
             foreach (var item in objs)
@@ -367,6 +368,7 @@ namespace NXTether.ViewModel
                         continue;   //NOTE: These Captabilities use custom changed events.
 
                     o.StateChanged += this.Capability_StateChanged;
+                    o.StateChanged += this.CapabilityValueChanged;
                 }
             }
 

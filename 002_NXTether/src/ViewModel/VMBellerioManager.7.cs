@@ -5,8 +5,8 @@
  * and clears mode, recording and focus shift state. Interval and bulb-interval shooting runs from
  * the Ischecked_CaptureInterval toggle, whose setter calls StartIntervalShooting (save folder and
  * disk checks, then bellerioManager.Capture) or IntervalCancelShooting. Capability_StateChanged
- * records each user change as a script keyed by "###" plus the capability's property name, and its
- * undo and redo paths pass a stored entry to RevertCapability, which strips that prefix and finds
+ * records each user change as a script keyed by "###" plus the capability's property name; Undo,
+ * Redo and its redo path pass a stored entry to RevertCapability, which strips that prefix and finds
  * the capability again by reflection.
  */
 using System.Windows.Controls;
@@ -935,10 +935,11 @@ namespace NXTether.ViewModel
         /// Handles capability changes for undo and redo. A change from the UI is stored as a
         /// script: the key is "###" plus the property name and the value is the state text. For
         /// example, PhotoISOCapability set to 400 gives ("###PhotoISOCapability", "400"). Undo
-        /// applies only when GetSwitchingState is true and entries exist; it reverts the settings
-        /// manager, then applies the last entry to its capability. Redo applies only when the
-        /// switching state is false; it pops the _backup stack, adds the entry back as a script and
-        /// applies it.
+        /// applies only when GetSwitchingState is true and entries exist; it drops the newest entry
+        /// from the settings manager and leaves the capability at the undone state. Redo applies
+        /// only when the switching state is false; it pops the _backup stack, adds the entry back as
+        /// a script and applies it. The undo and redo stacks themselves are kept by
+        /// CapabilityValueChanged.
         /// </summary>
         private async void Capability_StateChanged(NXTether.ViewModel.CameraCapabilities.CapabilityBase.ICapabilityBase capability, ViewModel.CameraCapabilities.CapabilityBase.CapabilityChangedEventArgs args)
         {
@@ -971,11 +972,10 @@ namespace NXTether.ViewModel
                             {
                                 AddAction ad = SettingsManager[SettingsManager.Count - 1];
                                 capValue = ad.GetValue();
-                                // The settings manager is reverted before the capability is set,
-                                // and the entry was read beforehand because the revert can change
-                                // the list.
+                                // Only the newest script is dropped: the capability already holds
+                                // the state the undo set, which setting the script again would
+                                // take back.
                                 await SettingsManager.RevertSettings();
-                                RevertCapability(ad, true);
                             }
                         }
                         break;

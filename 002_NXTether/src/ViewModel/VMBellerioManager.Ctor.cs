@@ -255,6 +255,14 @@ namespace NXTether.ViewModel
             #endregion
 
             OnIntialization();
+            // The theme and the icon size start as Options last saved them; the shortcut rows
+            // offer the keys of GetShortcuts, and the connection and setting areas start shown.
+            SelectedIndex_Theme = IsContainsKey("Theme") ? Convert.ToInt32(xconfiguration.AppSettings.Settings["Theme"].Value) : 0;
+            SetThemeColors();
+            SelectedIndex_iconsize = IsContainsKey("ScalingTransform") ? Convert.ToInt32(xconfiguration.AppSettings.Settings["ScalingTransform"].Value) : 0;
+            ScaleValue = scalingTransform(GetIconsizetext(SelectedIndex_iconsize));
+            Shortcut = GetShortcuts();
+            IsRowHide = false;
             RestoreShortcutAssignment();
             RecordingCommand.RestoreFromConfiguration(xconfiguration);
 
