@@ -155,10 +155,11 @@ namespace NXTether.ViewModel.Commands
 
                     // The field is cleared before the notifications, so CanExecute and
                     // LiveViewIsOpen already report the window as closed to listeners such as the
-                    // align command.
+                    // align command. LiveViewIsOpen is announced first: the buttons pass it as
+                    // their command parameter, and CanExecute is asked again with the new one.
                     window = null;
-                    CanExecuteChanged?.Invoke(this, null);
                     OnPropertyChanged(nameof(LiveViewIsOpen));
+                    CanExecuteChanged?.Invoke(this, null);
                     _viewModel.Infobar.RefreshTimeCode();
 
                     _viewModel.CameraDataManager.Rotation = 0;
@@ -199,22 +200,19 @@ namespace NXTether.ViewModel.Commands
                 {
                     BellerioManager.GlogCountUp(Convert.ToUInt32(GlogKeys.GLOG_U1940_LV_STILL), null, 1u);
                 }
-
-                // Re-assert for the buttons.
-                CanExecuteChanged?.Invoke(this, null);
             }
             else
             {
                 // Trigger all events.
                 window.Close();
-                
-                // Re-assert for the buttons.
-                CanExecuteChanged?.Invoke(this, null);
             }
 
             // This runs on both paths; on close, the Closed handler has normally already raised
-            // the same notifications, so they are repeated.
+            // the same notifications, so they are repeated. LiveViewIsOpen, the buttons' command
+            // parameter, is announced before they are told to ask CanExecute again.
             OnPropertyChanged(nameof(LiveViewIsOpen));
+            // Re-assert for the buttons.
+            CanExecuteChanged?.Invoke(this, null);
             _viewModel.Infobar.RefreshTimeCode();
         }
 
