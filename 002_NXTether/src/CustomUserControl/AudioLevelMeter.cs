@@ -5,6 +5,10 @@ namespace NXTether.CustomUserControl
 {
     public class AudioLevelMeter : Control
     {
+        static AudioLevelMeter()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(AudioLevelMeter), new FrameworkPropertyMetadata(typeof(AudioLevelMeter)));
+        }
 
         public static readonly DependencyProperty AudioLevelProperty =
             DependencyProperty.Register(

@@ -15,6 +15,11 @@ namespace NXTether.CustomUserControl
 
     public class BatteryIndicator : Control
     {
+        static BatteryIndicator()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(BatteryIndicator), new FrameworkPropertyMetadata(typeof(BatteryIndicator)));
+        }
+
         public static readonly DependencyProperty PercentRemainingProperty =
             DependencyProperty.Register(
                 "PercentRemaining",

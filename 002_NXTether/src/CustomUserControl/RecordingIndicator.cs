@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 
 namespace NXTether.CustomUserControl
@@ -7,5 +8,9 @@ namespace NXTether.CustomUserControl
     /// </summary>
     public class RecordingIndicator : Control
     {
+        static RecordingIndicator()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(RecordingIndicator), new FrameworkPropertyMetadata(typeof(RecordingIndicator)));
+        }
     }
 }

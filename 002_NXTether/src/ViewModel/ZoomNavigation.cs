@@ -187,6 +187,9 @@ namespace NXTether.ViewModel
             IsNavFrameDrawByIndex = false;
          }
          GetZoomFocusArea(header, scale);
+         // IsNavigationEnabled follows ZoomCommand's zoom index, which changes without telling
+         // this object, so each header announces it; the preview takes mouse input once zoomed in.
+         OnPropertyChanged(nameof(IsNavigationEnabled));
          if (LvViewModel.ZoomCommand.CurrentIndex != 0)
          {
             FocusArea = Rect.Empty;
