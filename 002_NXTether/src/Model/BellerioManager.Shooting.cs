@@ -61,6 +61,11 @@ namespace NXTether.Model
         public event EventHandler RecordingCompleted;
 
         /// <summary>
+        /// Raised with the full path of each still image written into the image folder.
+        /// </summary>
+        public event EventHandler<string> ImageSaved;
+
+        /// <summary>
         /// Raised for each live-view frame; the handler frees the frame and its image data with
         /// MAIDDeAllocateMemory.
         /// </summary>
@@ -203,7 +208,7 @@ namespace NXTether.Model
 
         /// <summary>
         /// Writes a file the camera hands over into the image or movie folder under the camera's
-        /// file name, then frees the layer's copy.
+        /// file name, reports a written still image through ImageSaved, then frees the layer's copy.
         /// </summary>
         private eNkMAIDResult OnData(ulong refClient, IntPtr pDataInfo, IntPtr data)
         {
@@ -217,7 +222,12 @@ namespace NXTether.Model
                 }
                 var bytes = new byte[info.Size];
                 Marshal.Copy(data, bytes, 0, bytes.Length);
-                File.WriteAllBytes(Path.Combine(folder, info.Name), bytes);
+                var path = Path.Combine(folder, info.Name);
+                File.WriteAllBytes(path, bytes);
+                if (info.Kind != MovieFile)
+                {
+                    Post(() => ImageSaved?.Invoke(this, path));
+                }
                 return eNkMAIDResult.kNkMAIDResult_NoError;
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)

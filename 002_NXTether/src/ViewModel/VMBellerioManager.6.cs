@@ -196,6 +196,7 @@ namespace NXTether.ViewModel
 
             bellerioManager.RecordingStarted += (s, e) => OnRecordingStarted();
             bellerioManager.RecordingCompleted += (s, e) => OnRecordingCompletion();
+            bellerioManager.ImageSaved += (s, e) => OnImageSaved(e);
 
             // The notification is raised through the dispatcher, so the binding update happens on
             // the UI thread.

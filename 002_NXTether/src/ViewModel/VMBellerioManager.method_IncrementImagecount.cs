@@ -41,5 +41,44 @@ namespace NXTether.ViewModel
             }
             return isinter;
         }
+
+        /// <summary>
+        /// Takes an image the camera layer wrote into the save folder: unless IncrementImagecount
+        /// leaves it out, it advances the counter of the running shooting, plays the transfer sound
+        /// and opens the image with the viewer chosen in the options (CurrentSelectedSoftwareName,
+        /// whose program path the options saved); the None entry has no path and opens nothing.
+        /// </summary>
+        private void OnImageSaved(string filename)
+        {
+            if (!IncrementImagecount(filename))
+            {
+                return;
+            }
+            switch (shootingType)
+            {
+                case eNkMAIDShootingType.kNkSDKShootingTypeContinuous:
+                    iContinuousShootCnt++;
+                    break;
+                case eNkMAIDShootingType.kNkSDKShootingTypeInterval:
+                case eNkMAIDShootingType.kNkSDKShootingTypeBULBInterval:
+                    iIntervalShootCnt++;
+                    break;
+                case eNkMAIDShootingType.kNkSDKShootingTypeFocusShift:
+                    iFocusShiftShootCnt++;
+                    break;
+                case eNkMAIDShootingType.kNkSDKShootingTypePixelShift:
+                    PixelShootingCurrentFrame++;
+                    break;
+            }
+            NotificationSound(NotificationType.ImageTransfer);
+
+            string softwareName = IsContainsKey("CurrentSelectedSoftwareName") ? xconfiguration.AppSettings.Settings["CurrentSelectedSoftwareName"].Value : null;
+            var softwares = (xconfiguration?.GetSection("installedSoftware/softwares") as AppSettingsSection)?.Settings;
+            string sofwarePath = string.IsNullOrEmpty(softwareName) ? null : softwares?[softwareName]?.Value;
+            if (!string.IsNullOrEmpty(sofwarePath))
+            {
+                SD.Process.Start(sofwarePath, "\"" + filename + "\"");
+            }
+        }
     }
 }

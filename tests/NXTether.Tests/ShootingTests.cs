@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using NXTether.Common;
+using NXTether.Model;
+using Xunit;
+
+namespace NXTether.Tests
+{
+    /// <summary>
+    /// Shooting through BellerioManager over the service-layer stand-in, as the main window's view
+    /// model drives it. The layer's reports reach the handlers through the creating thread's
+    /// synchronization context, later, so the tests wait for them.
+    /// </summary>
+    [Collection("ControlServiceLayer")]
+    public class ShootingTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly BellerioManager _manager = new BellerioManager();
+        private readonly ManualResetEventSlim _over = new ManualResetEventSlim();
+
+        public ShootingTests()
+        {
+            Directory.CreateDirectory(_folder);
+            _manager.EnumDevices(out _, out _);
+            _manager.ConnectDevice(out _, _manager.Devices[0].ItemID, _manager.Devices[0].Name);
+            _manager.ShootingCancelled += (s, e) => _over.Set();
+            _manager.SetImageVideoSavePath(_folder, _folder);
+            _manager.SetCapability("SaveMedia", (uint)eNkMAIDSaveMediaValues.PC);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void EachImageACaptureWritesIsReportedWithItsPath()
+        {
+            var reported = new ConcurrentBag<string>();
+            _manager.ImageSaved += (s, path) => reported.Add(path);
+            _manager.GetCapability(out int quality, out _, "CompressionLevel");
+            _manager.SetCapability("CompressionLevel", 2);
+            var shootingType = eNkMAIDShootingType.kNkSDKShootingTypeSingle;
+
+            Assert.True(_manager.Capture(ref shootingType, false, 0, 0, 0, false));
+            Assert.True(_over.Wait(5000));
+            var files = Directory.GetFiles(_folder);
+            SpinWait.SpinUntil(() => reported.Count >= files.Length, 5000);
+            _manager.SetCapability("CompressionLevel", (uint)quality);
+
+            Assert.Equal(2, files.Length);
+            Assert.Equal(files.OrderBy(f => f), reported.OrderBy(f => f));
+        }
+
+        [Fact]
+        public void AnAsyncCaptureReturnsBeforeTheShotEndsThenReportsItsEnd()
+        {
+            var shootingType = eNkMAIDShootingType.kNkSDKShootingTypeBULB;
+
+            Assert.True(_manager.Capture(ref shootingType, false, 1, 0, 0, true));
+
+            Assert.Equal(eNkMAIDShootingStatus.kNkSDKShootingExecuting, _manager.checkShootingStaus());
+            Assert.Empty(Directory.GetFiles(_folder));
+            Assert.True(_over.Wait(5000));
+            Assert.NotEmpty(Directory.GetFiles(_folder));
+            Assert.Equal(eNkMAIDShootingStatus.kNkSDKShootingFinishedOrNotStarted, _manager.checkShootingStaus());
+        }
+    }
+}
