@@ -872,7 +872,7 @@ namespace NXTether.ViewModel
             raisePropertyChange("Isenabled_Bulbsetting");
         }
     }
-    bool _Isenabled_Intervalsetting;
+    bool _Isenabled_Intervalsetting = true;
     public bool Isenabled_Intervalsetting
     {
         get
@@ -898,7 +898,7 @@ namespace NXTether.ViewModel
             raisePropertyChange("Isenabled_Shootuntilcancelled");
         }
     }
-    bool _Isenabled_ChkShootuntilcancelled;
+    bool _Isenabled_ChkShootuntilcancelled = true;
     public bool Isenabled_ChkShootuntilcancelled
     {
         get

@@ -793,6 +793,7 @@ namespace NXTether.ViewModel
                 _isRecording = false;
                 raisePropertyChange("IsRecording");
                 RefreshCaptureStates();
+                ActualRecording = false;
         }
 
 
@@ -808,6 +809,19 @@ namespace NXTether.ViewModel
             if (shootingType == NXTether.Common.eNkMAIDShootingType.kNkSDKShootingTypeInterval)
             {
                 Thread.Sleep(250);
+            }
+
+            // Every shooting the camera reports over, finished or cancelled, returns the controls
+            // to the ready state, as a cancelled interval shooting does.
+            IsIntervalShootingInProgress = false;
+            isMirrorUp = false;
+            ResetIntervalShootingParameters();
+            SetAFOnOff(Ischecked_btn_AF);
+            if (_Ischecked_CaptureFocusShift)
+            {
+                _Ischecked_CaptureFocusShift = false;
+                ResetFocusShiftParameters();
+                UpdateFocusShiftproperty();
             }
 
             IsCapturing = false;

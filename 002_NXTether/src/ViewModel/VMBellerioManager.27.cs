@@ -601,7 +601,10 @@ namespace NXTether.ViewModel
                     IsImgTransferring = false;
                     IsEnabled_Connected_Camera = true;
                     IsEnabled_TglBtn_SaveMedia = true;
+                    IsStopButtonVisible = false;
+                    IsShutterAreaVisible = true;
                 }
+                Isenabled_BtnStop = true;
 
                 if (Stopbtnclick != "Stopbtnclick")   //Used for double release
                 {

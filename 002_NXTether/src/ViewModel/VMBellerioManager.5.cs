@@ -657,6 +657,7 @@ namespace NXTether.ViewModel
             {
                 IsShutterAreaVisible = true;
                 IsStopButtonVisible = false;
+                IsImgTransferring = false;
                 ShootingName = string.Empty;
                 PixelShootingCurrentFrame = 0;
                 RefreshCaptureStates();

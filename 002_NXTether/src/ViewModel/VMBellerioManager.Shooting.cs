@@ -25,7 +25,7 @@ namespace NXTether.ViewModel
         private bool IsSingleShootingStarted;
         private bool _IsEnabled_TglBtn_ReleaseMode;
         private bool Ismovierecordstarted;
-        private bool maidASync;
+        private bool maidASync = true;
         private bool _isMovieMode;
         private int Maxcontinuouscount;
         private string[] ssValuewithoutBulb;
@@ -44,7 +44,7 @@ namespace NXTether.ViewModel
         private bool _Ischecked_chk_BulbCurrent;
         private bool _Ischecked_Shootuntilcancelled;
         private bool isCameraContinousShoot;
-        private double _TxtNumberofshots;
+        private double _TxtNumberofshots = 2;
         private double _TxtIntervalHour;
         private double _TxtIntervalMinutes;
         private double _TxtIntervalSeconds;
@@ -78,7 +78,7 @@ namespace NXTether.ViewModel
         private bool _savingMovie;
         private ObservableCollection<ReleaseMode> _ReleaseSettingMode = new ObservableCollection<ReleaseMode>();
         private bool _IsEnabled_Release_Panel;
-        private bool _Isenabled_BtnStop;
+        private bool _Isenabled_BtnStop = true;
         private bool _IsEnabled_Bulb;
         private double _MainWindow_Releasewidth;
         private double _MainWindow_ReleaseHeight;
@@ -98,7 +98,7 @@ namespace NXTether.ViewModel
         private bool _Ischecked_LView_btn_AF;
         private string _ReleaseModeCurrent;
         private bool _IsChecked_ShootUntilCancelledCurrent;
-        private bool _Isenabled_IntervalNumberofShots;
+        private bool _Isenabled_IntervalNumberofShots = true;
         private BitmapImage _ReleaseImage;
         private double _AF_EllipseOpacity;
         private string _TxtBlk_IntervalValueCurrent;
