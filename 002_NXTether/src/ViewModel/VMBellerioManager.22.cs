@@ -36,6 +36,8 @@ namespace NXTether.ViewModel
             sModeDlg.ApeturePanel.Width = 0;
             sModeDlg.ISOPanel.Height = 0;
             sModeDlg.ISOPanel.Width = 0;
+            sModeDlg.WBPanel.Height = 0;
+            sModeDlg.WBPanel.Width = 0;
             sModeDlg.ExposureAdj_Panel.Height = 0;
             sModeDlg.ExposureAdj_Panel.Width = 0;
             sModeDlg.LightAdj_Panel.Height = 0;

@@ -251,8 +251,9 @@ namespace NXTether.ViewModel
         #region Setting panels
 
         /// <summary>
-        /// Shows the panel of the given CurrentEditToggleStatus: the camera list or the save
-        /// media choice in the connection panel, or one setting panel in the setting window.
+        /// Shows the panel of the given CurrentEditToggleStatus in the connection panel: the camera
+        /// list or the save media choice. A panel of the setting window is shown by
+        /// showSettingsMode, which sizes it and empties the others.
         /// </summary>
         private void ShowSettingPanel(object mode)
         {
@@ -268,24 +269,8 @@ namespace NXTether.ViewModel
                         status == CurrentEditToggleStatus.SaveMediaSelectPanel ? Visibility.Visible : Visibility.Hidden;
                     break;
                 default:
-                    IsVisible_SettingPanel = _IsVisible_SettingPanel = Visibility.Visible;
-                    Isvisible_SettingVisible = _Isvisible_SettingVisible = Visibility.Visible;
-                    IsVisible_Mode_Panel = PanelVisibility(status, CurrentEditToggleStatus.Mode);
-                    IsVisible_SutterSpeed_Panel = PanelVisibility(status, CurrentEditToggleStatus.ShutterSpeed);
-                    IsVisible_Apeture_Panel = PanelVisibility(status, CurrentEditToggleStatus.Aperture);
-                    IsVisible_ISO_Panel = PanelVisibility(status, CurrentEditToggleStatus.ISO);
-                    IsVisible_WB_Panel = PanelVisibility(status, CurrentEditToggleStatus.WhiteBalance);
-                    IsVisible_ExposureAdj_Panel = PanelVisibility(status, CurrentEditToggleStatus.Exposure);
-                    IsVisible_LightAdj_Panel = PanelVisibility(status, CurrentEditToggleStatus.Light);
-                    IsVisible_AEL_Panel = PanelVisibility(status, CurrentEditToggleStatus.AEL);
-                    IsVisible_IntervalMode_Panel = PanelVisibility(status, CurrentEditToggleStatus.Interval);
                     break;
             }
-        }
-
-        private static Visibility PanelVisibility(CurrentEditToggleStatus shown, CurrentEditToggleStatus panel)
-        {
-            return shown == panel ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>
