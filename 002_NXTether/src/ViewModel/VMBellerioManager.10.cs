@@ -379,7 +379,7 @@ namespace NXTether.ViewModel
                 // The release-mode dropdown reloads only when the camera accepts the stored mode.
                 if (nkResultRelease == eNkMAIDResult.kNkMAIDResult_NoError)
                 {
-                    LoadReleaseMode(null);
+                    LoadReleaseMode((object)null);
                 }
 
                 // For any shooting mode other than 3, a shot count below 2 is raised to 2. For

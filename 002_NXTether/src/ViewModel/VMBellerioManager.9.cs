@@ -292,7 +292,7 @@ namespace NXTether.ViewModel
 
 					if (setCapResult == eNkMAIDResult.kNkMAIDResult_NoError)
 					{
-						LoadReleaseMode(null);
+						LoadReleaseMode((object)null);
 					}
 				}
 

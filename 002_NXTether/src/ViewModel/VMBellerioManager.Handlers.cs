@@ -160,7 +160,8 @@ namespace NXTether.ViewModel
         /// <summary>
         /// Sets the camera's release mode to the one named by the image path in obj (for example
         /// "...\Images\ReleaseL.png" or its "_Black" variant), records the previous mode for undo,
-        /// and marks the chosen mode in the list and the status texts.
+        /// and reloads the mode as the settings-file path does: the list, the status texts, the
+        /// release image that the release button reads and the shot count of the new mode.
         /// </summary>
         private void RdiBtn_RelaseMode_Checked(object obj)
         {
@@ -187,13 +188,7 @@ namespace NXTether.ViewModel
                 return;
             }
 
-            ReleaseIcon = GetReleaseIconFromName(modeName);
-            Txt_ReleaseModeNon = modeName;
-            ReleaseModeSubText = UpdateReleaseModeSubText(modeName);
-            if (ReleaseModeValue != null)
-            {
-                LoadReleaseMode(ReleaseModeValue, modeName);
-            }
+            LoadReleaseMode((object)null);
         }
 
         #endregion
