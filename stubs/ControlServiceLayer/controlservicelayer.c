@@ -541,6 +541,22 @@ EXPORT int32_t MAIDSetCameraControlState(void *control, int32_t controlSize, con
     return kNkMAIDResult_NoError;
 }
 
+/* Releases the connected camera: live view, shooting and recording end, and every call that
+ * needs the camera is refused until it is connected again. */
+EXPORT int32_t MAIDDisconnectDevice(uint32_t id)
+{
+    if (id != DEVICE_ID)
+        return kNkMAIDResult_NotSupported;
+    liveview_on = 0;
+    if (shooting_status != kNkSDKShootingFinishedOrNotStarted)
+        MAIDCancelShooting();
+    pthread_mutex_lock(&lock);
+    connected = 0;
+    recording = 0;
+    pthread_mutex_unlock(&lock);
+    return kNkMAIDResult_NoError;
+}
+
 EXPORT void MAIDFreeSDK(void)
 {
     liveview_on = 0;

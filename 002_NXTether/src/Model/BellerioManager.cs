@@ -115,6 +115,15 @@ namespace NXTether.Model
         }
 
         /// <summary>
+        /// Releases the camera with the given item id; the layer then refuses every call that
+        /// needs a camera until one is connected again.
+        /// </summary>
+        public bool DisconnectDevice(uint itemId)
+        {
+            return BellerioSdkLoader.MAIDDisconnectDevice(itemId) == eNkMAIDResult.kNkMAIDResult_NoError;
+        }
+
+        /// <summary>
         /// Whether the connected camera offers the full set of functions (movie transfer to the
         /// computer, focus shift from the program).
         /// </summary>

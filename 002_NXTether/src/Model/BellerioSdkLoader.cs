@@ -50,6 +50,9 @@ namespace NXTether.Model
         private static extern eNkMAIDResult MAIDConnectDevice(uint deviceId);
 
         [DllImport(Module)]
+        internal static extern eNkMAIDResult MAIDDisconnectDevice(uint deviceId);
+
+        [DllImport(Module)]
         internal static extern int MAIDEnumDevices([Out] uint[] ids, [Out] uint[] types, int capacity);
 
         [DllImport(Module, CharSet = CharSet.Ansi)]

@@ -103,6 +103,13 @@ namespace NXTether.ViewModel
                 {
                     _IsVisibleWindow = Visibility.Visible;
                     IsVisibleWindow = _IsVisibleWindow;
+                    // A minimized main window is restored and brought to the front.
+                    if (MainWindow._instance.WindowState == System.Windows.WindowState.Minimized)
+                    {
+                        MainWindow._instance.WindowState = System.Windows.WindowState.Normal;
+                    }
+                    MainWindow._instance.Show();
+                    MainWindow._instance.Activate();
                 }
             }catch
             {

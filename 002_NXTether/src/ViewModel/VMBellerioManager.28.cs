@@ -33,8 +33,13 @@ namespace NXTether.ViewModel
                     Btn_DisconnectButton_Click(null);
                     setConnectionStatus(ConnectionStatus.Disconnected, ConnetedCameraName);
                 }
+                // With no camera attached the camera toggle is enabled, so that a camera
+                // attached later can be chosen from the list.
                 if (bellerioManager.Devices.Count == 0)
+                {
+                    IsEnabled_Connected_Camera = true;
                     return;
+                }
                 while (Device_No < bellerioManager.Devices.Count)
                 {
                     if (bellerioManager.Devices[Device_No].Name.Equals(CameraName))
@@ -79,37 +84,8 @@ namespace NXTether.ViewModel
                 else
                 {
                     SetIcon_Step1("Error");
-                    TxtBlk_SaveMedia = "--";
-                    TxtBlk_ConnectedCName = "--";
                     PreviousCameraSelection = "";
-                    IsVisible_ReleaseMode_Panel = true;
-                    String space = " ";
-                    txt_StatusMessage = space + space + space + "-" + space + space + space + "-" + space + space + space + "F-" + space + space + space + "ISO:-";
-                    Isvisible_TxtBlk_ISOLabel = Visibility.Collapsed;
-                    Isvisible_TxtBlk_ISO_Value_Hyphen = Visibility.Visible;
-                    IsEnabled_TglBtn_ISO = false;
-                    IsVisible_TxtBlk_WBLabel = Visibility.Collapsed;
-                    IsVisible_TxtBlk_AELLabel = Visibility.Collapsed;
-                    IsVisible_TxtBlk_IntervalLabel = Visibility.Collapsed;
-                    IsVisible_TxtBlk_Interval_Disconnect = Visibility.Visible;
-                    IsVisible_ExpoImage = Visibility.Collapsed;
-                    IsVisible_FlashCompImage = Visibility.Collapsed;
-                    IsVisible_TxtBlk_FlashComp_WithHyphen = Visibility.Visible;
-                    IsVisible_TxtBlk_ExposureValue_WithHyphen = Visibility.Visible;
-                    IsVisible_TxtBlk_AEL_Disconnect = Visibility.Visible;
-                    IsVisible_TxtBlk_Release_Disconnect = Visibility.Visible;
-                    IsVisible_TxtBlk_ApetureValue2 = Visibility.Collapsed;
-                    Isvisible_TxtBlk_Aperature_Value_Hyphen = Visibility.Visible;
-                    Isvisible_TxtBlk_ShutterSpeed_Value_Hyphen = Visibility.Visible;
-                    Isvisible_TxtBlk_ShutterSpeed_Value = Visibility.Collapsed;
-                    IsVisible_WBValue = true;
-                    IsVisible_TxtBlk_WBValue = Visibility.Collapsed;
-                    IsVisible_TxtBlk_WBValue_WithHyphen = Visibility.Visible;
-                    Isvisible_TxtBlk_Mode = Visibility.Collapsed;
-                    Isvisible_TxtBlk_Mode_Hyphen = Visibility.Visible;
-                    IsEnabled_TglBtn_Mode = false;
-                    MainWindow._instance.SetAppTitle(bellerioManager.getLocalizedString(IDS_ENUM.IDS_MENU_APP));
-                    LiveView_NotConnected();
+                    ShowCameraNotConnected();
                     return;
                 }
                 LoadLiveViewMode(null);

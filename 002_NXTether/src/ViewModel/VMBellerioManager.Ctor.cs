@@ -421,8 +421,9 @@ namespace NXTether.ViewModel
 
         /// <summary>
         /// Signs in to the account service, as Logout_Click does after a sign-out: a fresh sign-in
-        /// sets loggedIn; a closed sign-in window is reported, and every other outcome ends the
-        /// application. A failing call leaves loggedIn false and its error on the console.
+        /// or a sign-in kept offline (IsBellerioIdOffline) sets loggedIn; a closed sign-in window
+        /// is reported, and every other outcome ends the application. A failing call leaves
+        /// loggedIn false and its error on the console.
         /// </summary>
         private void SignIn()
         {
@@ -432,7 +433,7 @@ namespace NXTether.ViewModel
                 return;
             }
             var checkLogin = cBellerioIDLoginCLI.GetLoginState();
-            if (checkLogin == LoginState.NOT_SAVED || checkLogin == LoginState.INVALID_ACCESS_TOKEN || checkLogin == LoginState.REQUESTED_GRANT_AGAIN)
+            if (checkLogin == LoginState.NOT_SAVED || checkLogin == LoginState.INVALID_ACCESS_TOKEN || checkLogin == LoginState.REQUESTED_GRANT_AGAIN || IsBellerioIdOffline)
             {
                 loggedIn = true;
                 ConnectAttachedCamera();

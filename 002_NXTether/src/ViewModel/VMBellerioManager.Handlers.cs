@@ -2,9 +2,9 @@
  * Handlers that the commands, the keyboard spin control and the loaders call: the up/down buttons
  * of the bulb time, the interval and the shot counts; interval on/off; the release mode choice;
  * opening a setting panel and marking its toggle; the interval and release mode toggles; the
- * menus End, Version information and Check for updates; disconnecting the camera; and the helpers
- * for the minimum interval, the free space of the save folder, the screen scaling and the
- * live-view focus frame. The commands that the window names but gives no action (Help, the main
+ * menus End, Help, Version information and Check for updates; disconnecting the camera; and the
+ * helpers for the minimum interval, the free space of the save folder, the screen scaling and the
+ * live-view focus frame. The commands that the window names but gives no action (the main
  * window's closing and keys, the mouse wheel, the press and release of a chosen exposure or release
  * mode, AE lock OFF losing its check, the bulb check box click) get handlers that do nothing.
  */
@@ -206,10 +206,6 @@ namespace NXTether.ViewModel
         // without the event's arguments; MainWindow.OnClosing and Window_PreviewKeyDown do those
         // jobs.
 
-        private void MenuHelp_Click(object obj)
-        {
-        }
-
         private void MainWindow_Closing(object obj)
         {
         }
@@ -377,6 +373,19 @@ namespace NXTether.ViewModel
         }
 
         /// <summary>
+        /// Help ▸ Help: counts the use and opens the help page in the default browser, on the
+        /// global or the China host as the account client reports, like the other Help items.
+        /// </summary>
+        private void MenuHelp_Click(object obj)
+        {
+            BellerioManager.GlogCountUp(Convert.ToUInt32(GlogKeys.GLOG_U1940_HELP));
+            string url = cBellerioIDLoginCLI.IsGlobalServer()
+                ? "https://www.vendor.example/nxtether/help"
+                : "https://www.vendor-cn.example/nxtether/help";
+            Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
+        }
+
+        /// <summary>
         /// Help ▸ Version information: shows the about window over the main window with the file
         /// version and copyright of the program, the installed language and the version name, which
         /// the window shows under its tether profile label: the ProfileVersion of the profile in use,
@@ -421,10 +430,13 @@ namespace NXTether.ViewModel
         }
 
         /// <summary>
-        /// Disconnects the camera: stops the live view, marks the camera as gone, which resets
-        /// every camera-driven state, and shows the window disconnected. obj names the caller:
-        /// null for the button and the sign-out, "connectCamera" before another camera is
-        /// connected, "Closed" when the window closes.
+        /// Disconnects the camera: stops the live view, has the camera layer release the camera,
+        /// disables the setting toggles, the save destination, the Disconnect and Browse buttons,
+        /// the shutter area and the File and Camera menus, marks the camera as gone, which resets
+        /// every camera-driven state, and shows the window as a failed connection leaves it; the
+        /// camera list opens with no camera selected. obj names the caller: null for the button
+        /// and the sign-out, "connectCamera" before another camera is connected, "Closed" when the
+        /// window closes.
         /// </summary>
         public void Btn_DisconnectButton_Click(object obj)
         {
@@ -432,10 +444,30 @@ namespace NXTether.ViewModel
             {
                 return;
             }
+            // A closed window is shown nothing more; the camera is only released.
+            bool windowClosed = Convert.ToString(obj) == "Closed";
             LvViewModel.StopLiveView();
+            bellerioManager.DisconnectDevice(currentCameraId);
+            if (!windowClosed)
+            {
+                // The toggles take a new state only while the menu is enabled and the camera is
+                // connected, so they are disabled first.
+                EnableDisableButtons(false);
+                IsEnabled_Menu = false;
+                IsEnabled_ShutterArea = false;
+            }
             IsDisconnected = true;
             cameraConnected = false;
             setConnectionStatus(ConnectionStatus.Disconnected, ConnetedCameraName);
+            if (windowClosed)
+            {
+                return;
+            }
+            IsEnabled_ReadFile = false;
+            IsEnabled_WriteFile = false;
+            IsEnabled_PcCameraMode = false;
+            PreviousCameraSelection = string.Empty;
+            ShowCameraNotConnected();
         }
 
         #endregion

@@ -97,6 +97,7 @@ namespace NXTether.ViewModel
                     IsEnabled_WriteFile = true;
                     IsEnabled_ReadFile = true;
                     IsEnabled_PcCameraMode = true;
+                    IsEnabled_Menu = true;
                     IsDisconnected = false;
                     currentCameraId = bellerioManager.Devices[count].ItemID;
                     if (Iscamerashooting)
@@ -110,7 +111,6 @@ namespace NXTether.ViewModel
                 {
 
                     SetIcon_Step1("Error");
-                    string space = " ";
                     
                     for (int i = 0; i < CameraItems.Count; i++)
                     {
@@ -120,36 +120,7 @@ namespace NXTether.ViewModel
                             break;
                         }
                     }
-                    TxtBlk_SaveMedia = "--";
-                    TxtBlk_ConnectedCName = "--";
-                    IsVisible_ReleaseMode_Panel = true;
-                    txt_StatusMessage = space + space + space + "-" + space + space + space + "-" + space + space + space + "F-" + space + space + space + "ISO:-";
-
-                    Isvisible_TxtBlk_ISOLabel = Visibility.Collapsed;
-                    Isvisible_TxtBlk_ISO_Value_Hyphen = Visibility.Visible;
-                    IsEnabled_TglBtn_ISO = false;
-                    IsVisible_TxtBlk_WBLabel = Visibility.Collapsed;
-                    IsVisible_TxtBlk_AELLabel = Visibility.Collapsed;
-                    IsVisible_TxtBlk_IntervalLabel = Visibility.Collapsed;
-                    IsVisible_TxtBlk_Interval_Disconnect = Visibility.Visible;
-                    IsVisible_ExpoImage = Visibility.Collapsed;
-                    IsVisible_FlashCompImage = Visibility.Collapsed;
-                    IsVisible_TxtBlk_FlashComp_WithHyphen = Visibility.Visible;
-                    IsVisible_TxtBlk_ExposureValue_WithHyphen = Visibility.Visible;
-                    IsVisible_TxtBlk_AEL_Disconnect = Visibility.Visible;
-                    IsVisible_TxtBlk_Release_Disconnect = Visibility.Visible;
-                    IsVisible_TxtBlk_ApetureValue2 = Visibility.Collapsed;
-                    Isvisible_TxtBlk_Aperature_Value_Hyphen = Visibility.Visible;
-                    Isvisible_TxtBlk_ShutterSpeed_Value_Hyphen = Visibility.Visible;
-                    Isvisible_TxtBlk_ShutterSpeed_Value = Visibility.Collapsed;
-                    IsVisible_WBValue = true;
-                    IsVisible_TxtBlk_WBValue = Visibility.Collapsed;
-                    IsVisible_TxtBlk_WBValue_WithHyphen = Visibility.Visible;
-                    Isvisible_TxtBlk_Mode = Visibility.Collapsed;
-                    Isvisible_TxtBlk_Mode_Hyphen = Visibility.Visible;
-                    IsEnabled_TglBtn_Mode = false;
-                    MainWindow._instance.SetAppTitle(bellerioManager.getLocalizedString(IDS_ENUM.IDS_MENU_APP));
-                    LiveView_NotConnected();
+                    ShowCameraNotConnected();
                     if (eErrorCode == eNkMAIDResult.kNkMAIDResult_DeviceVersionNotSupported)
                     {
                         ShowErrorMessage(48, ErrorType.Warning, NoticeType.Warning, string.Empty);
@@ -247,6 +218,48 @@ namespace NXTether.ViewModel
             }
         }
 
+        /// <summary>
+        /// Shows the window without a camera, as a failed connection and a disconnect leave it:
+        /// dashes for the camera name, the save destination and every setting, the setting
+        /// labels hidden, the application title in the title bar and the live view told; the
+        /// camera toggle stays enabled, so a camera can be chosen from the list again.
+        /// </summary>
+        private void ShowCameraNotConnected()
+        {
+            string space = " ";
+            TxtBlk_SaveMedia = "--";
+            TxtBlk_ConnectedCName = "--";
+            IsVisible_ReleaseMode_Panel = true;
+            txt_StatusMessage = space + space + space + "-" + space + space + space + "-" + space + space + space + "F-" + space + space + space + "ISO:-";
+
+            Isvisible_TxtBlk_ISOLabel = Visibility.Collapsed;
+            Isvisible_TxtBlk_ISO_Value_Hyphen = Visibility.Visible;
+            IsEnabled_TglBtn_ISO = false;
+            IsVisible_TxtBlk_WBLabel = Visibility.Collapsed;
+            IsVisible_TxtBlk_AELLabel = Visibility.Collapsed;
+            IsVisible_TxtBlk_IntervalLabel = Visibility.Collapsed;
+            IsVisible_TxtBlk_Interval_Disconnect = Visibility.Visible;
+            IsVisible_ExpoImage = Visibility.Collapsed;
+            IsVisible_FlashCompImage = Visibility.Collapsed;
+            IsVisible_TxtBlk_FlashComp_WithHyphen = Visibility.Visible;
+            IsVisible_TxtBlk_ExposureValue_WithHyphen = Visibility.Visible;
+            IsVisible_TxtBlk_AEL_Disconnect = Visibility.Visible;
+            IsVisible_TxtBlk_Release_Disconnect = Visibility.Visible;
+            IsVisible_TxtBlk_ApetureValue2 = Visibility.Collapsed;
+            Isvisible_TxtBlk_Aperature_Value_Hyphen = Visibility.Visible;
+            Isvisible_TxtBlk_ShutterSpeed_Value_Hyphen = Visibility.Visible;
+            Isvisible_TxtBlk_ShutterSpeed_Value = Visibility.Collapsed;
+            IsVisible_WBValue = true;
+            IsVisible_TxtBlk_WBValue = Visibility.Collapsed;
+            IsVisible_TxtBlk_WBValue_WithHyphen = Visibility.Visible;
+            Isvisible_TxtBlk_Mode = Visibility.Collapsed;
+            Isvisible_TxtBlk_Mode_Hyphen = Visibility.Visible;
+            IsEnabled_TglBtn_Mode = false;
+            MainWindow._instance.SetAppTitle(bellerioManager.getLocalizedString(IDS_ENUM.IDS_MENU_APP));
+            LiveView_NotConnected();
+            IsEnabled_Connected_Camera = true;
+        }
+
         public void LoadCompressionLevel(object obj = null)
         {
             this.CompressionLevelCapability.OnCapabilityStateChange();
@@ -290,26 +303,28 @@ namespace NXTether.ViewModel
                 return;
             }
 
+            if (sModeDlg != null)
+            {
+                sModeDlg.Close();
+            }
+            if (connModeDlg != null)
+            {
+                connModeDlg.Close();
+            }
+            BellerioManager.GlogClose();
+
+            LvViewModel.StopLiveView();
+            Btn_DisconnectButton_Click("Closed");
+            // The tray icon exists once a connection state has been shown; the rest of the
+            // cleanup and the shutdown run either way.
             if (TaskTrayIcon != null)
             {
-                if (sModeDlg != null)
-                {
-                    sModeDlg.Close();
-                }
-                if (connModeDlg != null)
-                {
-                    connModeDlg.Close();
-                }
-                BellerioManager.GlogClose();
-
-                LvViewModel.StopLiveView();
-                Btn_DisconnectButton_Click("Closed");
                 TaskTrayIcon.Dispose();
-                bellerioManager.FreeSDK();
-                mutexId.ReleaseNxTetherMutex();
-                Application.Current.Shutdown();
-                System.Environment.Exit(0);
             }
+            bellerioManager.FreeSDK();
+            mutexId.ReleaseNxTetherMutex();
+            Application.Current.Shutdown();
+            System.Environment.Exit(0);
         }
 
         private void LiveView_Window_Closed(object obj)
@@ -540,9 +555,8 @@ namespace NXTether.ViewModel
         /// <summary>
         /// Runs AutomaticCameraDetection with the first attached camera once the main window has
         /// loaded and the user has signed in; Window_Loaded and SignIn both call it, so whichever
-        /// comes last runs it. sta starts as Connected (the enum's first value), so the detection
-        /// first sets the disconnected state, with the window title and the tray icon that
-        /// Window_Closed needs to shut down, and then connects the camera if there is one.
+        /// comes last runs it. sta starts as Disconnected, so the detection connects the camera if
+        /// there is one and otherwise leaves the camera toggle enabled for a later choice.
         /// </summary>
         private void ConnectAttachedCamera()
         {
