@@ -5,5 +5,7 @@ namespace NXTether.Model
     /// </summary>
     public enum MovieRecordingZone
     {
+        WideRange,
+        VocalRange
     }
 }

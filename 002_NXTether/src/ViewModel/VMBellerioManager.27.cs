@@ -479,6 +479,10 @@ namespace NXTether.ViewModel
         public void powerZoomPlusButton(object sender)
         {
             var i = Convert.ToInt32(sender);
+            // The position and focal length (CurrentPowerZoomPosition follows it) are read again, so the
+            // row holds where the lens is now.
+            this.PowerZoomViewModel.PowerZoomPositionCapability.OnCapabilityStateChange();
+            this.FocalLengthCapability.OnCapabilityStateChange();
             this.PowerZoomType.PZUndoRedo = this.PowerZoomType.id.ToString() + "#" + (i-1).ToString() + "#" + JsonConvert.SerializeObject(this.PowerZoomType.PZRow[i - 1]);
             this.PowerZoomType.PZRow[i - 1].IsInitialized = true;
             this.PowerZoomType.PZRow[i - 1].SavedZoomValue = this.PowerZoomViewModel.PowerZoomPositionCapability.CurrentValue + "mm";

@@ -197,6 +197,7 @@ namespace NXTether.ViewModel
             FocalLengthCapability.CheckForCapability();
             FocalLengthCapability.OnCapabilityStateChange();
             PowerZoomCapability.CheckForCapability();
+            PowerZoomCapability.OnCapabilityStateChange();
             LensIdCapability.CheckForCapability();
             LensIdCapability.OnCapabilityStateChange();
             PowerZoomPositionCapability.CheckForCapability();

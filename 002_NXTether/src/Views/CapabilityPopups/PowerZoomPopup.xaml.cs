@@ -56,8 +56,13 @@ namespace NXTether.Views.CapabilityPopups
             var t = (this.DataContext as ViewModel.VMBellerioManager);
             if (t != null)
             {
-                (this.DataContext as ViewModel.VMBellerioManager).PowerZoomType = new ViewModel.PowerZoomType((int)t.PowerZoomViewModel.LensIdCapability.CurrentValue);
+                // The lens's saved entry when the settings hold one, else an empty one.
+                var lensId = (int)t.PowerZoomViewModel.LensIdCapability.CurrentValue;
+                (this.DataContext as ViewModel.VMBellerioManager).PowerZoomType = Properties.Settings.Default.JsonString.Cast<string>()
+                    .Select(JsonConvert.DeserializeObject<PowerZoomType>)
+                    .FirstOrDefault(x => x.id.Equals(lensId)) ?? new ViewModel.PowerZoomType(lensId);
                 (this.DataContext as ViewModel.VMBellerioManager).raisePropertyChange("PowerZoomType");
+                t.GetLiveViewZoomArea();
             }
         }
     }
