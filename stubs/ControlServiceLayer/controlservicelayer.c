@@ -3,11 +3,15 @@
  * through BellerioSdkLoader. It simulates one attached camera: for every capability of
  * BellerioBase's two dictionaries (tables.h, generated from them) it keeps the kind, a list of
  * values and the current value, reads and changes them on request and refuses unknown ones. The
- * lists whose entries the view model names (exposure, release and white-balance modes, fluorescent
- * types) hold those names, taken by tables.h from the view model's own mappings. A
- * capture hands blank images to the data callback, as JPEG, TIFF or both as the CompressionLevel
- * capability asks; live view hands blank JPEG frames with a filled header to the live-view
- * callback; movie start and stop report through the event callback and hand the movie file on.
+ * lists whose entries the program names or parses (exposure, release and white-balance modes,
+ * fluorescent types, image quality, movie file type, focus and metering modes, Picture Control,
+ * bracketing, pixel shift, portrait impression, highlight brightness) hold entries in the forms
+ * that its readers take, listed by tables.h from the program's own sources; the lens is a power
+ * zoom lens. A capture hands blank images to the data callback, as JPEG, TIFF or both as the
+ * CompressionLevel entry's kind asks, and focus shift takes the camera's number of shots; live
+ * view hands blank JPEG frames to the live-view callback, with a header that reports the AF point
+ * and its focus, the zoom and the spot white-balance measurement; movie start and stop report
+ * through the event callback and hand the movie file on.
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -64,6 +68,21 @@ static uint32_t shooting_status = kNkSDKShootingFinishedOrNotStarted, file_numbe
 static int cancel_requested, shots_taken, liveview_on, recording;
 static struct timespec recording_start;
 
+/* Live-view state: a generation that each start advances (a frame thread ends once another has
+ * started), the focus of the AF point (m_cFocused: 0 not yet known, 1 not focused, 2 focused) and
+ * the spot white-balance measurement (m_cSpotWbState: 0 off, 1 waiting, 3 success, 4 failure),
+ * numbered as CameraDataManager reads them. */
+static unsigned liveview_generation;
+static int focused, spot_wb_state;
+
+/* The camera's focus-shift settings: number of shots and focus step width. */
+static const uint32_t focus_shift_shots = 5;
+static const int32_t focus_shift_step = 3;
+
+/* Brightness and hue of the portrait impression data set for photo (0) and movie (1), per mode. */
+#define PORTRAIT_MODES 16
+static struct { int32_t brightness, hue; } portrait[2][PORTRAIT_MODES];
+
 static int find_cap(uint32_t id)
 {
     int i;
@@ -81,6 +100,20 @@ static const struct cap_names *names_of(int i)
         if (CAP_NAMES[n].id == CAP_DEFS[i].id)
             return &CAP_NAMES[n];
     return NULL;
+}
+
+/* The number that leads the current entry of a listed capability ("n###name" or "n"), else 0. */
+static int entry_number(uint32_t id)
+{
+    int i = find_cap(id);
+    return i < 0 || !names_of(i) ? 0 : atoi(names_of(i)->names[caps[i].current]);
+}
+
+/* The live-view zoom factor of a LiveViewZoomArea entry, in the order of ZoomCommand.ToggleIndex:
+ * the first entry shows the whole frame, the second the closest zoom, the last the widest. */
+static int zoom_factor(int index)
+{
+    return index ? ENUM_VALUES - index + 1 : 1;
 }
 
 /* Number of values capability i lists: its names, or a count by its kind. */
@@ -128,14 +161,16 @@ static void report(uint32_t event, uint64_t data)
 }
 
 /* The camera's settings when the module is loaded: lists at their first entry, a Range at its
- * middle ("0"), a StringStep in the middle of its steps, the battery full, other numbers at 0. */
+ * middle ("0"), a StringStep in the middle of its steps, the battery full, a power zoom lens
+ * (the lens-type bit that VMBellerioManager.CheckPowerZoomLens tests), other numbers at 0. */
 __attribute__((constructor)) static void reset_capabilities(void)
 {
     int i;
     for (i = 0; i < CAP_COUNT; i++)
         caps[i].current = CAP_DEFS[i].kind == KIND_RANGE ? RANGE_STEPS
                         : CAP_DEFS[i].kind == KIND_STRINGSTEP ? STRING_STEPS / 2
-                        : CAP_DEFS[i].id == kNkMAIDCapability_BatteryLevel ? 100 : 0;
+                        : CAP_DEFS[i].id == kNkMAIDCapability_BatteryLevel ? 100
+                        : CAP_DEFS[i].id == kNkMAIDCapability_LensType ? kNkMAIDLensType_PowerZoom2 : 0;
 }
 
 /* Takes the host's callbacks and memory functions; a later call replaces them. */
@@ -178,12 +213,18 @@ EXPORT int32_t MAIDConnectDevice(uint32_t id)
     return kNkMAIDResult_NoError;
 }
 
+/* Whether an operation is allowed: every capability of the tables can be read and, except the
+ * texts other than the portrait impression data set, set; besides them focus shift can be
+ * started and the AF tracking point set. */
 EXPORT int32_t MAIDCheckCapability(uint32_t cap, uint32_t operation)
 {
     int i = find_cap(cap);
+    if (connected && ((cap == kNkMAIDCapability_CaptureFocusShiftAsync && operation == kNkMAIDCapOperation_Start)
+                      || (cap == kNkMAIDCapability_TrackingAFArea && operation == kNkMAIDCapOperation_Set)))
+        return kNkMAIDResult_NoError;
     if (!connected || i < 0)
         return kNkMAIDResult_NotSupported;
-    if (operation == kNkMAIDCapOperation_Set && CAP_DEFS[i].kind == KIND_STRING)
+    if (operation == kNkMAIDCapOperation_Set && CAP_DEFS[i].kind == KIND_STRING && cap != kNkMAIDCapability_PortraitImpressionBalanceDataSet)
         return kNkMAIDResult_NotSupported;
     return kNkMAIDResult_NoError;
 }
@@ -219,7 +260,19 @@ EXPORT int32_t MAIDGetCapabilityValue(uint32_t cap, int32_t index, char *text, i
     {
     case KIND_RANGE: value = index - RANGE_STEPS; break;
     case KIND_POINT: value = index ? caps[i].y : caps[i].current; break;
-    case KIND_STRING: text[0] = '\0'; return kNkMAIDResult_NoError;
+    case KIND_STRING:
+        /* The portrait impression data set of the mode in use: "live-view mode,mode,brightness,hue"
+         * as PortraitImpressionBalanceDataSetCapability parses it; other texts are empty. */
+        if (CAP_DEFS[i].id == kNkMAIDCapability_PortraitImpressionBalanceDataSet)
+        {
+            int movie = cap_current(kNkMAIDCapability_LiveViewSelector) == kNkMAIDLiveViewSelector_Movie;
+            int mode = entry_number(movie ? kNkMAIDCapability_MoviePortraitImpressionBalance : kNkMAIDCapability_PortraitImpressionBalance);
+            mode = mode >= 0 && mode < PORTRAIT_MODES ? mode : 0;
+            snprintf(text, (size_t)size, "%d,%d,%d,%d", movie, mode, portrait[movie][mode].brightness, portrait[movie][mode].hue);
+            return kNkMAIDResult_NoError;
+        }
+        text[0] = '\0';
+        return kNkMAIDResult_NoError;
     case KIND_STRINGSTEP:
         /* While high-speed flicker reduction is off there is no flicker-reduction shutter speed:
          * the view model reads "1/0.0" as that and then loads the plain shutter speeds. */
@@ -230,10 +283,42 @@ EXPORT int32_t MAIDGetCapabilityValue(uint32_t cap, int32_t index, char *text, i
         }
         value = index;
         break;
-    default: value = index; break;
+    default: value = CAP_DEFS[i].id == kNkMAIDCapability_LiveViewZoomArea ? zoom_factor(index) : index; break;
     }
     snprintf(text, (size_t)size, "%d", value);
     return kNkMAIDResult_NoError;
+}
+
+/* The live-view frame size, by the LiveViewImageSize capability: index 0 QVGA, 1 VGA, 2 XGA. */
+static void frame_size(int *width, int *height)
+{
+    static const int widths[] = { 320, 640, 1024 }, heights[] = { 240, 480, 768 };
+    int32_t size = cap_current(kNkMAIDCapability_LiveViewImageSize);
+    *width = widths[size >= 0 && size < 3 ? size : 0];
+    *height = heights[size >= 0 && size < 3 ? size : 0];
+}
+
+/* Whether the point of a Point capability lies in the live-view frame. */
+static int point_in_frame(uint32_t id)
+{
+    int i = find_cap(id), width, height;
+    frame_size(&width, &height);
+    return i >= 0 && caps[i].current > 0 && caps[i].current < width && caps[i].y > 0 && caps[i].y < height;
+}
+
+/* What a change does to the live view (called with the lock held): moving the AF area leaves its
+ * focus unknown, AF focuses the point when it lies in the frame, switching spot white balance on
+ * waits for a point and off ends it, and a spot point is measured at once while it is on. */
+static void on_changed(uint32_t id)
+{
+    if (id == kNkMAIDCapability_ContrastAFArea)
+        focused = 0;
+    else if (id == kNkMAIDCapability_ContrastAF && cap_current(id) == kNkMAIDContrastAF_Start)
+        focused = point_in_frame(kNkMAIDCapability_ContrastAFArea) ? 2 : 1;
+    else if (id == kNkMAIDCapability_SpotWBMode)
+        spot_wb_state = cap_current(id) == kNkMAIDSpotWBMode_ON ? 1 : 0;
+    else if (id == kNkMAIDCapability_SpotWBChangeArea && cap_current(kNkMAIDCapability_SpotWBMode) == kNkMAIDSpotWBMode_ON)
+        spot_wb_state = point_in_frame(id) ? 3 : 4;
 }
 
 /* Changes a capability: selects a list index, sets an Integer, switches a Bool, moves a Point to
@@ -277,8 +362,27 @@ EXPORT int32_t MAIDSetCapability(uint32_t cap, int32_t kind, uint32_t index, dou
     default:
         result = kNkMAIDResult_NotSupported;
     }
+    if (result == kNkMAIDResult_NoError)
+        on_changed(cap);
     pthread_mutex_unlock(&lock);
     return result;
+}
+
+/* Changes a capability given as text: the portrait impression data set takes
+ * "live-view mode,mode,brightness,hue", as PortraitImpressionViewModel sends it. */
+EXPORT int32_t MAIDSetCapabilityText(uint32_t cap, const char *text)
+{
+    unsigned movie, mode;
+    int brightness, hue, i = find_cap(kNkMAIDCapability_PortraitImpressionBalance);
+    if (!connected || cap != kNkMAIDCapability_PortraitImpressionBalanceDataSet || find_cap(cap) < 0)
+        return kNkMAIDResult_NotSupported;
+    if (sscanf(text, "%u,%u,%d,%d", &movie, &mode, &brightness, &hue) != 4 || movie > 1 || i < 0 || mode >= (unsigned)value_count(i) || mode >= PORTRAIT_MODES)
+        return kNkMAIDResult_ValueOutOfBounds;
+    pthread_mutex_lock(&lock);
+    portrait[movie][mode].brightness = brightness;
+    portrait[movie][mode].hue = hue;
+    pthread_mutex_unlock(&lock);
+    return kNkMAIDResult_NoError;
 }
 
 /* ---- shooting ---- */
@@ -300,13 +404,13 @@ static int wait_seconds(uint32_t seconds)
     return cancelled;
 }
 
-/* Hands one shot to the host in the kinds the CompressionLevel capability asks for (index 0 RAW,
- * kept in a TIFF container; 1 JPEG; 2 RAW and JPEG; 3 TIFF; any other JPEG), unless SaveMedia
- * keeps the shots on the card. */
+/* Hands one shot to the host in the kinds the CompressionLevel entry names (kind 0 RAW, kept in
+ * a TIFF container; 1 JPEG; 2 RAW and JPEG; 3 TIFF; any other JPEG), unless SaveMedia keeps the
+ * shots on the card. */
 static void take_picture(void)
 {
     const int width = 160, height = 120;
-    int32_t quality = cap_current(kNkMAIDCapability_CompressionLevel);
+    int32_t quality = entry_number(kNkMAIDCapability_CompressionLevel);
     uint8_t *data;
     size_t size;
     if (cap_current(kNkMAIDCapability_SaveMedia) == XQD)
@@ -381,7 +485,7 @@ EXPORT int32_t MAIDCapture(uint32_t type, int32_t autoFocus, uint32_t bulb, uint
     s->type = type;
     s->bulb = bulb;
     s->interval = interval;
-    s->shots = shots;
+    s->shots = type == kNkSDKShootingTypeFocusShift && !shots ? focus_shift_shots : shots;
     if (pthread_create(&thread, NULL, shoot, s) != 0)
     {
         free(s);
@@ -420,30 +524,66 @@ EXPORT uint32_t MAIDGetShootingStatus(void)
     return shooting_status;
 }
 
+/* The settings of a special shooting: focus shift's number of shots and step width. */
 EXPORT int32_t MAIDGetSpecialShootingInfo(uint32_t type, uint32_t *number, int32_t *step)
 {
-    (void)type;
-    *number = 0;
-    *step = -1;
-    return kNkMAIDResult_NotSupported;
+    int known = connected && type == kNkSDKShootingTypeFocusShift;
+    *number = known ? focus_shift_shots : 0;
+    *step = known ? focus_shift_step : -1;
+    return known ? kNkMAIDResult_NoError : kNkMAIDResult_NotSupported;
 }
 
 /* ---- live view ---- */
 
-/* Sends a blank frame every 100 ms while live view is on, sized by the LiveViewImageSize
- * capability: index 0 QVGA, 1 VGA, 2 XGA. */
+/* Fills in what the camera reports about the frame (called with the lock held): the AF frame at
+ * the ContrastAFArea point (the centre until one is set) and its focus, the displayed area
+ * narrowed by the LiveViewZoomArea factor around the AF point, and the spot white balance. */
+static void describe_frame(NKMAIDLiveViewHeader *h, int width, int height)
+{
+    int i = find_cap(kNkMAIDCapability_ContrastAFArea), zoom = zoom_factor(cap_current(kNkMAIDCapability_LiveViewZoomArea));
+    uint32_t x = (uint32_t)width / 2, y = (uint32_t)height / 2;
+    if (point_in_frame(kNkMAIDCapability_ContrastAFArea))
+    {
+        x = (uint32_t)caps[i].current;
+        y = (uint32_t)caps[i].y;
+    }
+    h->m_AFCenterW.uiSize = x;
+    h->m_AFCenterH.uiSize = y;
+    h->m_cFocused = (int8_t)focused;
+    h->m_cSpotWbState = (int8_t)spot_wb_state;
+    if (zoom > 1)
+    {
+        h->m_DispAreaW.uiSize = (uint32_t)(width / zoom);
+        h->m_DispAreaH.uiSize = (uint32_t)(height / zoom);
+        x = x < h->m_DispAreaW.uiSize / 2 ? h->m_DispAreaW.uiSize / 2 : x > width - h->m_DispAreaW.uiSize / 2 ? width - h->m_DispAreaW.uiSize / 2 : x;
+        y = y < h->m_DispAreaH.uiSize / 2 ? h->m_DispAreaH.uiSize / 2 : y > height - h->m_DispAreaH.uiSize / 2 ? height - h->m_DispAreaH.uiSize / 2 : y;
+        h->m_DispCenterW.uiSize = x;
+        h->m_DispCenterH.uiSize = y;
+    }
+}
+
+/* Sends a blank frame every 100 ms until live view stops or is started again, sized by the
+ * LiveViewImageSize capability. */
 static void *run_liveview(void *arg)
 {
-    static const int widths[] = { 320, 640, 1024 }, heights[] = { 240, 480, 768 };
+    unsigned generation = (unsigned)(uintptr_t)arg;
     uint32_t frame = 0;
-    (void)arg;
-    while (liveview_on)
+    for (;;)
     {
-        int32_t size = cap_current(kNkMAIDCapability_LiveViewImageSize);
-        int w = widths[size >= 0 && size < 3 ? size : 0], h = heights[size >= 0 && size < 3 ? size : 0];
-        NkMAIDLiveViewData *lv = allocate(sizeof *lv);
+        int w, h;
+        NkMAIDLiveViewData *lv;
+        pthread_mutex_lock(&lock);
+        if (!liveview_on || generation != liveview_generation)
+        {
+            pthread_mutex_unlock(&lock);
+            break;
+        }
+        frame_size(&w, &h);
+        lv = allocate(sizeof *lv);
         memset(lv, 0, sizeof *lv);
         fill_liveview_header(&lv->stLiveViewHeader, w, h, ++frame);
+        describe_frame(&lv->stLiveViewHeader, w, h);
+        pthread_mutex_unlock(&lock);
         lv->ulLvImageSize = (uint32_t)blank_jpeg_size(w, h);
         lv->pImageData = allocate(lv->ulLvImageSize);
         blank_jpeg(lv->pImageData, w, h);
@@ -464,18 +604,24 @@ EXPORT int32_t MAIDStartLiveView(void)
     pthread_t thread;
     if (!connected)
         return kNkMAIDResult_NotSupported;
+    pthread_mutex_lock(&lock);
     if (!liveview_on)
     {
         liveview_on = 1;
-        if (pthread_create(&thread, NULL, run_liveview, NULL) == 0)
+        if (pthread_create(&thread, NULL, run_liveview, (void *)(uintptr_t)++liveview_generation) == 0)
             pthread_detach(thread);
+        else
+            liveview_on = 0;
     }
+    pthread_mutex_unlock(&lock);
     return kNkMAIDResult_NoError;
 }
 
 EXPORT int32_t MAIDStopLiveView(void)
 {
+    pthread_mutex_lock(&lock);
     liveview_on = 0;
+    pthread_mutex_unlock(&lock);
     return kNkMAIDResult_NoError;
 }
 
@@ -517,10 +663,22 @@ EXPORT int32_t MAIDStopMovie(void)
 
 /* ---- focus and other calls ---- */
 
+/* Tracking AF: a nonzero state starts tracking at (x, y), which moves the AF point there and
+ * focuses it when it lies in the frame; state 0 ends tracking and leaves the focus unknown. */
 EXPORT int32_t MAIDSetAFTracking(int32_t state, int32_t x, int32_t y)
 {
-    (void)state;
-    return MAIDSetCapability(kNkMAIDCapability_TrackingAFArea, KIND_POINT, (uint32_t)x, y);
+    int i = find_cap(kNkMAIDCapability_ContrastAFArea);
+    if (!connected)
+        return kNkMAIDResult_NotSupported;
+    pthread_mutex_lock(&lock);
+    if (state && i >= 0)
+    {
+        caps[i].current = x;
+        caps[i].y = y;
+    }
+    focused = state ? (point_in_frame(kNkMAIDCapability_ContrastAFArea) ? 2 : 1) : 0;
+    pthread_mutex_unlock(&lock);
+    return kNkMAIDResult_NoError;
 }
 
 EXPORT int32_t MAIDIsFullFunctionSupported(void)
@@ -543,7 +701,7 @@ EXPORT int32_t MAIDSetCameraControlState(void *control, int32_t controlSize, con
 
 EXPORT void MAIDFreeSDK(void)
 {
-    liveview_on = 0;
+    MAIDStopLiveView();
     if (shooting_status != kNkSDKShootingFinishedOrNotStarted)
         MAIDCancelShooting();
     pthread_mutex_lock(&lock);

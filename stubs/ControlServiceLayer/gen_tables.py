@@ -1,17 +1,63 @@
 #!/usr/bin/env python3
 # Writes tables.h for the service-layer stand-in from 002_NXTether's own sources: the numeric
 # values of the camera-layer enums it answers with, its capability table (id and kind of every
-# entry of BellerioBase.CapabilityDictionary and MovieCapabilityDictionary), and the value names of
-# the capabilities whose entries the view model compares or turns into image file names: the case
-# labels of the view-model method that maps each such entry.
-import pathlib, re, sys
+# entry of BellerioBase.CapabilityDictionary and MovieCapabilityDictionary), and the value lists of
+# the capabilities whose entries the program compares, parses or turns into image file names: the
+# case labels of the method or class that maps each such entry, and the lists of FORMS below.
+import pathlib, re, sys, types
 
 src = pathlib.Path(sys.argv[1])
 ENUMS = ["eNkMAIDResult", "eNkMAIDEvent", "eNkMAIDCapOperation", "eNkMAIDCapability",
-         "eNkMAIDLVStatus", "eNkMAIDShootingStatus", "eNkMAIDShootingType", "eNkMAIDSaveMediaValues"]
+         "eNkMAIDLVStatus", "eNkMAIDShootingStatus", "eNkMAIDShootingType", "eNkMAIDSaveMediaValues",
+         "eNkMAIDLensType", "eNkMAIDContrastAF", "eNkMAIDSpotWBMode", "eNkMAIDLiveViewSelector"]
 NAMED = [("ExposureMode", "UpdateExposureModeSubText"), ("ShootingMode", "UpdateReleaseModeSubText"),
          ("WBMode", "WBModeText"), ("MovieWBMode", "WBModeText"),
-         ("WBFluorescentType", "GetWBFlourecentHeader"), ("MovieWBFluorescentType", "GetWBFlourecentHeader")]
+         ("WBFluorescentType", "GetWBFlourecentHeader"), ("MovieWBFluorescentType", "GetWBFlourecentHeader"),
+         ("BracketingVary", "BracketingTypeState"),
+         ("MeteringMode", "MeteringCapabilityState"), ("MovieMeteringMode", "MeteringCapabilityState")]
+
+FORM_ENUMS = ["IDS_ENUM", "FocusMode", "MovieFileType"]
+# Lists whose entries their readers (named before each) parse: "{Enum.Member}" stands for the
+# member's number; a localized text is "IDS_" and the number of its IDS_ENUM id, the text that the
+# language module gives for it.
+PORTRAIT = ["{0}###IDS_{1}".format(n, "{IDS_ENUM.IDS_PORTRAITIMPRESSIONVC_%s}" % m) for n, m in enumerate(["OFF", "MODE1", "MODE2", "MODE3"])]
+FOCUS = ["{FocusMode.%s}###IDS_{IDS_ENUM.IDS_FOCUSMODEVC_%s}" % m for m in
+         [("AF_S", "S"), ("AF_C", "C"), ("AF_F", "F"), ("AF_A", "A_"), ("AF_M_FIX", "TITLE_MF")]]
+PICTURE = ["%d###IDS_{IDS_ENUM.IDS_PICTURECONTROLVC_%s}" % m for m in
+           [(0, "A_AUTO"), (1, "SD_STANDARD"), (2, "NL_NEUTRAL"), (3, "LS_LANDSCAPE"), (4, "PT_PORTRAIT"), (5, "FL_FLAT"),
+            (101, "01_DREAM"), (102, "02_Morning"), (103, "03_POP")]]
+FORMS = {
+    # PixelShiftShootingModeCapability compares each state with "OFF", "ON" and "Continuous".
+    "PixelShiftShootingMode": ["OFF", "ON", "Continuous"],
+    # BracketingViewModel.ParseNonAdlFrames: the localized frame labels.
+    "BracketingType": ["IDS_{IDS_ENUM.IDS_AUTOBRACKETINGVC_SHOTS_%s}" % m for m in
+                       ["BOTH3", "BOTH5", "BOTH7", "BOTH9", "MINUS2", "MINUS3", "PLUS2", "PLUS3"]],
+    # BracketingViewModel.ParseAdlFrames: the number of shots is the label's first digit.
+    "ADLBracketingType": ["2", "3", "4", "5"],
+    # BracketingStepsState and BracketingViewModel.ParseNonAdlSteps: a number or a fraction.
+    "AEBracketingStep": ["1/3", "2/3", "1", "2", "3"],
+    "WBBracketingStep": ["1", "2", "3"],
+    # BracketingViewModel.TopItems: the localized ADL step labels.
+    "ADLBracketingStep": ["IDS_{IDS_ENUM.IDS_ADLBRACKETINGVC_STEPS_%s}" % m for m in
+                          ["AUTO", "LOW", "NORMAL", "HIGH", "EXTRAHIGH1", "EXTRAHIGH2"]],
+    # CompressionLevelState: "kind###name", kind 0 RAW, 1 JPEG, 2 RAW and JPEG, 3 TIFF; the names
+    # are those that VMBellerioManager.setCameraDataCCP compares.
+    "CompressionLevel": ["%d###IDS_{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGEQUALITYMODE_%s}" % m for m in
+                         [(0, "RAW"), (1, "JPEGFINE"), (1, "JPEGNORMAL"), (1, "JPEGBASIC"), (2, "RAW_JPEGFINE"), (3, "TIFF_RGB")]],
+    # MovieFileTypeState: "name###MovieFileType".
+    "MovieFileType": ["%s###{MovieFileType.%s}" % (m, m) for m in
+                      ["MOV", "MP4", "H265_10bit_MOV", "ProRes422HQ_10bit_MOV", "Raw_12bit_NEV"]],
+    # FocusModeState: "FocusMode###name", the names of FocusModeState.SubState.
+    "AFModeAtLiveView": FOCUS, "MovieFocusMode": FOCUS,
+    # PictureControlState: "index###name"; PictureControlViewModel groups the indexes below 101
+    # (standard) and from 101 (creative).
+    "PictureControl": PICTURE, "MoviePictureControl": PICTURE,
+    # PortraitImpressionBalanceState: "mode###name", the names of its IconText.
+    "PortraitImpressionBalance": PORTRAIT, "MoviePortraitImpressionBalance": PORTRAIT,
+    # LiveImageProps.UpdateThresholdBrightness: a brightness from 0 to 254, from its default
+    # threshold (0.9725490 = 248 / 255) down to the 204 it names.
+    "HighlightBrightness": ["248", "237", "226", "215", "204"],
+}
 KINDS = ["Enum", "Range", "Integer", "Bool", "Point", "String", "StringStep"]
 
 def strip(text):
@@ -20,7 +66,7 @@ def strip(text):
 enums = {}
 for path in sorted(src.rglob("*.cs")):
     for name, body in re.findall(r"\benum\s+(\w+)\s*(?::\s*\w+\s*)?\{([^}]*)\}", strip(path.read_text(encoding="utf-8-sig"))):
-        if name in ENUMS and name not in enums:
+        if name in ENUMS + FORM_ENUMS and name not in enums:
             members, value = [], -1
             for item in filter(None, (m.strip() for m in body.split(","))):
                 key, _, expr = (p.strip() for p in item.partition("="))
@@ -47,9 +93,10 @@ for kind, cap in entries:
 out.append("};")
 
 def case_labels(method):
+    """The case labels of the string method, or of the class, of that name."""
     for path in sorted(src.rglob("*.cs")):
         text = strip(path.read_text(encoding="utf-8-sig"))
-        match = re.search(r"\bstring\s+%s\s*\(" % method, text)
+        match = re.search(r"\bstring\s+%s\s*\(|\bclass\s+%s\b" % (method, method), text)
         if match:
             start = text.index("{", match.end())
             depth, end = 0, start
@@ -60,9 +107,11 @@ def case_labels(method):
             return re.findall(r'case\s+"([^"]*)"\s*:', text[start:end])
     raise SystemExit("no method " + method)
 
+values = {name: types.SimpleNamespace(**dict(members)) for name, members in enums.items()}
+lists = [(cap, case_labels(method)) for cap, method in NAMED]
+lists += [(cap, [form.format(**values) for form in forms]) for cap, forms in FORMS.items()]
 out.append("static const struct cap_names { unsigned id; int count; const char *const *names; } CAP_NAMES[] = {")
-for cap, method in NAMED:
-    names = case_labels(method)
+for cap, names in lists:
     out.append("    { kNkMAIDCapability_%s, %d, (const char *const[]){ %s } }," % (cap, len(names), ", ".join('"%s"' % n for n in names)))
 out.append("};")
 print("\n".join(out))

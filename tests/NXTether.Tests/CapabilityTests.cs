@@ -93,18 +93,17 @@ namespace NXTether.Tests
         [Fact]
         public void CapabilityTheCameraLacksIsUnsupportedAndRefusesToChange()
         {
-            // The photo settings hold no electronic VR; only the movie settings do.
-            var electronicVR = Load(new ElectronicVRCapability(_bellerioManager));
+            // No capability of the camera layer has this number.
+            var unknown = Load(new UserModeExposureCapability(_bellerioManager, (eNkMAIDCapability)int.MaxValue));
 
-            Assert.False(electronicVR.CapabilityIsSupported);
-            Assert.False(electronicVR.IsFuctional);
+            Assert.False(unknown.CameraHasCapability);
+            Assert.False(unknown.CapabilityIsSupported);
+            Assert.False(unknown.IsFuctional);
 
-            electronicVR.CurrentState = true;
+            unknown.CurrentValue = 1;
 
-            Assert.False(electronicVR.CurrentState);
+            Assert.Equal(0u, unknown.CurrentValue);
             Assert.Empty(_changes);
-            _bellerioManager.viewMode = eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie;
-            Assert.Equal(0, CameraValue("ElectronicVR"));
         }
     }
 }

@@ -118,6 +118,7 @@ namespace NXTether.Model
             { "PhotoToneMode", new Tuple<string, eNkMAIDCapability>("Integer", eNkMAIDCapability.kNkMAIDCapability_ToneMode) },
             { "SkinSoftening", new Tuple<string, eNkMAIDCapability>("Enum", eNkMAIDCapability.kNkMAIDCapability_SkinSoftening) },
             { "PortraitImpressionBalance", new Tuple<string, eNkMAIDCapability>("Enum", eNkMAIDCapability.kNkMAIDCapability_PortraitImpressionBalance) },
+            { "PortraitImpressionBalanceDataSet", new Tuple<string, eNkMAIDCapability>("String", eNkMAIDCapability.kNkMAIDCapability_PortraitImpressionBalanceDataSet) },
             { "MonitorStatus", new Tuple<string, eNkMAIDCapability>("Enum", eNkMAIDCapability.kNkMAIDCapability_ChangeMonitorOffStatus) },
             { "ExternalHdmi", new Tuple<string, eNkMAIDCapability>("Enum", eNkMAIDCapability.kNkMAIDCapability_ExternalRecordingControl) },
 

@@ -61,7 +61,8 @@ namespace NXTether.Model
 
         /// <summary>
         /// Photo or movie mode; in movie mode a capability name is looked up in
-        /// MovieCapabilityDictionary first.
+        /// MovieCapabilityDictionary first, in photo mode there only when CapabilityDictionary
+        /// lacks it.
         /// </summary>
         public eNkMAIDLiveViewSelector viewMode { get; set; } = eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_None;
 
@@ -190,6 +191,19 @@ namespace NXTether.Model
         }
 
         /// <summary>
+        /// Changes a capability whose value is a structure, given as the text its capability class
+        /// writes (such as the portrait impression data set). An unknown name is refused.
+        /// </summary>
+        public eNkMAIDResult SetCapability(string capName, string text)
+        {
+            if (!TryGetCapability(capName, out var capability, out _))
+            {
+                return eNkMAIDResult.kNkMAIDResult_NotSupported;
+            }
+            return BellerioSdkLoader.MAIDSetCapabilityText(capability, text);
+        }
+
+        /// <summary>
         /// Whether the connected camera allows the operation on the capability.
         /// </summary>
         public eNkMAIDResult CheckCapability(eNkMAIDCapability cap, eNkMAIDCapOperation op)
@@ -254,7 +268,8 @@ namespace NXTether.Model
             Tuple<string, eNkMAIDCapability> entry = null;
             bool found = capName != null
                 && (viewMode == eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie && MovieCapabilityDictionary.TryGetValue(capName, out entry)
-                    || CapabilityDictionary.TryGetValue(capName, out entry));
+                    || CapabilityDictionary.TryGetValue(capName, out entry)
+                    || MovieCapabilityDictionary.TryGetValue(capName, out entry));
             capability = found ? entry.Item2 : default(eNkMAIDCapability);
             kind = found ? Array.IndexOf(CapabilityKinds, entry.Item1) : -1;
             return found;

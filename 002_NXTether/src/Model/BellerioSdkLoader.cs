@@ -67,6 +67,9 @@ namespace NXTether.Model
         [DllImport(Module)]
         internal static extern eNkMAIDResult MAIDSetCapability(eNkMAIDCapability capability, int kind, uint index, double value);
 
+        [DllImport(Module, CharSet = CharSet.Ansi)]
+        internal static extern eNkMAIDResult MAIDSetCapabilityText(eNkMAIDCapability capability, string text);
+
         [DllImport(Module)]
         internal static extern eNkMAIDResult MAIDCapture(uint shootingType, [MarshalAs(UnmanagedType.Bool)] bool autoFocus, uint bulbSeconds, uint intervalSeconds, uint numberOfShots, [MarshalAs(UnmanagedType.Bool)] bool async);
 

@@ -8,8 +8,7 @@ namespace NXTether.ViewModel.CameraCapabilities.CapabilityBase
     /// A capability whose value the subclass turns into a typed state and back into text. It is
     /// read through BellerioManager.GetCapability under the key that the camera layer's
     /// dictionaries give the capability: a number (UnsignedPtr) comes as the index, anything else
-    /// as the first value. Only a number can be written back through SetCapability; a structured
-    /// value is refused.
+    /// as the first value. A number is written back as the index, a structured value as its text.
     /// </summary>
     public abstract class GenericCapabilityBase<T> : ObjectBase
     {
@@ -82,9 +81,10 @@ namespace NXTether.ViewModel.CameraCapabilities.CapabilityBase
             }
 
             uint number;
-            bool written = IsFuctional && _dataType == eNkMAIDDataType.kNkMAIDDataType_UnsignedPtr
-                && uint.TryParse(GetStringValueFromState(newState, source), out number)
-                && BellerioManager.SetCapability(_name, number, _isRange ? number : 0) == eNkMAIDResult.kNkMAIDResult_NoError;
+            string text = GetStringValueFromState(newState, source);
+            bool written = IsFuctional && (_dataType == eNkMAIDDataType.kNkMAIDDataType_UnsignedPtr
+                ? uint.TryParse(text, out number) && BellerioManager.SetCapability(_name, number, _isRange ? number : 0) == eNkMAIDResult.kNkMAIDResult_NoError
+                : BellerioManager.SetCapability(_name, text) == eNkMAIDResult.kNkMAIDResult_NoError);
             if (written)
                 Apply(newState, source);
             else
