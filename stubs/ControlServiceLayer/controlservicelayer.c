@@ -571,6 +571,7 @@ static void *run_liveview(void *arg)
     for (;;)
     {
         int w, h;
+        NKMAIDLiveViewHeader header;
         NkMAIDLiveViewData *lv;
         pthread_mutex_lock(&lock);
         if (!liveview_on || generation != liveview_generation)
@@ -579,11 +580,12 @@ static void *run_liveview(void *arg)
             break;
         }
         frame_size(&w, &h);
+        fill_liveview_header(&header, w, h, ++frame);
+        describe_frame(&header, w, h);
+        pthread_mutex_unlock(&lock);
         lv = allocate(sizeof *lv);
         memset(lv, 0, sizeof *lv);
-        fill_liveview_header(&lv->stLiveViewHeader, w, h, ++frame);
-        describe_frame(&lv->stLiveViewHeader, w, h);
-        pthread_mutex_unlock(&lock);
+        lv->stLiveViewHeader = header;
         lv->ulLvImageSize = (uint32_t)blank_jpeg_size(w, h);
         lv->pImageData = allocate(lv->ulLvImageSize);
         blank_jpeg(lv->pImageData, w, h);

@@ -1,3 +1,4 @@
+using System.Linq;
 using NXTether.Model;
 
 namespace NXTether.ViewModel.CameraCapabilities
@@ -14,11 +15,13 @@ namespace NXTether.ViewModel.CameraCapabilities
         }
 
         /// <summary>
-        /// A data set with new values that keeps the element info of the given one.
+        /// A data set with new values: the element info of the given one, in which the mode's
+        /// entry takes the new brightness and hue.
         /// </summary>
         public PortraitImpressionBalanceDataSet(PortraitImpressionBalanceDataSet current, uint liveViewMode, uint mode, int brightness, int hue)
         {
-            stElementInfo = current.stElementInfo;
+            stElementInfo = (current.stElementInfo ?? new MAIDElementInfo[0]).Where(x => x.Mode != mode)
+                .Concat(new[] { new MAIDElementInfo { Mode = mode, Brightness = brightness, Hue = hue } }).ToArray();
             LiveViewMode = liveViewMode;
             Mode = mode;
             Brightness = brightness;
