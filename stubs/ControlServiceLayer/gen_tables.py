@@ -16,7 +16,8 @@ NAMED = [("ExposureMode", "UpdateExposureModeSubText"), ("ShootingMode", "Update
          ("BracketingVary", "BracketingTypeState"),
          ("MeteringMode", "MeteringCapabilityState"), ("MovieMeteringMode", "MeteringCapabilityState")]
 
-FORM_ENUMS = ["IDS_ENUM", "FocusMode", "MovieFileType"]
+FORM_ENUMS = ["IDS_ENUM", "FocusMode", "MovieFileType", "ISOAutoHiLimitCCP2", "MovieISOAutoHiLimitCCP2",
+              "FlashISOAutoHighLimitCCP2", "ISOAutoShutterTimeCCP2", "CCDDataModeCCP2"]
 # Lists whose entries their readers (named before each) parse: "{Enum.Member}" stands for the
 # member's number; a localized text is "IDS_" and the number of its IDS_ENUM id, the text that the
 # language module gives for it.
@@ -26,6 +27,9 @@ FOCUS = ["{FocusMode.%s}###IDS_{IDS_ENUM.IDS_FOCUSMODEVC_%s}" % m for m in
 PICTURE = ["%d###IDS_{IDS_ENUM.IDS_PICTURECONTROLVC_%s}" % m for m in
            [(0, "A_AUTO"), (1, "SD_STANDARD"), (2, "NL_NEUTRAL"), (3, "LS_LANDSCAPE"), (4, "PT_PORTRAIT"), (5, "FL_FLAT"),
             (101, "01_DREAM"), (102, "02_Morning"), (103, "03_POP")]]
+ADL = ["IDS_{IDS_ENUM.IDS_ACTIVE_D_LIGHTINGVC_%s}" % m for m in
+       ["OFF", "L_LOW", "N_NORMAL", "H_HIGH", "H_PLUS_EXTRAHIGH", "EXTRAHIGH2", "A_AUTO"]]
+SKIN = ["IDS_{IDS_ENUM.IDS_SKINSOFTEINGVC_%s}" % m for m in ["OFF", "LOW", "NORMAL", "HIGH"]]
 FORMS = {
     # PixelShiftShootingModeCapability compares each state with "OFF", "ON" and "Continuous".
     "PixelShiftShootingMode": ["OFF", "ON", "Continuous"],
@@ -54,6 +58,22 @@ FORMS = {
     "PictureControl": PICTURE, "MoviePictureControl": PICTURE,
     # PortraitImpressionBalanceState: "mode###name", the names of its IconText.
     "PortraitImpressionBalance": PORTRAIT, "MoviePortraitImpressionBalance": PORTRAIT,
+    # ActiveDLighingState and VMBellerioManager.setCameraDataCCP, which compare the localized
+    # names of active D-Lighting, skin softening and vibration reduction; in movie mode also
+    # "same as photo", which ActiveDLightingCapability.DisplayState compares.
+    "Active_D_Lighting": ADL, "MovieActive_D_Lighting": ["IDS_{IDS_ENUM.IDS_ACTIVE_D_LIGHTINGVC_SPT_SAMEASPHOTO}"] + ADL,
+    "SkinSoftening": SKIN, "MovieSkinSoftening": ["IDS_{IDS_ENUM.IDS_SKINSOFTEINGVC_SAMEASPHOTO}"] + SKIN,
+    "VibrationReduction": ["IDS_{IDS_ENUM.IDS_VIBRATION_REDUCTIONVC_%s}" % m for m in ["OFF", "ONNORMAL", "SPTSPORTS"]],
+    "MovieVibrationReduction": ["IDS_{IDS_ENUM.IDS_VIBRATION_REDUCTIONVC_%s}" % m for m in ["OFF", "ONNORMAL", "SPT"]],
+    # VMBellerioManager.setCameraDataCCP, which compares the auto ISO limits with the names of its
+    # CCP2 enums ("NoneFlash" is FlashMaxAutoSensitivityCapability's special value), the lowest
+    # shutter speed with those names turned into speeds ("Auto" is LowAutoSensitivityCapability's
+    # special value), and the photo image area with the names of CCDDataModeCCP2's FX and DX
+    # formats and its crops.
+    "ISOAutoHiLimit": lambda: members("ISOAutoHiLimitCCP2"), "MovieISOAutoHiLimit": lambda: members("MovieISOAutoHiLimitCCP2"),
+    "FlashISOAutoHighLimit": lambda: members("FlashISOAutoHighLimitCCP2"),
+    "ISOAutoShutterTime": lambda: [n.replace("ISO", " ").replace("_", "/").replace("dot", ".") for n in members("ISOAutoShutterTimeCCP2")],
+    "CCDDataMode": ["IDS_{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_FX}", "IDS_{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_DX}", "5:4", "1:1", "16:9"],
     # LiveImageProps.UpdateThresholdBrightness: a brightness from 0 to 254, from its default
     # threshold (0.9725490 = 248 / 255) down to the 204 it names.
     "HighlightBrightness": ["248", "237", "226", "215", "204"],
@@ -107,9 +127,13 @@ def case_labels(method):
             return re.findall(r'case\s+"([^"]*)"\s*:', text[start:end])
     raise SystemExit("no method " + method)
 
+def members(enum):
+    """The member names of a program enum in their order, without Unknown."""
+    return [name for name, value in enums[enum] if name != "Unknown"]
+
 values = {name: types.SimpleNamespace(**dict(members)) for name, members in enums.items()}
 lists = [(cap, case_labels(method)) for cap, method in NAMED]
-lists += [(cap, [form.format(**values) for form in forms]) for cap, forms in FORMS.items()]
+lists += [(cap, [form.format(**values) for form in (forms() if callable(forms) else forms)]) for cap, forms in FORMS.items()]
 out.append("static const struct cap_names { unsigned id; int count; const char *const *names; } CAP_NAMES[] = {")
 for cap, names in lists:
     out.append("    { kNkMAIDCapability_%s, %d, (const char *const[]){ %s } }," % (cap, len(names), ", ".join('"%s"' % n for n in names)))
