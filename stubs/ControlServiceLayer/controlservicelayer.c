@@ -4,8 +4,9 @@
  * BellerioBase's two dictionaries (tables.h, generated from them) it keeps the kind, a list of
  * values and the current value, reads and changes them on request and refuses unknown ones. The
  * lists whose entries the program names or parses (exposure, release and white-balance modes,
- * fluorescent types, image quality, movie file type, focus and metering modes, Picture Control,
- * bracketing, pixel shift, portrait impression, highlight brightness) hold entries in the forms
+ * fluorescent types, image quality, movie file type and tone modes, focus and metering modes,
+ * Picture Control, active D-Lighting, bracketing, pixel shift, portrait impression, auto ISO
+ * limits, highlight brightness and others) hold entries in the forms
  * that its readers take, listed by tables.h from the program's own sources; the lens is a power
  * zoom lens. A capture hands blank images to the data callback, as JPEG, TIFF or both as the
  * CompressionLevel entry's kind asks, and focus shift takes the camera's number of shots; live

@@ -17,7 +17,7 @@ NAMED = [("ExposureMode", "UpdateExposureModeSubText"), ("ShootingMode", "Update
          ("MeteringMode", "MeteringCapabilityState"), ("MovieMeteringMode", "MeteringCapabilityState")]
 
 FORM_ENUMS = ["IDS_ENUM", "FocusMode", "MovieFileType", "ISOAutoHiLimitCCP2", "MovieISOAutoHiLimitCCP2",
-              "FlashISOAutoHighLimitCCP2", "ISOAutoShutterTimeCCP2", "CCDDataModeCCP2"]
+              "FlashISOAutoHighLimitCCP2", "ISOAutoShutterTimeCCP2", "CCDDataModeCCP2", "ToneMode"]
 # Lists whose entries their readers (named before each) parse: "{Enum.Member}" stands for the
 # member's number; a localized text is "IDS_" and the number of its IDS_ENUM id, the text that the
 # language module gives for it.
@@ -50,7 +50,11 @@ FORMS = {
                          [(0, "RAW"), (1, "JPEGFINE"), (1, "JPEGNORMAL"), (1, "JPEGBASIC"), (2, "RAW_JPEGFINE"), (3, "TIFF_RGB")]],
     # MovieFileTypeState: "name###MovieFileType".
     "MovieFileType": ["%s###{MovieFileType.%s}" % (m, m) for m in
-                      ["MOV", "MP4", "H265_10bit_MOV", "ProRes422HQ_10bit_MOV", "Raw_12bit_NEV"]],
+                      ["MOV", "MP4", "H265_10bit_MOV", "ProRes422HQ_10bit_MOV", "ProRes422HQ_12bit_MOV", "Raw_12bit_NEV"]],
+    # VideoSettingsViewModel.IsHLG compares the tone mode of the file type with "hlg": the names
+    # of the tone modes that PhotoToneModeState gives.
+    "MovieH265ToneMode": lambda: members("ToneMode"), "MovieProResToneMode": lambda: members("ToneMode"),
+    "MovieNRaw12bitToneMode": lambda: members("ToneMode"), "MovieProResRawHq12bitToneMode": lambda: members("ToneMode"),
     # FocusModeState: "FocusMode###name", the names of FocusModeState.SubState.
     "AFModeAtLiveView": FOCUS, "MovieFocusMode": FOCUS,
     # PictureControlState: "index###name"; PictureControlViewModel groups the indexes below 101
