@@ -41,8 +41,8 @@ namespace NXTether.Tests
         {
             var reported = new ConcurrentBag<string>();
             _manager.ImageSaved += (s, path) => reported.Add(path);
-            _manager.GetCapability(out int quality, out _, "CompressionLevel");
-            _manager.SetCapability("CompressionLevel", 2);
+            _manager.GetCapability(out int quality, out string[] qualities, "CompressionLevel");
+            _manager.SetCapability("CompressionLevel", (uint)Array.FindIndex(qualities, q => q.StartsWith("2###")));
             var shootingType = eNkMAIDShootingType.kNkSDKShootingTypeSingle;
 
             Assert.True(_manager.Capture(ref shootingType, false, 0, 0, 0, false));
