@@ -425,9 +425,9 @@ namespace NXTether
                             return;
                         }
                         var checkLogin = viewModel.cBellerioIDLoginCLI.GetLoginState();
-                        // Only these three states count as a fresh sign-in and set loggedIn back
-                        // to true.
-                        if (checkLogin == NkLoginCLI.LoginState.NOT_SAVED || checkLogin == NkLoginCLI.LoginState.INVALID_ACCESS_TOKEN || checkLogin == NkLoginCLI.LoginState.REQUESTED_GRANT_AGAIN)
+                        // These three states and the offline ones count as a fresh sign-in and
+                        // set loggedIn back to true, as at start.
+                        if (checkLogin == NkLoginCLI.LoginState.NOT_SAVED || checkLogin == NkLoginCLI.LoginState.INVALID_ACCESS_TOKEN || checkLogin == NkLoginCLI.LoginState.REQUESTED_GRANT_AGAIN || viewModel.IsBellerioIdOffline)
                         {
                             viewModel.loggedIn = true;
                         }
