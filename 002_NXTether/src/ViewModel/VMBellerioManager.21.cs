@@ -54,9 +54,9 @@ namespace NXTether.ViewModel
 
                 if ((Ischecked_photograph && Ischecked_AF_photograph) && Ischecked_photograph_Ctrl == Ischecked_AF_photograph_Ctrl && Ischecked_photograph_Shift == Ischecked_AF_photograph_Shift && Ischecked_photograph_Alt == Ischecked_AF_photograph_Alt &&
                     SelectedShortcut == (SelectedShortcut_AF_Photography)
-                    || Ischecked_photograph && RecordingShortcutSettings.UseShortCutKey && Ischecked_photograph_Ctrl == RecordingShortcutSettings.UseCtrlModifier && Ischecked_photograph_Shift == RecordingShortcutSettings.UseShiftModifier && Ischecked_photograph_Alt == RecordingShortcutSettings.UseAltModifier
-                    && SelectedShortcut == (RecordingShortcutSettings.Key) ||
-                    RecordingShortcutSettings.UseShortCutKey && Ischecked_AF_photograph && RecordingShortcutSettings.UseCtrlModifier == Ischecked_AF_photograph_Ctrl && RecordingShortcutSettings.UseShiftModifier == Ischecked_AF_photograph_Shift && RecordingShortcutSettings.UseAltModifier == Ischecked_AF_photograph_Alt && RecordingShortcutSettings.Key == (SelectedShortcut_AF_Photography))
+                    || Ischecked_photograph && Ischecked_VideoRecording && Ischecked_photograph_Ctrl == Ischecked_VideoRecording_Ctrl && Ischecked_photograph_Shift == Ischecked_VideoRecording_Shift && Ischecked_photograph_Alt == Ischecked_VideoRecording_Alt
+                    && SelectedShortcut == (SelectedShortcut_Videography) ||
+                    Ischecked_VideoRecording && Ischecked_AF_photograph && Ischecked_VideoRecording_Ctrl == Ischecked_AF_photograph_Ctrl && Ischecked_VideoRecording_Shift == Ischecked_AF_photograph_Shift && Ischecked_VideoRecording_Alt == Ischecked_AF_photograph_Alt && SelectedShortcut_Videography == (SelectedShortcut_AF_Photography))
                 {
                     NotificationSound(NotificationType.Warning);
                     ShowErrorMessage((int)IDS_ENUM.IDS_E_SHORTCUT_KEY_ASSIGN_FAIL_RECORDINGMODE, ErrorType.Warning, NoticeType.Warning, "");

@@ -33,11 +33,12 @@ namespace NXTether.ViewModel
                     Btn_DisconnectButton_Click(null);
                     setConnectionStatus(ConnectionStatus.Disconnected, ConnetedCameraName);
                 }
-                // With no camera attached the camera toggle is enabled, so that a camera
-                // attached later can be chosen from the list.
+                // With no camera attached the window shows no camera, with the application title,
+                // and the camera toggle is enabled, so that a camera attached later can be chosen
+                // from the list.
                 if (bellerioManager.Devices.Count == 0)
                 {
-                    IsEnabled_Connected_Camera = true;
+                    ShowCameraNotConnected();
                     return;
                 }
                 while (Device_No < bellerioManager.Devices.Count)
