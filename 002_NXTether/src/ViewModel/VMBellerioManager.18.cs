@@ -554,6 +554,7 @@ namespace NXTether.ViewModel
         private void TglBtn_ShutterSpeed_UnChecked(object obj)
         {
             IscheckedShutter = false;
+            sModeDlg.Visibility = Visibility.Hidden;
             Focusable_TglBtn_ShutterSpeed = true;
             ValidateTextBoxValue("ShutterSpeedBulb");
             isCloseSettingPanel = true;

@@ -113,6 +113,10 @@ namespace NXTether.ViewModel
                 default:
                     break;
             }
+            foreach (FrameworkElement panel in new FrameworkElement[] { sModeDlg.ModePanel, sModeDlg.ShutterSpeedPanel, sModeDlg.ApeturePanel, sModeDlg.ISOPanel, sModeDlg.WBPanel, sModeDlg.ExposureAdj_Panel, sModeDlg.LightAdj_Panel, sModeDlg.ReleaseMode_Panel, sModeDlg.AEL_Panel, sModeDlg.IntervalTimer_Panel })
+            {
+                panel.Visibility = panel.Width == 0 ? Visibility.Collapsed : Visibility.Visible;
+            }
 
             _Isvisible_SettingVisible = Visibility.Hidden;
             Isvisible_SettingVisible = _Isvisible_SettingVisible;
