@@ -126,7 +126,7 @@ namespace NXTether.ViewModel
             {
                 if (sModeDlg != null && sModeDlg.ApeturePanel.Visibility == Visibility.Visible)
                 {
-                    sModeDlg.txt_SettingModeName.Text = bellerioManager.getLocalizedString(NXTether.Model.IDS_ENUM.IDS_APERTUREVC_TITLE) + " (" + this.MinAperture + " - " + this.MaxAperture + ")";
+                    sModeDlg.txt_SettingModeName.Text = bellerioManager.getLocalizedString(NXTether.Model.IDS_ENUM.IDS_APERTUREVC_TITLE) + " (F" + this.MinAperture + " - F" + this.MaxAperture + ")";
                 }
             });
         }
