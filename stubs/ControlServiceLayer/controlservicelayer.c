@@ -216,10 +216,14 @@ EXPORT int32_t MAIDConnectDevice(uint32_t id)
 
 /* Whether an operation is allowed: every capability of the tables can be read and, except the
  * texts other than the portrait impression data set, set; besides them focus shift can be
- * started and the AF tracking point set. */
+ * started and the AF tracking point set. The exposure program can be shifted (photo
+ * ProgramShiftAbility, movie MovExposureProgram) when the shutter speed of that mode can be set. */
 EXPORT int32_t MAIDCheckCapability(uint32_t cap, uint32_t operation)
 {
-    int i = find_cap(cap);
+    int i;
+    if (cap == kNkMAIDCapability_ProgramShiftAbility || cap == kNkMAIDCapability_MovExposureProgram)
+        cap = cap == kNkMAIDCapability_ProgramShiftAbility ? kNkMAIDCapability_ShutterSpeed : kNkMAIDCapability_MovieShutterSpeed;
+    i = find_cap(cap);
     if (connected && ((cap == kNkMAIDCapability_CaptureFocusShiftAsync && operation == kNkMAIDCapOperation_Start)
                       || (cap == kNkMAIDCapability_TrackingAFArea && operation == kNkMAIDCapOperation_Set)))
         return kNkMAIDResult_NoError;

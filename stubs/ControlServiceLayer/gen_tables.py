@@ -19,22 +19,22 @@ NAMED = [("ExposureMode", "UpdateExposureModeSubText"), ("ShootingMode", "Update
 FORM_ENUMS = ["IDS_ENUM", "FocusMode", "MovieFileType", "ISOAutoHiLimitCCP2", "MovieISOAutoHiLimitCCP2",
               "FlashISOAutoHighLimitCCP2", "ISOAutoShutterTimeCCP2", "CCDDataModeCCP2", "ToneMode"]
 # Lists whose entries their readers (named before each) parse: "{Enum.Member}" stands for the
-# member's number; a localized text is "IDS_" and the number of its IDS_ENUM id, the text that the
+# member's number; a localized text is "IDS" and the number of its IDS_ENUM id, the text that the
 # language module gives for it.
-PORTRAIT = ["{0}###IDS_{1}".format(n, "{IDS_ENUM.IDS_PORTRAITIMPRESSIONVC_%s}" % m) for n, m in enumerate(["OFF", "MODE1", "MODE2", "MODE3"])]
-FOCUS = ["{FocusMode.%s}###IDS_{IDS_ENUM.IDS_FOCUSMODEVC_%s}" % m for m in
+PORTRAIT = ["{0}###IDS{1}".format(n, "{IDS_ENUM.IDS_PORTRAITIMPRESSIONVC_%s}" % m) for n, m in enumerate(["OFF", "MODE1", "MODE2", "MODE3"])]
+FOCUS = ["{FocusMode.%s}###IDS{IDS_ENUM.IDS_FOCUSMODEVC_%s}" % m for m in
          [("AF_S", "S"), ("AF_C", "C"), ("AF_F", "F"), ("AF_A", "A_"), ("AF_M_FIX", "TITLE_MF")]]
-PICTURE = ["%d###IDS_{IDS_ENUM.IDS_PICTURECONTROLVC_%s}" % m for m in
+PICTURE = ["%d###IDS{IDS_ENUM.IDS_PICTURECONTROLVC_%s}" % m for m in
            [(0, "A_AUTO"), (1, "SD_STANDARD"), (2, "NL_NEUTRAL"), (3, "LS_LANDSCAPE"), (4, "PT_PORTRAIT"), (5, "FL_FLAT"),
             (101, "01_DREAM"), (102, "02_Morning"), (103, "03_POP")]]
-ADL = ["IDS_{IDS_ENUM.IDS_ACTIVE_D_LIGHTINGVC_%s}" % m for m in
+ADL = ["IDS{IDS_ENUM.IDS_ACTIVE_D_LIGHTINGVC_%s}" % m for m in
        ["OFF", "L_LOW", "N_NORMAL", "H_HIGH", "H_PLUS_EXTRAHIGH", "EXTRAHIGH2", "A_AUTO"]]
-SKIN = ["IDS_{IDS_ENUM.IDS_SKINSOFTEINGVC_%s}" % m for m in ["OFF", "LOW", "NORMAL", "HIGH"]]
+SKIN = ["IDS{IDS_ENUM.IDS_SKINSOFTEINGVC_%s}" % m for m in ["OFF", "LOW", "NORMAL", "HIGH"]]
 FORMS = {
     # PixelShiftShootingModeCapability compares each state with "OFF", "ON" and "Continuous".
     "PixelShiftShootingMode": ["OFF", "ON", "Continuous"],
     # BracketingViewModel.ParseNonAdlFrames: the localized frame labels.
-    "BracketingType": ["IDS_{IDS_ENUM.IDS_AUTOBRACKETINGVC_SHOTS_%s}" % m for m in
+    "BracketingType": ["IDS{IDS_ENUM.IDS_AUTOBRACKETINGVC_SHOTS_%s}" % m for m in
                        ["BOTH3", "BOTH5", "BOTH7", "BOTH9", "MINUS2", "MINUS3", "PLUS2", "PLUS3"]],
     # BracketingViewModel.ParseAdlFrames: the number of shots is the label's first digit.
     "ADLBracketingType": ["2", "3", "4", "5"],
@@ -42,11 +42,11 @@ FORMS = {
     "AEBracketingStep": ["1/3", "2/3", "1", "2", "3"],
     "WBBracketingStep": ["1", "2", "3"],
     # BracketingViewModel.TopItems: the localized ADL step labels.
-    "ADLBracketingStep": ["IDS_{IDS_ENUM.IDS_ADLBRACKETINGVC_STEPS_%s}" % m for m in
+    "ADLBracketingStep": ["IDS{IDS_ENUM.IDS_ADLBRACKETINGVC_STEPS_%s}" % m for m in
                           ["AUTO", "LOW", "NORMAL", "HIGH", "EXTRAHIGH1", "EXTRAHIGH2"]],
     # CompressionLevelState: "kind###name", kind 0 RAW, 1 JPEG, 2 RAW and JPEG, 3 TIFF; the names
     # are those that VMBellerioManager.setCameraDataCCP compares.
-    "CompressionLevel": ["%d###IDS_{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGEQUALITYMODE_%s}" % m for m in
+    "CompressionLevel": ["%d###IDS{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGEQUALITYMODE_%s}" % m for m in
                          [(0, "RAW"), (1, "JPEGFINE"), (1, "JPEGNORMAL"), (1, "JPEGBASIC"), (2, "RAW_JPEGFINE"), (3, "TIFF_RGB")]],
     # MovieFileTypeState: "name###MovieFileType".
     "MovieFileType": ["%s###{MovieFileType.%s}" % (m, m) for m in
@@ -65,10 +65,10 @@ FORMS = {
     # ActiveDLighingState and VMBellerioManager.setCameraDataCCP, which compare the localized
     # names of active D-Lighting, skin softening and vibration reduction; in movie mode also
     # "same as photo", which ActiveDLightingCapability.DisplayState compares.
-    "Active_D_Lighting": ADL, "MovieActive_D_Lighting": ["IDS_{IDS_ENUM.IDS_ACTIVE_D_LIGHTINGVC_SPT_SAMEASPHOTO}"] + ADL,
-    "SkinSoftening": SKIN, "MovieSkinSoftening": ["IDS_{IDS_ENUM.IDS_SKINSOFTEINGVC_SAMEASPHOTO}"] + SKIN,
-    "VibrationReduction": ["IDS_{IDS_ENUM.IDS_VIBRATION_REDUCTIONVC_%s}" % m for m in ["OFF", "ONNORMAL", "SPTSPORTS"]],
-    "MovieVibrationReduction": ["IDS_{IDS_ENUM.IDS_VIBRATION_REDUCTIONVC_%s}" % m for m in ["OFF", "ONNORMAL", "SPT"]],
+    "Active_D_Lighting": ADL, "MovieActive_D_Lighting": ["IDS{IDS_ENUM.IDS_ACTIVE_D_LIGHTINGVC_SPT_SAMEASPHOTO}"] + ADL,
+    "SkinSoftening": SKIN, "MovieSkinSoftening": ["IDS{IDS_ENUM.IDS_SKINSOFTEINGVC_SAMEASPHOTO}"] + SKIN,
+    "VibrationReduction": ["IDS{IDS_ENUM.IDS_VIBRATION_REDUCTIONVC_%s}" % m for m in ["OFF", "ONNORMAL", "SPTSPORTS"]],
+    "MovieVibrationReduction": ["IDS{IDS_ENUM.IDS_VIBRATION_REDUCTIONVC_%s}" % m for m in ["OFF", "ONNORMAL", "SPT"]],
     # VMBellerioManager.setCameraDataCCP, which compares the auto ISO limits with the names of its
     # CCP2 enums ("NoneFlash" is FlashMaxAutoSensitivityCapability's special value), the lowest
     # shutter speed with those names turned into speeds ("Auto" is LowAutoSensitivityCapability's
@@ -77,7 +77,7 @@ FORMS = {
     "ISOAutoHiLimit": lambda: members("ISOAutoHiLimitCCP2"), "MovieISOAutoHiLimit": lambda: members("MovieISOAutoHiLimitCCP2"),
     "FlashISOAutoHighLimit": lambda: members("FlashISOAutoHighLimitCCP2"),
     "ISOAutoShutterTime": lambda: [n.replace("ISO", " ").replace("_", "/").replace("dot", ".") for n in members("ISOAutoShutterTimeCCP2")],
-    "CCDDataMode": ["IDS_{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_FX}", "IDS_{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_DX}", "5:4", "1:1", "16:9"],
+    "CCDDataMode": ["IDS{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_FX}", "IDS{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_DX}", "5:4", "1:1", "16:9"],
     # LiveImageProps.UpdateThresholdBrightness: a brightness from 0 to 254, from its default
     # threshold (0.9725490 = 248 / 255) down to the 204 it names.
     "HighlightBrightness": ["248", "237", "226", "215", "204"],

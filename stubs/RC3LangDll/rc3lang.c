@@ -1,7 +1,9 @@
 /*
  * Stand-in for the language module RC3LangDlll.dll, which NXTether binds through
  * BellerioRC3LangLoader. The product's texts are its own hidden resources, so this module holds
- * none: it answers each text id with a text made from the id alone ("IDS_" and the id's number).
+ * none: it answers each text id with a text made from the id alone ("IDS" and the id's number).
+ * The text holds no underscore: the program cuts a localized name at its first underscore to get
+ * its short form (ActiveDLighingState, PictureControlViewModel), which then is the whole text.
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -21,7 +23,7 @@ EXPORT const uint16_t *RC3GetLocalizedString(uint32_t id)
 {
     static __thread uint16_t text[16];
     char ascii[sizeof text / sizeof text[0]];
-    int length = snprintf(ascii, sizeof ascii, "IDS_%u", id), i;
+    int length = snprintf(ascii, sizeof ascii, "IDS%u", id), i;
     for (i = 0; i <= length; i++)
         text[i] = (uint16_t)ascii[i];
     return text;
