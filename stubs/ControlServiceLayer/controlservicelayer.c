@@ -6,7 +6,7 @@
  * lists whose entries the program names or parses (exposure, release and white-balance modes,
  * fluorescent types, image quality, movie file type and tone modes, focus and metering modes,
  * Picture Control, active D-Lighting, bracketing, pixel shift, portrait impression, auto ISO
- * limits, highlight brightness and others) hold entries in the forms
+ * limits, highlight brightness, shutter speeds and others) hold entries in the forms
  * that its readers take, listed by tables.h from the program's own sources; the lens is a power
  * zoom lens. A capture hands blank images to the data callback, as JPEG, TIFF or both as the
  * CompressionLevel entry's kind asks, and focus shift takes the camera's number of shots; live
@@ -161,17 +161,23 @@ static void report(uint32_t event, uint64_t data)
         callbacks.event(NULL, event, data);
 }
 
-/* The camera's settings when the module is loaded: lists at their first entry, a Range at its
- * middle ("0"), a StringStep in the middle of its steps, the battery full, a power zoom lens
- * (the lens-type bit that VMBellerioManager.CheckPowerZoomLens tests), other numbers at 0. */
+/* The camera's settings when the module is loaded: lists at their first entry (the shutter
+ * speed at the first after Bulb and Time), a Range at its middle ("0"), a StringStep in the
+ * middle of its steps, the battery full, a power zoom lens (the lens-type bit that
+ * VMBellerioManager.CheckPowerZoomLens tests), other numbers at 0. */
 __attribute__((constructor)) static void reset_capabilities(void)
 {
     int i;
     for (i = 0; i < CAP_COUNT; i++)
+    {
         caps[i].current = CAP_DEFS[i].kind == KIND_RANGE ? RANGE_STEPS
                         : CAP_DEFS[i].kind == KIND_STRINGSTEP ? STRING_STEPS / 2
                         : CAP_DEFS[i].id == kNkMAIDCapability_BatteryLevel ? 100
                         : CAP_DEFS[i].id == kNkMAIDCapability_LensType ? kNkMAIDLensType_PowerZoom2 : 0;
+        while (CAP_DEFS[i].id == kNkMAIDCapability_ShutterSpeed && caps[i].current < value_count(i) - 1
+               && (!strcmp(names_of(i)->names[caps[i].current], "Bulb") || !strcmp(names_of(i)->names[caps[i].current], "Time")))
+            caps[i].current++;
+    }
 }
 
 /* Takes the host's callbacks and memory functions; a later call replaces them. */

@@ -78,6 +78,11 @@ FORMS = {
     "FlashISOAutoHighLimit": lambda: members("FlashISOAutoHighLimitCCP2"),
     "ISOAutoShutterTime": lambda: [n.replace("ISO", " ").replace("_", "/").replace("dot", ".") for n in members("ISOAutoShutterTimeCCP2")],
     "CCDDataMode": ["IDS{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_FX}", "IDS{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_DX}", "5:4", "1:1", "16:9"],
+    # LoadShutterSpeed and EnableDisableBulbSetting: "Bulb" and "Time", then the speeds from the
+    # slowest (MinShutterspeed, the first but Bulb and Time) to the fastest (MaxShutterspeed, the
+    # last), seconds as a number or a fraction, which AddorRemovedoublequote marks; the speeds are
+    # those that ISOAutoShutterTimeCCP2 names.
+    "ShutterSpeed": lambda: ["Bulb", "Time"] + speeds(), "MovieShutterSpeed": lambda: speeds(),
     # LiveImageProps.UpdateThresholdBrightness: a brightness from 0 to 254, from its default
     # threshold (0.9725490 = 248 / 255) down to the 204 it names.
     "HighlightBrightness": ["248", "237", "226", "215", "204"],
@@ -134,6 +139,11 @@ def case_labels(method):
 def members(enum):
     """The member names of a program enum in their order, without Unknown."""
     return [name for name, value in enums[enum] if name != "Unknown"]
+
+def speeds():
+    """The shutter speeds that ISOAutoShutterTimeCCP2 names, from the slowest to the fastest."""
+    texts = [n.replace("ISO", "").replace("_", "/").replace("dot", ".") for n in members("ISOAutoShutterTimeCCP2") if n != "Auto"]
+    return sorted(texts, key=lambda t: -(1 / float(t[2:]) if t.startswith("1/") else float(t)))
 
 values = {name: types.SimpleNamespace(**dict(members)) for name, members in enums.items()}
 lists = [(cap, case_labels(method)) for cap, method in NAMED]
