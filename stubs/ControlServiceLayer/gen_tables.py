@@ -17,7 +17,8 @@ NAMED = [("ExposureMode", "UpdateExposureModeSubText"), ("ShootingMode", "Update
          ("MeteringMode", "MeteringCapabilityState"), ("MovieMeteringMode", "MeteringCapabilityState")]
 
 FORM_ENUMS = ["IDS_ENUM", "FocusMode", "MovieFileType", "ISOAutoHiLimitCCP2", "MovieISOAutoHiLimitCCP2",
-              "FlashISOAutoHighLimitCCP2", "ISOAutoShutterTimeCCP2", "CCDDataModeCCP2", "ToneMode"]
+              "FlashISOAutoHighLimitCCP2", "ISOAutoShutterTimeCCP2", "CCDDataModeCCP2", "ToneMode",
+              "ImageSizeCCP2", "RawImageSizeCCP2"]
 # Lists whose entries their readers (named before each) parse: "{Enum.Member}" stands for the
 # member's number; a localized text is "IDS" and the number of its IDS_ENUM id, the text that the
 # language module gives for it.
@@ -83,6 +84,14 @@ FORMS = {
     # last), seconds as a number or a fraction, which AddorRemovedoublequote marks; the speeds are
     # those that ISOAutoShutterTimeCCP2 names.
     "ShutterSpeed": lambda: ["Bulb", "Time"] + speeds(), "MovieShutterSpeed": lambda: speeds(),
+    # JpgImageSizeState, whose state is the entry's first letter (L, M or S), and
+    # VMBellerioManager.setCameraDataCCP, which compares the JPEG sizes with the names of
+    # ImageSizeCCP2 and the RAW sizes' first letters with those of RawImageSizeCCP2, turned into
+    # "L(width x height)": the first size of each letter.
+    "ImageSize": lambda: sizes("ImageSizeCCP2", "LMS"), "Slot2JpegImageSize": lambda: sizes("ImageSizeCCP2", "LMS"),
+    "RawImageSize": lambda: sizes("RawImageSizeCCP2", "LS"),
+    # ShutterModeState: "1" shutter speed, "0" shutter angle.
+    "MovieShutterMode": ["1", "0"],
     # LiveImageProps.UpdateThresholdBrightness: a brightness from 0 to 254, from its default
     # threshold (0.9725490 = 248 / 255) down to the 204 it names.
     "HighlightBrightness": ["248", "237", "226", "215", "204"],
@@ -144,6 +153,11 @@ def speeds():
     """The shutter speeds that ISOAutoShutterTimeCCP2 names, from the slowest to the fastest."""
     texts = [n.replace("ISO", "").replace("_", "/").replace("dot", ".") for n in members("ISOAutoShutterTimeCCP2") if n != "Auto"]
     return sorted(texts, key=lambda t: -(1 / float(t[2:]) if t.startswith("1/") else float(t)))
+
+def sizes(enum, letters):
+    """The first image size of each letter that the enum names, as setCameraDataCCP turns it."""
+    names = [n for n in members(enum) if n[0] in letters and n.endswith("_")]
+    return [next(n for n in names if n[0] == l).replace("__", "(").replace("_", ")") for l in letters]
 
 values = {name: types.SimpleNamespace(**dict(members)) for name, members in enums.items()}
 lists = [(cap, case_labels(method)) for cap, method in NAMED]
