@@ -9,10 +9,10 @@
  * limits, highlight brightness, shutter speeds and others) hold entries in the forms
  * that its readers take, listed by tables.h from the program's own sources; the lens is a power
  * zoom lens. A capture hands blank images to the data callback, as JPEG, TIFF or both as the
- * CompressionLevel entry's kind asks, and focus shift takes the camera's number of shots; live
- * view hands blank JPEG frames to the live-view callback, with a header that reports the AF point
- * and its focus, the zoom and the spot white-balance measurement; movie start and stop report
- * through the event callback and hand the movie file on.
+ * CompressionLevel entry's kind asks, and focus shift and pixel shift take the camera's number
+ * of shots; live view hands blank JPEG frames to the live-view callback, with a header that
+ * reports the AF point and its focus, the zoom and the spot white-balance measurement; movie
+ * start and stop report through the event callback and hand the movie file on.
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -475,8 +475,9 @@ static void *shoot(void *arg)
     return NULL;
 }
 
-/* Starts a shooting of the given type on its own thread. With async nonzero the call returns at
- * once, otherwise when the first shot has been handed over (or the shooting ended before it). */
+/* Starts a shooting of the given type on its own thread; without a number of shots, focus shift
+ * and pixel shift take the camera's own. With async nonzero the call returns at once, otherwise
+ * when the first shot has been handed over (or the shooting ended before it). */
 EXPORT int32_t MAIDCapture(uint32_t type, int32_t autoFocus, uint32_t bulb, uint32_t interval, uint32_t shots, int32_t async)
 {
     shooting_t *s;
@@ -496,7 +497,9 @@ EXPORT int32_t MAIDCapture(uint32_t type, int32_t autoFocus, uint32_t bulb, uint
     s->type = type;
     s->bulb = bulb;
     s->interval = interval;
-    s->shots = type == kNkSDKShootingTypeFocusShift && !shots ? focus_shift_shots : shots;
+    s->shots = shots ? shots
+             : type == kNkSDKShootingTypeFocusShift ? focus_shift_shots
+             : type == kNkSDKShootingTypePixelShift ? (uint32_t)entry_number(kNkMAIDCapability_PixelShiftShootingNumberOfShots) : 0;
     if (pthread_create(&thread, NULL, shoot, s) != 0)
     {
         free(s);

@@ -18,7 +18,7 @@ NAMED = [("ExposureMode", "UpdateExposureModeSubText"), ("ShootingMode", "Update
 
 FORM_ENUMS = ["IDS_ENUM", "FocusMode", "MovieFileType", "ISOAutoHiLimitCCP2", "MovieISOAutoHiLimitCCP2",
               "FlashISOAutoHighLimitCCP2", "ISOAutoShutterTimeCCP2", "CCDDataModeCCP2", "ToneMode",
-              "ImageSizeCCP2", "RawImageSizeCCP2"]
+              "ImageSizeCCP2", "RawImageSizeCCP2", "PixelShiftShootingNumberOfShots"]
 # Lists whose entries their readers (named before each) parse: "{Enum.Member}" stands for the
 # member's number; a localized text is "IDS" and the number of its IDS_ENUM id, the text that the
 # language module gives for it.
@@ -90,6 +90,8 @@ FORMS = {
     # "L(width x height)": the first size of each letter.
     "ImageSize": lambda: sizes("ImageSizeCCP2", "LMS"), "Slot2JpegImageSize": lambda: sizes("ImageSizeCCP2", "LMS"),
     "RawImageSize": lambda: sizes("RawImageSizeCCP2", "LS"),
+    # PixelShiftShotsState: the number of shots, one of PixelShiftShootingNumberOfShots.
+    "PixelShiftShootingNumberOfShots": lambda: [str(v) for n, v in enums["PixelShiftShootingNumberOfShots"]],
     # ShutterModeState: "1" shutter speed, "0" shutter angle.
     "MovieShutterMode": ["1", "0"],
     # LiveImageProps.UpdateThresholdBrightness: a brightness from 0 to 254, from its default
