@@ -31,6 +31,7 @@
 #define RANGE_STEPS 6       /* values "-6" .. "6" */
 #define STRING_STEPS 16     /* values "0" .. "15" */
 #define DEVICE_ID 1
+#define CARD_SHOTS 500      /* shots the card in slot 1 takes when the module is loaded */
 
 typedef void *(*alloc_fn)(int32_t size);
 typedef void (*free_fn)(void *memory);
@@ -164,7 +165,8 @@ static void report(uint32_t event, uint64_t data)
 /* The camera's settings when the module is loaded: lists at their first entry (the shutter
  * speed at the first after Bulb and Time), a Range at its middle ("0"), a StringStep in the
  * middle of its steps, the battery full, a power zoom lens (the lens-type bit that
- * VMBellerioManager.CheckPowerZoomLens tests), other numbers at 0. */
+ * VMBellerioManager.CheckPowerZoomLens tests), a card in slot 1 with room for CARD_SHOTS shots,
+ * other numbers at 0. */
 __attribute__((constructor)) static void reset_capabilities(void)
 {
     int i;
@@ -173,7 +175,10 @@ __attribute__((constructor)) static void reset_capabilities(void)
         caps[i].current = CAP_DEFS[i].kind == KIND_RANGE ? RANGE_STEPS
                         : CAP_DEFS[i].kind == KIND_STRINGSTEP ? STRING_STEPS / 2
                         : CAP_DEFS[i].id == kNkMAIDCapability_BatteryLevel ? 100
-                        : CAP_DEFS[i].id == kNkMAIDCapability_LensType ? kNkMAIDLensType_PowerZoom2 : 0;
+                        : CAP_DEFS[i].id == kNkMAIDCapability_LensType ? kNkMAIDLensType_PowerZoom2
+                        : CAP_DEFS[i].id == kNkMAIDCapability_ActiveSlot ? ActiveSlot_Slot1
+                        : CAP_DEFS[i].id == kNkMAIDCapability_SelectedSlot ? SelectedSlot_Slot1
+                        : CAP_DEFS[i].id == kNkMAIDCapability_RemainCountInMedia ? CARD_SHOTS : 0;
         while (CAP_DEFS[i].id == kNkMAIDCapability_ShutterSpeed && caps[i].current < value_count(i) - 1
                && (!strcmp(names_of(i)->names[caps[i].current], "Bulb") || !strcmp(names_of(i)->names[caps[i].current], "Time")))
             caps[i].current++;
@@ -415,15 +420,28 @@ static int wait_seconds(uint32_t seconds)
     return cancelled;
 }
 
-/* Hands one shot to the host in the kinds the CompressionLevel entry names (kind 0 RAW, kept in
- * a TIFF container; 1 JPEG; 2 RAW and JPEG; 3 TIFF; any other JPEG), unless SaveMedia keeps the
- * shots on the card. */
+/* Records one shot on the card unless SaveMedia sends the shots to the computer only: the
+ * remaining count goes down, and at 0 slot 1 reports no space. */
+static void record_on_card(void)
+{
+    int remain = find_cap(kNkMAIDCapability_RemainCountInMedia), slot = find_cap(kNkMAIDCapability_SelectedSlot);
+    pthread_mutex_lock(&lock);
+    if (cap_current(kNkMAIDCapability_SaveMedia) != PC && remain >= 0 && caps[remain].current > 0
+        && --caps[remain].current == 0 && slot >= 0)
+        caps[slot].current = SelectedSlot_Slot1_NoSpace;
+    pthread_mutex_unlock(&lock);
+}
+
+/* Takes one shot: records it on the card as SaveMedia asks and hands it to the host in the kinds
+ * the CompressionLevel entry names (kind 0 RAW, kept in a TIFF container; 1 JPEG; 2 RAW and JPEG;
+ * 3 TIFF; any other JPEG), unless SaveMedia keeps the shots on the card. */
 static void take_picture(void)
 {
     const int width = 160, height = 120;
     int32_t quality = entry_number(kNkMAIDCapability_CompressionLevel);
     uint8_t *data;
     size_t size;
+    record_on_card();
     if (cap_current(kNkMAIDCapability_SaveMedia) == XQD)
         return;
     if (quality == 0 || quality == 2 || quality == 3)

@@ -10,6 +10,8 @@ src = pathlib.Path(sys.argv[1])
 ENUMS = ["eNkMAIDResult", "eNkMAIDEvent", "eNkMAIDCapOperation", "eNkMAIDCapability",
          "eNkMAIDLVStatus", "eNkMAIDShootingStatus", "eNkMAIDShootingType", "eNkMAIDSaveMediaValues",
          "eNkMAIDLensType", "eNkMAIDContrastAF", "eNkMAIDSpotWBMode", "eNkMAIDLiveViewSelector"]
+# Program enums whose members share names: written with the enum's name before each member.
+PREFIXED = ["ActiveSlot", "SelectedSlot"]
 NAMED = [("ExposureMode", "UpdateExposureModeSubText"), ("ShootingMode", "UpdateReleaseModeSubText"),
          ("WBMode", "WBModeText"), ("MovieWBMode", "WBModeText"),
          ("WBFluorescentType", "GetWBFlourecentHeader"), ("MovieWBFluorescentType", "GetWBFlourecentHeader"),
@@ -106,7 +108,7 @@ def strip(text):
 enums = {}
 for path in sorted(src.rglob("*.cs")):
     for name, body in re.findall(r"\benum\s+(\w+)\s*(?::\s*\w+\s*)?\{([^}]*)\}", strip(path.read_text(encoding="utf-8-sig"))):
-        if name in ENUMS + FORM_ENUMS and name not in enums:
+        if name in ENUMS + FORM_ENUMS + PREFIXED and name not in enums:
             members, value = [], -1
             for item in filter(None, (m.strip() for m in body.split(","))):
                 key, _, expr = (p.strip() for p in item.partition("="))
@@ -120,6 +122,8 @@ for name in ENUMS:
     out.append("enum /* %s */ {" % name)
     out += ["    %s = %d," % m for m in enums[name]]
     out.append("};")
+for name in PREFIXED:
+    out.append("enum { %s };" % ", ".join("%s_%s = %d" % (name, key, value) for key, value in enums[name]))
 
 text = strip((src / "Model" / "BellerioBase.cs").read_text(encoding="utf-8-sig"))
 entries = re.findall(r'\{\s*"\w+",\s*new Tuple<string, eNkMAIDCapability>\("(\w+)",\s*eNkMAIDCapability\.(\w+)\)', text)
