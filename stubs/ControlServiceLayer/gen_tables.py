@@ -94,6 +94,9 @@ FORMS = {
     "RawImageSize": lambda: sizes("RawImageSizeCCP2", "LS"),
     # PixelShiftShotsState: the number of shots, one of PixelShiftShootingNumberOfShots.
     "PixelShiftShootingNumberOfShots": lambda: [str(v) for n, v in enums["PixelShiftShootingNumberOfShots"]],
+    # VMBellerioManager.setCameraDataCCP, which compares the movie screen sizes with the
+    # localized names that it maps MovieScreenSize to.
+    "MovieScreenSize": lambda: localized("IDS_VIDEOSETTINGVC_MOVIEQUALITY_", "ViewModel/VMBellerioManager.4.cs"),
     # ShutterModeState: "1" shutter speed, "0" shutter angle.
     "MovieShutterMode": ["1", "0"],
     # LiveImageProps.UpdateThresholdBrightness: a brightness from 0 to 254, from its default
@@ -159,6 +162,11 @@ def speeds():
     """The shutter speeds that ISOAutoShutterTimeCCP2 names, from the slowest to the fastest."""
     texts = [n.replace("ISO", "").replace("_", "/").replace("dot", ".") for n in members("ISOAutoShutterTimeCCP2") if n != "Auto"]
     return sorted(texts, key=lambda t: -(1 / float(t[2:]) if t.startswith("1/") else float(t)))
+
+def localized(prefix, file):
+    """The localized texts of the IDS_ENUM ids with the prefix that the file names, in its order."""
+    names = re.findall(r"IDS_ENUM\.(%s\w+)" % prefix, strip((src / file).read_text(encoding="utf-8-sig")))
+    return ["IDS{IDS_ENUM.%s}" % n for n in dict.fromkeys(names)]
 
 def sizes(enum, letters):
     """The first image size of each letter that the enum names, as setCameraDataCCP turns it."""
