@@ -81,6 +81,8 @@ FORMS = {
     "FlashISOAutoHighLimit": lambda: members("FlashISOAutoHighLimitCCP2"),
     "ISOAutoShutterTime": lambda: [n.replace("ISO", " ").replace("_", "/").replace("dot", ".") for n in members("ISOAutoShutterTimeCCP2")],
     "CCDDataMode": ["IDS{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_FX}", "IDS{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_DX}", "5:4", "1:1", "16:9"],
+    # The movie image area: the FX and DX names that setCameraDataCCP maps CCDDataModeCCP2 to.
+    "MovieCCDDataMode": ["IDS{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_FX}", "IDS{IDS_ENUM.IDS_IMAGESETTINGVC_IMAGERANGE_DX}"],
     # LoadShutterSpeed and EnableDisableBulbSetting: "Bulb" and "Time", then the speeds from the
     # slowest (MinShutterspeed, the first but Bulb and Time) to the fastest (MaxShutterspeed, the
     # last), seconds as a number or a fraction, which AddorRemovedoublequote marks; the speeds are
