@@ -6,13 +6,13 @@
  * lists whose entries the program names or parses (exposure, release and white-balance modes,
  * fluorescent types, image quality, movie file type and tone modes, focus and metering modes,
  * Picture Control, active D-Lighting, bracketing, pixel shift, portrait impression, auto ISO
- * limits, highlight brightness and others) hold entries in the forms
+ * limits, highlight brightness, shutter speeds and others) hold entries in the forms
  * that its readers take, listed by tables.h from the program's own sources; the lens is a power
  * zoom lens. A capture hands blank images to the data callback, as JPEG, TIFF or both as the
- * CompressionLevel entry's kind asks, and focus shift takes the camera's number of shots; live
- * view hands blank JPEG frames to the live-view callback, with a header that reports the AF point
- * and its focus, the zoom and the spot white-balance measurement; movie start and stop report
- * through the event callback and hand the movie file on.
+ * CompressionLevel entry's kind asks, and focus shift and pixel shift take the camera's number
+ * of shots; live view hands blank JPEG frames to the live-view callback, with a header that
+ * reports the AF point and its focus, the zoom and the spot white-balance measurement; movie
+ * start and stop report through the event callback and hand the movie file on.
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -31,6 +31,7 @@
 #define RANGE_STEPS 6       /* values "-6" .. "6" */
 #define STRING_STEPS 16     /* values "0" .. "15" */
 #define DEVICE_ID 1
+#define CARD_SHOTS 500      /* shots the card in slot 1 takes when the module is loaded */
 
 typedef void *(*alloc_fn)(int32_t size);
 typedef void (*free_fn)(void *memory);
@@ -161,17 +162,27 @@ static void report(uint32_t event, uint64_t data)
         callbacks.event(NULL, event, data);
 }
 
-/* The camera's settings when the module is loaded: lists at their first entry, a Range at its
- * middle ("0"), a StringStep in the middle of its steps, the battery full, a power zoom lens
- * (the lens-type bit that VMBellerioManager.CheckPowerZoomLens tests), other numbers at 0. */
+/* The camera's settings when the module is loaded: lists at their first entry (the shutter
+ * speed at the first after Bulb and Time), a Range at its middle ("0"), a StringStep in the
+ * middle of its steps, the battery full, a power zoom lens (the lens-type bit that
+ * VMBellerioManager.CheckPowerZoomLens tests), a card in slot 1 with room for CARD_SHOTS shots,
+ * other numbers at 0. */
 __attribute__((constructor)) static void reset_capabilities(void)
 {
     int i;
     for (i = 0; i < CAP_COUNT; i++)
+    {
         caps[i].current = CAP_DEFS[i].kind == KIND_RANGE ? RANGE_STEPS
                         : CAP_DEFS[i].kind == KIND_STRINGSTEP ? STRING_STEPS / 2
                         : CAP_DEFS[i].id == kNkMAIDCapability_BatteryLevel ? 100
-                        : CAP_DEFS[i].id == kNkMAIDCapability_LensType ? kNkMAIDLensType_PowerZoom2 : 0;
+                        : CAP_DEFS[i].id == kNkMAIDCapability_LensType ? kNkMAIDLensType_PowerZoom2
+                        : CAP_DEFS[i].id == kNkMAIDCapability_ActiveSlot ? ActiveSlot_Slot1
+                        : CAP_DEFS[i].id == kNkMAIDCapability_SelectedSlot ? SelectedSlot_Slot1
+                        : CAP_DEFS[i].id == kNkMAIDCapability_RemainCountInMedia ? CARD_SHOTS : 0;
+        while (CAP_DEFS[i].id == kNkMAIDCapability_ShutterSpeed && caps[i].current < value_count(i) - 1
+               && (!strcmp(names_of(i)->names[caps[i].current], "Bulb") || !strcmp(names_of(i)->names[caps[i].current], "Time")))
+            caps[i].current++;
+    }
 }
 
 /* Takes the host's callbacks and memory functions; a later call replaces them. */
@@ -216,10 +227,14 @@ EXPORT int32_t MAIDConnectDevice(uint32_t id)
 
 /* Whether an operation is allowed: every capability of the tables can be read and, except the
  * texts other than the portrait impression data set, set; besides them focus shift can be
- * started and the AF tracking point set. */
+ * started and the AF tracking point set. The exposure program can be shifted (photo
+ * ProgramShiftAbility, movie MovExposureProgram) when the shutter speed of that mode can be set. */
 EXPORT int32_t MAIDCheckCapability(uint32_t cap, uint32_t operation)
 {
-    int i = find_cap(cap);
+    int i;
+    if (cap == kNkMAIDCapability_ProgramShiftAbility || cap == kNkMAIDCapability_MovExposureProgram)
+        cap = cap == kNkMAIDCapability_ProgramShiftAbility ? kNkMAIDCapability_ShutterSpeed : kNkMAIDCapability_MovieShutterSpeed;
+    i = find_cap(cap);
     if (connected && ((cap == kNkMAIDCapability_CaptureFocusShiftAsync && operation == kNkMAIDCapOperation_Start)
                       || (cap == kNkMAIDCapability_TrackingAFArea && operation == kNkMAIDCapOperation_Set)))
         return kNkMAIDResult_NoError;
@@ -405,15 +420,28 @@ static int wait_seconds(uint32_t seconds)
     return cancelled;
 }
 
-/* Hands one shot to the host in the kinds the CompressionLevel entry names (kind 0 RAW, kept in
- * a TIFF container; 1 JPEG; 2 RAW and JPEG; 3 TIFF; any other JPEG), unless SaveMedia keeps the
- * shots on the card. */
+/* Records one shot on the card unless SaveMedia sends the shots to the computer only: the
+ * remaining count goes down, and at 0 slot 1 reports no space. */
+static void record_on_card(void)
+{
+    int remain = find_cap(kNkMAIDCapability_RemainCountInMedia), slot = find_cap(kNkMAIDCapability_SelectedSlot);
+    pthread_mutex_lock(&lock);
+    if (cap_current(kNkMAIDCapability_SaveMedia) != PC && remain >= 0 && caps[remain].current > 0
+        && --caps[remain].current == 0 && slot >= 0)
+        caps[slot].current = SelectedSlot_Slot1_NoSpace;
+    pthread_mutex_unlock(&lock);
+}
+
+/* Takes one shot: records it on the card as SaveMedia asks and hands it to the host in the kinds
+ * the CompressionLevel entry names (kind 0 RAW, kept in a TIFF container; 1 JPEG; 2 RAW and JPEG;
+ * 3 TIFF; any other JPEG), unless SaveMedia keeps the shots on the card. */
 static void take_picture(void)
 {
     const int width = 160, height = 120;
     int32_t quality = entry_number(kNkMAIDCapability_CompressionLevel);
     uint8_t *data;
     size_t size;
+    record_on_card();
     if (cap_current(kNkMAIDCapability_SaveMedia) == XQD)
         return;
     if (quality == 0 || quality == 2 || quality == 3)
@@ -465,8 +493,9 @@ static void *shoot(void *arg)
     return NULL;
 }
 
-/* Starts a shooting of the given type on its own thread. With async nonzero the call returns at
- * once, otherwise when the first shot has been handed over (or the shooting ended before it). */
+/* Starts a shooting of the given type on its own thread; without a number of shots, focus shift
+ * and pixel shift take the camera's own. With async nonzero the call returns at once, otherwise
+ * when the first shot has been handed over (or the shooting ended before it). */
 EXPORT int32_t MAIDCapture(uint32_t type, int32_t autoFocus, uint32_t bulb, uint32_t interval, uint32_t shots, int32_t async)
 {
     shooting_t *s;
@@ -486,7 +515,9 @@ EXPORT int32_t MAIDCapture(uint32_t type, int32_t autoFocus, uint32_t bulb, uint
     s->type = type;
     s->bulb = bulb;
     s->interval = interval;
-    s->shots = type == kNkSDKShootingTypeFocusShift && !shots ? focus_shift_shots : shots;
+    s->shots = shots ? shots
+             : type == kNkSDKShootingTypeFocusShift ? focus_shift_shots
+             : type == kNkSDKShootingTypePixelShift ? (uint32_t)entry_number(kNkMAIDCapability_PixelShiftShootingNumberOfShots) : 0;
     if (pthread_create(&thread, NULL, shoot, s) != 0)
     {
         free(s);
