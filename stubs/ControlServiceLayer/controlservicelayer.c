@@ -9,10 +9,11 @@
  * limits, highlight brightness and others) hold entries in the forms
  * that its readers take, listed by tables.h from the program's own sources; the lens is a power
  * zoom lens. A capture hands blank images to the data callback, as JPEG, TIFF or both as the
- * CompressionLevel entry's kind asks, and focus shift takes the camera's number of shots; live
- * view hands blank JPEG frames to the live-view callback, with a header that reports the AF point
- * and its focus, the zoom and the spot white-balance measurement; movie start and stop report
- * through the event callback and hand the movie file on.
+ * CompressionLevel entry's kind asks, focus shift and pixel shift take the camera's number of
+ * shots and a self-timer shot waits its delay; live view hands blank JPEG frames to the live-view
+ * callback, with a header that reports the AF point and its focus, the zoom and the spot
+ * white-balance measurement; movie start and stop report through the event callback and hand the
+ * movie file on.
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -406,8 +407,8 @@ static int wait_seconds(uint32_t seconds)
 }
 
 /* Hands one shot to the host in the kinds the CompressionLevel entry names (kind 0 RAW, kept in
- * a TIFF container; 1 JPEG; 2 RAW and JPEG; 3 TIFF; any other JPEG), unless SaveMedia keeps the
- * shots on the card. */
+ * a TIFF container under the extension that VMBellerioManager.IncrementImagecount compares; 1
+ * JPEG; 2 RAW and JPEG; 3 TIFF; any other JPEG), unless SaveMedia keeps the shots on the card. */
 static void take_picture(void)
 {
     const int width = 160, height = 120;
@@ -420,7 +421,7 @@ static void take_picture(void)
     {
         data = allocate(blank_tiff_size(width, height));
         size = blank_tiff(data, width, height);
-        deliver(quality == 3 ? "TIF" : "RAW", 0, data, size);
+        deliver(quality == 3 ? "TIF" : "nef", 0, data, size);
     }
     if (quality != 0 && quality != 3)
     {
@@ -431,14 +432,15 @@ static void take_picture(void)
 }
 
 /* Single, continuous and bracketing shots follow each other at once; BULB exposes for the bulb
- * seconds; Interval repeats every bulb seconds (the caller's interval length); BULBInterval
- * exposes for the bulb seconds and repeats every interval seconds. */
+ * seconds; SelfTimer waits the bulb seconds (the caller's self-timer delay) before its shot;
+ * Interval repeats every bulb seconds (the caller's interval length); BULBInterval exposes for the
+ * bulb seconds and repeats every interval seconds. */
 static void *shoot(void *arg)
 {
     shooting_t s = *(shooting_t *)arg;
     uint32_t shots = s.shots ? s.shots : 1, exposure = 0, period = 0, i;
     free(arg);
-    if (s.type == kNkSDKShootingTypeBULB || s.type == kNkSDKShootingTypeBULBInterval)
+    if (s.type == kNkSDKShootingTypeBULB || s.type == kNkSDKShootingTypeBULBInterval || s.type == kNkSDKShootingTypeSelfTimer)
         exposure = s.bulb;
     if (s.type == kNkSDKShootingTypeInterval)
         period = s.bulb;
@@ -486,7 +488,8 @@ EXPORT int32_t MAIDCapture(uint32_t type, int32_t autoFocus, uint32_t bulb, uint
     s->type = type;
     s->bulb = bulb;
     s->interval = interval;
-    s->shots = type == kNkSDKShootingTypeFocusShift && !shots ? focus_shift_shots : shots;
+    s->shots = type == kNkSDKShootingTypeFocusShift && !shots ? focus_shift_shots
+             : type == kNkSDKShootingTypePixelShift && !shots ? (uint32_t)entry_number(kNkMAIDCapability_PixelShiftShootingNumberOfShots) : shots;
     if (pthread_create(&thread, NULL, shoot, s) != 0)
     {
         free(s);

@@ -17,7 +17,8 @@ NAMED = [("ExposureMode", "UpdateExposureModeSubText"), ("ShootingMode", "Update
          ("MeteringMode", "MeteringCapabilityState"), ("MovieMeteringMode", "MeteringCapabilityState")]
 
 FORM_ENUMS = ["IDS_ENUM", "FocusMode", "MovieFileType", "ISOAutoHiLimitCCP2", "MovieISOAutoHiLimitCCP2",
-              "FlashISOAutoHighLimitCCP2", "ISOAutoShutterTimeCCP2", "CCDDataModeCCP2", "ToneMode"]
+              "FlashISOAutoHighLimitCCP2", "ISOAutoShutterTimeCCP2", "CCDDataModeCCP2", "ToneMode",
+              "PixelShiftShootingNumberOfShots"]
 # Lists whose entries their readers (named before each) parse: "{Enum.Member}" stands for the
 # member's number; a localized text is "IDS_" and the number of its IDS_ENUM id, the text that the
 # language module gives for it.
@@ -33,6 +34,8 @@ SKIN = ["IDS_{IDS_ENUM.IDS_SKINSOFTEINGVC_%s}" % m for m in ["OFF", "LOW", "NORM
 FORMS = {
     # PixelShiftShootingModeCapability compares each state with "OFF", "ON" and "Continuous".
     "PixelShiftShootingMode": ["OFF", "ON", "Continuous"],
+    # PixelShiftShotsState: the number of shots, the values of PixelShiftShootingNumberOfShots.
+    "PixelShiftShootingNumberOfShots": lambda: [str(value) for name, value in enums["PixelShiftShootingNumberOfShots"]],
     # BracketingViewModel.ParseNonAdlFrames: the localized frame labels.
     "BracketingType": ["IDS_{IDS_ENUM.IDS_AUTOBRACKETINGVC_SHOTS_%s}" % m for m in
                        ["BOTH3", "BOTH5", "BOTH7", "BOTH9", "MINUS2", "MINUS3", "PLUS2", "PLUS3"]],

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using NXTether.Common;
 using NXTether.Model;
+using NXTether.ViewModel.CameraCapabilities;
 using Xunit;
 
 namespace NXTether.Tests
@@ -67,6 +68,34 @@ namespace NXTether.Tests
             Assert.True(_over.Wait(5000));
             Assert.NotEmpty(Directory.GetFiles(_folder));
             Assert.Equal(eNkMAIDShootingStatus.kNkSDKShootingFinishedOrNotStarted, _manager.checkShootingStaus());
+        }
+
+        [Fact]
+        public void APixelShiftShootingTakesTheShotsItsSettingNames()
+        {
+            var shots = new PixelShiftShotsCapability(_manager);
+            shots.CheckForCapability();
+            shots.OnCapabilityStateChange();
+            var shootingType = eNkMAIDShootingType.kNkSDKShootingTypePixelShift;
+
+            Assert.True(_manager.Capture(ref shootingType, false, 0, 0, 0, true));
+
+            Assert.True(_over.Wait(5000));
+            Assert.True(shots.CurrentState.State > 0);
+            Assert.Equal(shots.CurrentState.State, Directory.GetFiles(_folder).Length);
+        }
+
+        [Fact]
+        public void StopEndsASelfTimerShotBeforeItIsTaken()
+        {
+            var shootingType = eNkMAIDShootingType.kNkSDKShootingTypeSelfTimer;
+
+            Assert.True(_manager.Capture(ref shootingType, false, 2, 0, 0, true));
+            Thread.Sleep(500);
+
+            Assert.True(_manager.CancelShooting());
+            Assert.True(_over.Wait(5000));
+            Assert.Empty(Directory.GetFiles(_folder));
         }
     }
 }
