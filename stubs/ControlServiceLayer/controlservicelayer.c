@@ -299,12 +299,16 @@ static void frame_size(int *width, int *height)
     *height = heights[size >= 0 && size < 3 ? size : 0];
 }
 
+/* The whole frame in the camera's coordinates, in which the header reports the display area and
+ * the AF frame and the program sets the AF and spot points, whatever the frame's pixel size. */
+#define AREA_WIDTH 4000
+#define AREA_HEIGHT 3000
+
 /* Whether the point of a Point capability lies in the live-view frame. */
 static int point_in_frame(uint32_t id)
 {
-    int i = find_cap(id), width, height;
-    frame_size(&width, &height);
-    return i >= 0 && caps[i].current > 0 && caps[i].current < width && caps[i].y > 0 && caps[i].y < height;
+    int i = find_cap(id);
+    return i >= 0 && caps[i].current > 0 && caps[i].current < AREA_WIDTH && caps[i].y > 0 && caps[i].y < AREA_HEIGHT;
 }
 
 /* What a change does to the live view (called with the lock held): moving the AF area leaves its
@@ -581,8 +585,8 @@ static void *run_liveview(void *arg)
             break;
         }
         frame_size(&w, &h);
-        fill_liveview_header(&header, w, h, ++frame);
-        describe_frame(&header, w, h);
+        fill_liveview_header(&header, AREA_WIDTH, AREA_HEIGHT, ++frame);
+        describe_frame(&header, AREA_WIDTH, AREA_HEIGHT);
         pthread_mutex_unlock(&lock);
         lv = allocate(sizeof *lv);
         memset(lv, 0, sizeof *lv);
