@@ -31,6 +31,12 @@ namespace NXTether.ViewModel
             ChangeHueCommand = new ChangeHueCommand(this);
 
             DataSetCapability.StateChanged += (s, e) => TakeCameraValues();
+            // Another balance mode has its own brightness and hue, which the camera is asked for.
+            BalanceCapability.StateChanged += (s, e) =>
+            {
+                DataSetCapability.OnCapabilityStateChange();
+                TakeCameraValues();
+            };
         }
 
         public PortraitImpressionBalanceCapability BalanceCapability { get; }

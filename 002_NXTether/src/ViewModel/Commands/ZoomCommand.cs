@@ -114,6 +114,7 @@ namespace NXTether.ViewModel.Commands
                     {
                         CurrentIndex = newIndex;
                         _lvViewModel.CurrentZoom = this._availableZooms[this.CurrentIndex];
+                        _lvViewModel.VMBellerioManager.GetLiveViewZoomArea();
                     }
                 }
             }
