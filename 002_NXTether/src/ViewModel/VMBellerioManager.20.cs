@@ -103,22 +103,7 @@ namespace NXTether.ViewModel
             {
                 btn_Close_ModePanel_Click(null);
 
-                Ischecked_photograph = Temp_Ischecked_photograph;
-                Ischecked_photograph_Ctrl = Temp_Ischecked_photograph_Ctrl;
-                Ischecked_photograph_Alt = Temp_Ischecked_photograph_Alt;
-                Ischecked_photograph_Shift = Temp_Ischecked_photograph_Shift;
-                SelectedShortcut = Temp_photograph_Number;
-                Ischecked_AF_photograph = Temp_Ischecked_AF_photograph;
-                Ischecked_AF_photograph_Ctrl = Temp_Ischecked_AF_photograph_Ctrl;
-                Ischecked_AF_photograph_Alt = Temp_Ischecked_AF_photograph_Alt;
-                Ischecked_AF_photograph_Shift = Temp_Ischecked_AF_photograph_Shift;
-                SelectedShortcut_AF_Photography = Temp_AF_photograph_Number;
-
-                Ischecked_VideoRecording = Temp_Ischecked_VideoRecording;
-                Ischecked_VideoRecording_Ctrl = Temp_Ischecked_VideoRecording_Ctrl;
-                Ischecked_VideoRecording_Alt = Temp_Ischecked_VideoRecording_Alt;
-                Ischecked_VideoRecording_Shift = Temp_Ischecked_VideoRecording_Shift;
-                SelectedShortcut_Videography = Temp_VideoRecording_Number;
+                RestoreShortcutsFromTemp();
 
                 KeyValue = GetKey(Temp_photograph_Number, "Photogaphy");
                 ModifierValue = GetModifers("Photography");

@@ -193,6 +193,29 @@ namespace NXTether.ViewModel
         }
 
         /// <summary>
+        /// Puts the shortcut rows (enable, Ctrl/Shift/Alt and key of photo, AF photo and movie) back
+        /// to their saved Temp_* copies, from which ModifierValue is built.
+        /// </summary>
+        private void RestoreShortcutsFromTemp()
+        {
+            Ischecked_photograph = Temp_Ischecked_photograph;
+            Ischecked_photograph_Ctrl = Temp_Ischecked_photograph_Ctrl;
+            Ischecked_photograph_Alt = Temp_Ischecked_photograph_Alt;
+            Ischecked_photograph_Shift = Temp_Ischecked_photograph_Shift;
+            SelectedShortcut = Temp_photograph_Number;
+            Ischecked_AF_photograph = Temp_Ischecked_AF_photograph;
+            Ischecked_AF_photograph_Ctrl = Temp_Ischecked_AF_photograph_Ctrl;
+            Ischecked_AF_photograph_Alt = Temp_Ischecked_AF_photograph_Alt;
+            Ischecked_AF_photograph_Shift = Temp_Ischecked_AF_photograph_Shift;
+            SelectedShortcut_AF_Photography = Temp_AF_photograph_Number;
+            Ischecked_VideoRecording = Temp_Ischecked_VideoRecording;
+            Ischecked_VideoRecording_Ctrl = Temp_Ischecked_VideoRecording_Ctrl;
+            Ischecked_VideoRecording_Alt = Temp_Ischecked_VideoRecording_Alt;
+            Ischecked_VideoRecording_Shift = Temp_Ischecked_VideoRecording_Shift;
+            SelectedShortcut_Videography = Temp_VideoRecording_Number;
+        }
+
+        /// <summary>
         /// Colours the settings window, the connection and setting areas and the open/close panel
         /// for the theme chosen in SelectedIndex_Theme (0 dark, 1 bright).
         /// </summary>
@@ -290,21 +313,7 @@ namespace NXTether.ViewModel
             cmb_dateTimeFormatIndex = dateTimeFormatIndex;
             cmb_timeFormatIndex = timeFormatIndex;
             DrpDown_NumberofDigits_date = NumberofDigits_date;
-            Ischecked_photograph = Temp_Ischecked_photograph;
-            Ischecked_photograph_Ctrl = Temp_Ischecked_photograph_Ctrl;
-            Ischecked_photograph_Alt = Temp_Ischecked_photograph_Alt;
-            Ischecked_photograph_Shift = Temp_Ischecked_photograph_Shift;
-            SelectedShortcut = Temp_photograph_Number;
-            Ischecked_AF_photograph = Temp_Ischecked_AF_photograph;
-            Ischecked_AF_photograph_Ctrl = Temp_Ischecked_AF_photograph_Ctrl;
-            Ischecked_AF_photograph_Alt = Temp_Ischecked_AF_photograph_Alt;
-            Ischecked_AF_photograph_Shift = Temp_Ischecked_AF_photograph_Shift;
-            SelectedShortcut_AF_Photography = Temp_AF_photograph_Number;
-            Ischecked_VideoRecording = Temp_Ischecked_VideoRecording;
-            Ischecked_VideoRecording_Ctrl = Temp_Ischecked_VideoRecording_Ctrl;
-            Ischecked_VideoRecording_Alt = Temp_Ischecked_VideoRecording_Alt;
-            Ischecked_VideoRecording_Shift = Temp_Ischecked_VideoRecording_Shift;
-            SelectedShortcut_Videography = Temp_VideoRecording_Number;
+            RestoreShortcutsFromTemp();
             if (option != null)
                 option.Hide();
         }
