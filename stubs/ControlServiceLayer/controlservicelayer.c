@@ -6,11 +6,12 @@
  * lists whose entries the program names or parses (exposure, release and white-balance modes,
  * fluorescent types, image quality, movie file type and tone modes, focus and metering modes,
  * Picture Control, active D-Lighting, bracketing, pixel shift, portrait impression, auto ISO
- * limits, highlight brightness, shutter speeds and others) hold entries in the forms
- * that its readers take, listed by tables.h from the program's own sources; the lens is a power
- * zoom lens. A capture hands blank images to the data callback, as JPEG, TIFF or both as the
- * CompressionLevel entry's kind asks, focus shift and pixel shift take the camera's number of
- * shots and a self-timer shot waits its delay; live view hands blank JPEG frames to the live-view
+ * limits, highlight brightness, shutter speeds, ISO, aperture, exposure and flash compensation,
+ * colour temperature, focal length and others) hold entries in the forms that its readers take,
+ * listed by tables.h from the program's own sources; the lens is a power zoom lens whose focal
+ * length follows the zoom position it is driven to. A capture hands blank images to the data
+ * callback, as JPEG, TIFF or both as the CompressionLevel entry's kind asks, focus shift and
+ * pixel shift take the camera's number of shots and a self-timer shot waits its delay; live view hands blank JPEG frames to the live-view
  * callback, with a header that reports the AF point and its focus, the zoom and the spot
  * white-balance measurement; movie start and stop report through the event callback and hand the
  * movie file on.
@@ -112,6 +113,19 @@ static int entry_number(uint32_t id)
     return i < 0 || !names_of(i) ? 0 : atoi(names_of(i)->names[caps[i].current]);
 }
 
+/* Drives the power zoom to a position in mm (PowerZoomCapability's target): the lens takes the
+ * focal length nearest to it, and that is the zoom position it then reports. */
+static void zoom_to(int mm)
+{
+    int f = find_cap(kNkMAIDCapability_FocalLength), p = find_cap(kNkMAIDCapability_PowerZoomPosition), n;
+    if (f < 0 || p < 0 || !names_of(f))
+        return;
+    for (n = 0; n < names_of(f)->count; n++)
+        if (abs(atoi(names_of(f)->names[n]) - mm) < abs(atoi(names_of(f)->names[caps[f].current]) - mm))
+            caps[f].current = n;
+    caps[p].current = atoi(names_of(f)->names[caps[f].current]);
+}
+
 /* The live-view zoom factor of a LiveViewZoomArea entry, in the order of ZoomCommand.ToggleIndex:
  * the first entry shows the whole frame, the second the closest zoom, the last the widest. */
 static int zoom_factor(int index)
@@ -163,17 +177,18 @@ static void report(uint32_t event, uint64_t data)
         callbacks.event(NULL, event, data);
 }
 
-/* The camera's settings when the module is loaded: lists at their first entry (the shutter
- * speed at the first after Bulb and Time), a Range at its middle ("0"), a StringStep in the
- * middle of its steps, the battery full, a power zoom lens (the lens-type bit that
- * VMBellerioManager.CheckPowerZoomLens tests), a card in slot 1 with room for CARD_SHOTS shots,
- * other numbers at 0. */
+/* The camera's settings when the module is loaded: listed capabilities at the entry that tables.h
+ * names (the shutter speed at the first after Bulb and Time), another Range at its middle ("0"), a
+ * StringStep in the middle of its steps, the battery full, a power zoom lens (the lens-type bit that
+ * VMBellerioManager.CheckPowerZoomLens tests) at the focal length it starts at, a card in slot 1
+ * with room for CARD_SHOTS shots, other numbers at 0. */
 __attribute__((constructor)) static void reset_capabilities(void)
 {
     int i;
     for (i = 0; i < CAP_COUNT; i++)
     {
-        caps[i].current = CAP_DEFS[i].kind == KIND_RANGE ? RANGE_STEPS
+        caps[i].current = names_of(i) ? names_of(i)->start
+                        : CAP_DEFS[i].kind == KIND_RANGE ? RANGE_STEPS
                         : CAP_DEFS[i].kind == KIND_STRINGSTEP ? STRING_STEPS / 2
                         : CAP_DEFS[i].id == kNkMAIDCapability_BatteryLevel ? 100
                         : CAP_DEFS[i].id == kNkMAIDCapability_LensType ? kNkMAIDLensType_PowerZoom2
@@ -184,6 +199,7 @@ __attribute__((constructor)) static void reset_capabilities(void)
                && (!strcmp(names_of(i)->names[caps[i].current], "Bulb") || !strcmp(names_of(i)->names[caps[i].current], "Time")))
             caps[i].current++;
     }
+    zoom_to(entry_number(kNkMAIDCapability_FocalLength));
 }
 
 /* Takes the host's callbacks and memory functions; a later call replaces them. */
@@ -327,12 +343,15 @@ static int point_in_frame(uint32_t id)
     return i >= 0 && caps[i].current > 0 && caps[i].current < AREA_WIDTH && caps[i].y > 0 && caps[i].y < AREA_HEIGHT;
 }
 
-/* What a change does to the live view (called with the lock held): moving the AF area leaves its
- * focus unknown, AF focuses the point when it lies in the frame, switching spot white balance on
- * waits for a point and off ends it, and a spot point is measured at once while it is on. */
+/* What a change does (called with the lock held): the power zoom moves the lens; in live view
+ * moving the AF area leaves its focus unknown, AF focuses the point when it lies in the frame,
+ * switching spot white balance on waits for a point and off ends it, and a spot point is measured
+ * at once while it is on. */
 static void on_changed(uint32_t id)
 {
-    if (id == kNkMAIDCapability_ContrastAFArea)
+    if (id == kNkMAIDCapability_PowerZoomPosition)
+        zoom_to(cap_current(id));
+    else if (id == kNkMAIDCapability_ContrastAFArea)
         focused = 0;
     else if (id == kNkMAIDCapability_ContrastAF && cap_current(id) == kNkMAIDContrastAF_Start)
         focused = point_in_frame(kNkMAIDCapability_ContrastAFArea) ? 2 : 1;

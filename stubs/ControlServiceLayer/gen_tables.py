@@ -33,6 +33,11 @@ PICTURE = ["%d###IDS{IDS_ENUM.IDS_PICTURECONTROLVC_%s}" % m for m in
 ADL = ["IDS{IDS_ENUM.IDS_ACTIVE_D_LIGHTINGVC_%s}" % m for m in
        ["OFF", "L_LOW", "N_NORMAL", "H_HIGH", "H_PLUS_EXTRAHIGH", "EXTRAHIGH2", "A_AUTO"]]
 SKIN = ["IDS{IDS_ENUM.IDS_SKINSOFTEINGVC_%s}" % m for m in ["OFF", "LOW", "NORMAL", "HIGH"]]
+ISO = ["100", "125", "160", "200", "250", "320", "400", "500", "640", "800", "1000", "1250", "1600", "2000",
+       "2500", "3200", "4000", "5000", "6400", "8000", "10000", "12800", "16000", "20000", "25600"]
+APERTURE = ["2.8", "3.2", "3.5", "4", "4.5", "5", "5.6", "6.3", "7.1", "8", "9", "10", "11", "13", "14", "16", "18", "20", "22"]
+COMP = ["%+.1f" % (n / 3) if n else "0" for n in range(-9, 10)]
+KELVIN = [str(n) for n in range(2500, 10001, 100)]
 FORMS = {
     # PixelShiftShootingModeCapability compares each state with "OFF", "ON" and "Continuous".
     "PixelShiftShootingMode": ["OFF", "ON", "Continuous"],
@@ -104,7 +109,30 @@ FORMS = {
     # LiveImageProps.UpdateThresholdBrightness: a brightness from 0 to 254, from its default
     # threshold (0.9725490 = 248 / 255) down to the 204 it names.
     "HighlightBrightness": ["248", "237", "226", "215", "204"],
+    # ISOState, which Infobar.ISO and the status text show after "ISO ": a number, from the lowest
+    # (Slider_ISO_ValueChanged steps by thirds, 3 to a stop).
+    "Sensitivity": ISO, "MovieSensitivity": ISO,
+    # AutoISOSensitivityState, which drops "ISO" as MaxAutoSensitivityState does.
+    "ISOControlSensitivity": ["ISO" + n for n in ISO],
+    # LoadAperture and Slider_ApertureSpeed_ValueChanged put "F" before the entry; the first is
+    # MinAperture, the last MaxAperture ("--" alone stands for no aperture).
+    "Aperture": APERTURE, "MovieAperture": APERTURE,
+    # LoadExposureComp, LoadLightAdj and GetStepSizeAndCenterPosition: numbers from the lowest,
+    # signed, with one decimal (ExposureValue), three to a step of 1 (the +/-3 buttons), the middle
+    # entry (setCameraDataCCP's centre) "0", which UpdateExpouserLightAdjUI finds as the zero.
+    "ExposureComp": COMP, "MovieExposureComp": COMP, "InternalFlashComp": COMP,
+    # LoadWBKelvin and setCameraDataCCP: kelvin as a whole number, from the lowest to the highest.
+    "WBTuneColorTempEx": KELVIN, "MovieWBTuneColorTempEx": KELVIN,
+    # FocalLengthCapability: mm, from MinimumFocalLength (wide, PercentageWT 0) to
+    # MaximumFocalLength; CurrentPowerZoomPosition adds "mm".
+    "FocalLength": [str(n) for n in range(24, 71)],
+    # PixelShiftIntervalCapability.Interval is the entry's index: the seconds from 0.
+    "PixelShiftShootingInterval": [str(n) for n in range(0, 31)],
 }
+# The entry of a list above at which the camera starts (else the first).
+START = {"Sensitivity": "400", "MovieSensitivity": "400", "ISOControlSensitivity": "ISO400",
+         "Aperture": "5.6", "MovieAperture": "5.6", "ExposureComp": "0", "MovieExposureComp": "0",
+         "InternalFlashComp": "0", "WBTuneColorTempEx": "5000", "MovieWBTuneColorTempEx": "5000"}
 KINDS = ["Enum", "Range", "Integer", "Bool", "Point", "String", "StringStep"]
 
 def strip(text):
@@ -178,8 +206,8 @@ def sizes(enum, letters):
 values = {name: types.SimpleNamespace(**dict(members)) for name, members in enums.items()}
 lists = [(cap, case_labels(method)) for cap, method in NAMED]
 lists += [(cap, [form.format(**values) for form in (forms() if callable(forms) else forms)]) for cap, forms in FORMS.items()]
-out.append("static const struct cap_names { unsigned id; int count; const char *const *names; } CAP_NAMES[] = {")
+out.append("static const struct cap_names { unsigned id; int count, start; const char *const *names; } CAP_NAMES[] = {")
 for cap, names in lists:
-    out.append("    { kNkMAIDCapability_%s, %d, (const char *const[]){ %s } }," % (cap, len(names), ", ".join('"%s"' % n for n in names)))
+    out.append("    { kNkMAIDCapability_%s, %d, %d, (const char *const[]){ %s } }," % (cap, len(names), names.index(START[cap]) if cap in START else 0, ", ".join('"%s"' % n for n in names)))
 out.append("};")
 print("\n".join(out))
