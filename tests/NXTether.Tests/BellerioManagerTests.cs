@@ -16,14 +16,6 @@ namespace NXTether.Tests
     [Collection("ControlServiceLayer")]
     public class BellerioManagerTests
     {
-        private static BellerioManager Connected()
-        {
-            var manager = new BellerioManager();
-            manager.EnumDevices(out _, out _);
-            manager.ConnectDevice(out _, manager.Devices[0].ItemID, manager.Devices[0].Name);
-            return manager;
-        }
-
         [Fact]
         public void EnumDevicesListsTheCamerasAndConnectDeviceConnectsOnlyAListedOne()
         {
@@ -42,9 +34,26 @@ namespace NXTether.Tests
         }
 
         [Fact]
+        public void ADisconnectedCameraRefusesSettingsUntilItIsConnectedAgainFromTheList()
+        {
+            var manager = StandIn.Connected();
+            var device = manager.Devices[0];
+            manager.GetCapability(out int iso, out string[] isoValues, "ISO");
+
+            Assert.True(manager.DisconnectDevice(device.ItemID));
+            Assert.NotEqual(eNkMAIDResult.kNkMAIDResult_NoError, manager.SetCapability("ISO", (uint)((iso + 1) % isoValues.Length)));
+            Assert.NotEqual(eNkMAIDResult.kNkMAIDResult_NoError, manager.GetCapability(out _, out _, "ISO"));
+
+            manager.EnumDevices(out string[] names, out _);
+            Assert.True(manager.ConnectDevice(out _, manager.Devices[0].ItemID, names[0]));
+            Assert.Equal(eNkMAIDResult.kNkMAIDResult_NoError, manager.GetCapability(out int isoAfter, out _, "ISO"));
+            Assert.Equal(iso, isoAfter);
+        }
+
+        [Fact]
         public void ACapabilityIsReadChangedAndReadBack()
         {
-            var manager = Connected();
+            var manager = StandIn.Connected();
 
             Assert.Equal(eNkMAIDResult.kNkMAIDResult_NoError, manager.GetCapability(out int index, out string[] values, "ISO"));
             uint next = (uint)((index + 1) % values.Length);
@@ -58,7 +67,7 @@ namespace NXTether.Tests
         [Fact]
         public void InMovieModeANameReadsTheMovieCapabilityAndFallsBackToThePhotoOne()
         {
-            var manager = Connected();
+            var manager = StandIn.Connected();
             manager.GetCapability(out int photoIso, out string[] isoValues, "ISO");
             manager.SetCapability("AELock", 1);
             int movieChoice = (photoIso + 1) % isoValues.Length;
@@ -78,7 +87,7 @@ namespace NXTether.Tests
         [Fact]
         public void AnUnknownNameOrAnIndexOutOfRangeIsRefused()
         {
-            var manager = Connected();
+            var manager = StandIn.Connected();
             manager.GetCapability(out int before, out string[] values, "WhiteBalance");
 
             Assert.Equal(eNkMAIDResult.kNkMAIDResult_NotSupported, manager.GetCapability(out _, out _, "NoSuchCapability"));
@@ -95,7 +104,7 @@ namespace NXTether.Tests
             Directory.CreateDirectory(folder);
             try
             {
-                var manager = Connected();
+                var manager = StandIn.Connected();
                 var started = new ManualResetEventSlim();
                 var over = new ManualResetEventSlim();
                 manager.ShootingStarted += (s, e) => started.Set();

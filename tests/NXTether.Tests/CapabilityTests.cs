@@ -19,15 +19,12 @@ namespace NXTether.Tests
 
         public CapabilityTests()
         {
-            _bellerioManager = new BellerioManager();
-            _bellerioManager.EnumDevices(out string[] names, out uint[] types);
-            _bellerioManager.ConnectDevice(out eNkMAIDResult result, _bellerioManager.Devices[0].ItemID, names[0]);
+            _bellerioManager = StandIn.Connected();
         }
 
         private T Load<T>(T capability) where T : ICapabilityBase
         {
-            capability.CheckForCapability();
-            capability.OnCapabilityStateChange();
+            StandIn.Load(capability);
             capability.StateChanged += (s, e) => _changes.Add(e);
             return capability;
         }

@@ -17,9 +17,7 @@ namespace NXTether.Tests
         [Fact]
         public void ATouchedAFPointKeepsItsPlaceInTheFrameWhenTheLiveViewSizeChanges()
         {
-            var manager = new BellerioManager();
-            manager.EnumDevices(out _, out _);
-            manager.ConnectDevice(out _, manager.Devices[0].ItemID, manager.Devices[0].Name);
+            var manager = StandIn.Connected();
             var headers = new BlockingCollection<NKMAIDLiveViewHeader>();
             manager.LiveViewDataReceived += (r, data) =>
             {

@@ -1,6 +1,5 @@
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities;
-using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
 using Xunit;
 
 namespace NXTether.Tests
@@ -15,19 +14,7 @@ namespace NXTether.Tests
 
         public PopupCapabilityTests()
         {
-            _bellerioManager = new BellerioManager();
-            _bellerioManager.EnumDevices(out string[] names, out uint[] types);
-            _bellerioManager.ConnectDevice(out eNkMAIDResult result, _bellerioManager.Devices[0].ItemID, names[0]);
-        }
-
-        /// <summary>
-        /// Reads the capability as OnCamera_Connected does.
-        /// </summary>
-        private T Load<T>(T capability) where T : ICapabilityBase
-        {
-            capability.CheckForCapability();
-            capability.OnCapabilityStateChange();
-            return capability;
+            _bellerioManager = StandIn.Connected();
         }
 
         private int CameraValue(string name)
@@ -39,7 +26,7 @@ namespace NXTether.Tests
         [Fact]
         public void RecordingBandOffersBandsWithTheCameraOneActive()
         {
-            var band = Load(new RecordingBandCapability(_bellerioManager));
+            var band = StandIn.Load(new RecordingBandCapability(_bellerioManager));
 
             Assert.True(band.IsFuctional);
             Assert.True(band.AvailableStates.Count > 1);
@@ -49,16 +36,22 @@ namespace NXTether.Tests
         }
 
         [Fact]
-        public void PowerZoomReadAtConnectionMovesTheLensToASavedPosition()
+        public void PowerZoomReadAtConnectionMovesTheLensToASavedPositionAndTheFocalLengthShownFollows()
         {
-            var powerZoom = Load(new PowerZoomCapability(_bellerioManager));
-            int target = CameraValue("PowerZoomPosition") + 24;
+            var focalLength = StandIn.Load(new FocalLengthCapability(_bellerioManager));
+            var powerZoom = StandIn.Load(new PowerZoomCapability(_bellerioManager));
 
-            // The request that powerZoomToggleButton builds for a row saved at the target.
-            powerZoom.Execute("1,3,0," + target);
+            // The requests that powerZoomToggleButton builds for rows saved at the tele and wide ends.
+            powerZoom.Execute("1,3,0," + focalLength.MaximumFocalLength);
+            focalLength.OnCapabilityStateChange();
+            Assert.Equal(uint.Parse(focalLength.MaximumFocalLength), StandIn.Load(new PowerZoomPositionCapability(_bellerioManager)).CurrentValue);
+            Assert.Equal(focalLength.MaximumFocalLength, focalLength.FocalLength);
+            Assert.Equal(100, focalLength.PercentageWT);
 
-            Assert.Equal(target, CameraValue("PowerZoomPosition"));
-            Assert.Equal((uint)target, Load(new PowerZoomPositionCapability(_bellerioManager)).CurrentValue);
+            powerZoom.Execute("1,3,0," + focalLength.MinimumFocalLength);
+            focalLength.OnCapabilityStateChange();
+            Assert.Equal(focalLength.MinimumFocalLength, focalLength.FocalLength);
+            Assert.Equal(0, focalLength.PercentageWT);
         }
     }
 }

@@ -19,14 +19,12 @@ namespace NXTether.Tests
     public class ShootingTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        private readonly BellerioManager _manager = new BellerioManager();
+        private readonly BellerioManager _manager = StandIn.Connected();
         private readonly ManualResetEventSlim _over = new ManualResetEventSlim();
 
         public ShootingTests()
         {
             Directory.CreateDirectory(_folder);
-            _manager.EnumDevices(out _, out _);
-            _manager.ConnectDevice(out _, _manager.Devices[0].ItemID, _manager.Devices[0].Name);
             _manager.ShootingCancelled += (s, e) => _over.Set();
             _manager.SetImageVideoSavePath(_folder, _folder);
             _manager.SetCapability("SaveMedia", (uint)eNkMAIDSaveMediaValues.PC);
@@ -73,9 +71,7 @@ namespace NXTether.Tests
         [Fact]
         public void APixelShiftShootingTakesTheShotsItsSettingNames()
         {
-            var shots = new PixelShiftShotsCapability(_manager);
-            shots.CheckForCapability();
-            shots.OnCapabilityStateChange();
+            var shots = StandIn.Load(new PixelShiftShotsCapability(_manager));
             var shootingType = eNkMAIDShootingType.kNkSDKShootingTypePixelShift;
 
             Assert.True(_manager.Capture(ref shootingType, false, 0, 0, 0, true));

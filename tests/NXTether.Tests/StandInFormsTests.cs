@@ -5,7 +5,6 @@ using System.Threading;
 using NXTether.Common;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities;
-using NXTether.ViewModel.CameraCapabilities.CapabilityBase;
 using Xunit;
 
 namespace NXTether.Tests
@@ -21,22 +20,24 @@ namespace NXTether.Tests
 
         public StandInFormsTests()
         {
-            _bellerioManager = new BellerioManager();
-            _bellerioManager.EnumDevices(out string[] names, out uint[] types);
-            _bellerioManager.ConnectDevice(out eNkMAIDResult result, _bellerioManager.Devices[0].ItemID, names[0]);
+            _bellerioManager = StandIn.Connected();
         }
 
-        private T Load<T>(T capability) where T : ICapabilityBase
+        [Fact]
+        public void EachActiveDLightingEntryShowsItsOwnName()
         {
-            capability.CheckForCapability();
-            capability.OnCapabilityStateChange();
-            return capability;
+            var adl = StandIn.Load(new ActiveDLightingCapability(_bellerioManager, eNkMAIDCapability.kNkMAIDCapability_Active_D_Lighting));
+
+            var shown = adl.AvailableStates.Select(s => s.State).ToList();
+
+            Assert.NotEmpty(shown);
+            Assert.Equal(shown.Count, shown.Distinct().Count());
         }
 
         [Fact]
         public void PixelShiftIsOffAfterConnectionAndOffersOnce()
         {
-            var pixelShift = Load(new PixelShiftShootingModeCapability(_bellerioManager));
+            var pixelShift = StandIn.Load(new PixelShiftShootingModeCapability(_bellerioManager));
 
             Assert.True(pixelShift.Off);
             Assert.False(pixelShift.On);
@@ -46,7 +47,7 @@ namespace NXTether.Tests
         [Fact]
         public void ImageQualityEntriesParseIntoNamedKinds()
         {
-            var quality = Load(new CompressionLevelCapability(_bellerioManager));
+            var quality = StandIn.Load(new CompressionLevelCapability(_bellerioManager));
             var states = quality.AvailableStates.Cast<CompressionLevelState>().ToList();
 
             Assert.All(states, s => Assert.NotEqual(string.Empty, s.State));
@@ -61,7 +62,7 @@ namespace NXTether.Tests
         {
             _bellerioManager.viewMode = BellerioManager.ModeType.Photo;
 
-            var fileType = Load(new MovieFileTypeCapability(_bellerioManager));
+            var fileType = StandIn.Load(new MovieFileTypeCapability(_bellerioManager));
 
             Assert.True(fileType.SelectedStateIndex >= 0);
             Assert.True(Enum.IsDefined(typeof(MovieFileType), ((MovieFileTypeState)fileType.CurrentState).MovieFileType));
@@ -78,7 +79,7 @@ namespace NXTether.Tests
                 _bellerioManager.ShootingCancelled += (s, e) => over.Set();
                 _bellerioManager.SetImageVideoSavePath(folder, folder);
                 _bellerioManager.SetCapability("SaveMedia", (uint)eNkMAIDSaveMediaValues.PC);
-                var jpeg = Load(new CompressionLevelCapability(_bellerioManager)).AvailableStates.Cast<CompressionLevelState>().First(s => s.IsJpeg && !s.IsRaw);
+                var jpeg = StandIn.Load(new CompressionLevelCapability(_bellerioManager)).AvailableStates.Cast<CompressionLevelState>().First(s => s.IsJpeg && !s.IsRaw);
                 jpeg.IsActiveState = true;
 
                 Assert.Equal(eNkMAIDResult.kNkMAIDResult_NoError, _bellerioManager.GetSpecialShootingInfo(eNkMAIDShootingType.kNkSDKShootingTypeFocusShift, out uint shots, out int step));
