@@ -130,6 +130,7 @@ namespace NXTether.ViewModel
                     IsEnabled_BulbMinuteValue = false;
                     IsEnabled_BulbSecondValue = false;
                     Isenabled_Bulbsetting = false;
+                    IsEnabled_ShutterSpeedPanel = true;
                     Isenabled_shutterbutton = true;
                     IsEnabled_BtnShutterSpeed1 = true;
                     IsEnabled_BtnShutterSpeed2 = true;

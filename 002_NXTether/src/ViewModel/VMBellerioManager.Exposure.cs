@@ -34,7 +34,7 @@ namespace NXTether.ViewModel
         private int _Slider_ISO_Value;
         private int ExposureCount;
         private string[] WB_Array = new string[2];
-        private bool _IsEnabled_ShutterSpeedPanel;
+        private bool _IsEnabled_ShutterSpeedPanel = true;
         private bool _Ischecked_ISOAutoSensitiity;
         public int ShutterPreviousIndex;
         private bool _Ischecked_chk_ISO;
