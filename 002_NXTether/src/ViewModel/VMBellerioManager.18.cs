@@ -194,13 +194,13 @@ namespace NXTether.ViewModel
                         && modeName.Replace("_Black", "") == FileName.Replace("_Black", ""))
                     {
                         imagename = ConvertWhitetoBlackImage(Convert.ToString(item.Name), true);
-                        CameraSettingMode.Add(new SettingMode() { Name = imagename, IscheckedMode = true });
+                        CameraSettingMode.Add(new SettingMode() { Name = imagename, IscheckedMode = true, IconShape = item.IconShape });
                         ExpModeSubText = UpdateExposureModeSubText(modevalue);
                     }
                     else
                     {
                         imagename = (string)ConvertWhitetoBlackImage(Convert.ToString(item.Name), false);
-                        CameraSettingMode.Add(new SettingMode() { Name = imagename, IscheckedMode = false });
+                        CameraSettingMode.Add(new SettingMode() { Name = imagename, IscheckedMode = false, IconShape = item.IconShape });
                     }
                 }
                 raisePropertyChange("CameraSettingMode");

@@ -474,7 +474,7 @@ namespace NXTether.ViewModel
                 }
                 else
                 {
-                    CameraSettingMode.Add(new SettingMode { Name = path, IscheckedMode = false });
+                    CameraSettingMode.Add(new SettingMode { Name = path, IscheckedMode = false, IconShape = GetModeIconFromModeName(setmodes) });
                 }
             }
             this.raisePropertyChange("CameraSettingMode");
