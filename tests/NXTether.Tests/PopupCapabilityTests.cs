@@ -1,3 +1,4 @@
+using System.Linq;
 using NXTether.Model;
 using NXTether.ViewModel.CameraCapabilities;
 using Xunit;
@@ -33,6 +34,26 @@ namespace NXTether.Tests
             Assert.Equal(CameraValue("RecordingBand"), (int)band.CurrentState.Value);
             Assert.True(band.CurrentState.IsActiveState);
             Assert.Equal(((MovieRecordingZone)band.CurrentState.Value).ToString(), band.CurrentState.State);
+        }
+
+        [Fact]
+        public void APhotoSettingsChoiceGivesTheFormatAndSizeThatTheMainWindowShows()
+        {
+            var quality = StandIn.Load(new CompressionLevelCapability(_bellerioManager));
+            var size = StandIn.Load(new JpgImageSizeCapability(_bellerioManager));
+            int oldQuality = quality.SelectedStateIndex, oldSize = size.SelectedStateIndex;
+
+            // PhotoSettingsPopup's combo boxes set SelectedStateIndex; TiffInfo and its text read CurrentState.
+            quality.SelectedStateIndex = quality.AvailableStates.IndexOf(quality.AvailableStates.Cast<CompressionLevelState>().First(s => s.IsTiff));
+            size.SelectedStateIndex = size.AvailableStates.IndexOf(size.SmallState);
+            var shown = (CompressionLevelState)quality.CurrentState;
+            Assert.True(shown.IsTiff && !shown.IsJpeg && !shown.IsRaw);
+            Assert.Equal(quality.SelectedStateIndex, CameraValue("CompressionLevel"));
+            Assert.Equal("S , ", ((JpgImageSizeState)size.CurrentState).AltState);
+            Assert.Equal(size.SelectedStateIndex, CameraValue("JpgImageSize"));
+
+            quality.SelectedStateIndex = oldQuality;
+            size.SelectedStateIndex = oldSize;
         }
 
         [Fact]
