@@ -509,6 +509,10 @@ namespace NXTether.ViewModel
             var zoomValue = this.PowerZoomType.PZRow[i - 1].SavedZoomValue.Replace("mm", "");
             object val = String.Format("1,3,0,{0}", zoomValue);
             PowerZoomCapability.Execute(val);
+            // The lens has moved: the position and focal length (CurrentPowerZoomPosition follows it)
+            // are read again.
+            this.PowerZoomViewModel.PowerZoomPositionCapability.OnCapabilityStateChange();
+            this.FocalLengthCapability.OnCapabilityStateChange();
         }
         private void ValidateTextBoxValue(string sPanelName)
         {
