@@ -265,6 +265,8 @@ namespace NXTether.ViewModel
             IsRowHide = false;
             RestoreShortcutAssignment();
             RecordingCommand.RestoreFromConfiguration(xconfiguration);
+            // A click on the main window closes an open setting popup.
+            MainWindow._instance.PreviewMouseDown += MainWindow_PreviewMouseDown;
 
             // The sign-in asks the user, so it waits until the main window is shown.
             Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(SignIn));
