@@ -675,9 +675,8 @@ namespace NXTether.ViewModel
             requiredSize = requiredSize + 2;
             if (pdata != null && nSize >= requiredSize)
             {
-                // Photo ISO is written only when viewMode is None. Any other view mode writes the
-                // movie ISO index.
-                if (viewMode == eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_None)
+                // Photo ISO is written unless viewMode is Movie, which writes the movie ISO index.
+                if (viewMode != eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie)
                 {
                     Buffer.BlockCopy(BitConverter.GetBytes(Convert.ToUInt16(PhotoISOCapability.SelectedStateIndex)), 0, pdata, (int)(requiredSize - 2), 2);
                 }
@@ -691,7 +690,7 @@ namespace NXTether.ViewModel
             requiredSize = requiredSize + 2;
             if (pdata != null && nSize >= requiredSize)
             {
-                if (viewMode == eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_None)
+                if (viewMode != eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie)
                 {
                     Buffer.BlockCopy(BitConverter.GetBytes(Convert.ToUInt16(PhotoAutoISOCapability.CurrentState)), 0, pdata, (int)(requiredSize - 2), 2);
                 }
