@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using NXTether.Common;
 using NXTether.Model;
+using NXTether.ViewModel.CameraCapabilities;
 using Xunit;
 
 namespace NXTether.Tests
@@ -39,15 +40,24 @@ namespace NXTether.Tests
             var manager = StandIn.Connected();
             var device = manager.Devices[0];
             manager.GetCapability(out int iso, out string[] isoValues, "ISO");
+            var focusMode = StandIn.Load(new FocusModeCapability(manager, eNkMAIDCapability.kNkMAIDCapability_AFModeAtLiveView));
+            Assert.True(focusMode.IsFuctional);
 
             Assert.True(manager.DisconnectDevice(device.ItemID));
             Assert.NotEqual(eNkMAIDResult.kNkMAIDResult_NoError, manager.SetCapability("ISO", (uint)((iso + 1) % isoValues.Length)));
             Assert.NotEqual(eNkMAIDResult.kNkMAIDResult_NoError, manager.GetCapability(out _, out _, "ISO"));
+            // Read again as OnCamera_Disconnected has it read: not functional and without values,
+            // as at a start without a camera.
+            StandIn.Load(focusMode);
+            Assert.False(focusMode.IsFuctional);
+            Assert.Empty(focusMode.AvailableStates);
+            Assert.Null(focusMode.CurrentState);
 
             manager.EnumDevices(out string[] names, out _);
             Assert.True(manager.ConnectDevice(out _, manager.Devices[0].ItemID, names[0]));
             Assert.Equal(eNkMAIDResult.kNkMAIDResult_NoError, manager.GetCapability(out int isoAfter, out _, "ISO"));
             Assert.Equal(iso, isoAfter);
+            Assert.True(StandIn.Load(focusMode).IsFuctional);
         }
 
         [Fact]

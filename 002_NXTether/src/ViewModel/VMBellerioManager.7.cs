@@ -1,8 +1,9 @@
 /*
  * Keeps the main view model in step with the camera. On connection it clears the saving flags,
  * notifies the live view and its info bar, has each camera capability re-read its support and
- * publish its state, and restores the movie save destination. On disconnection it closes dialogs
- * and clears mode, recording and focus shift state. Interval and bulb-interval shooting runs from
+ * publish its state, and restores the movie save destination. On disconnection it closes dialogs,
+ * clears mode, recording and focus shift state and has each capability read again. Interval and
+ * bulb-interval shooting runs from
  * the Ischecked_CaptureInterval toggle, whose setter calls StartIntervalShooting (save folder and
  * disk checks, then bellerioManager.Capture) or IntervalCancelShooting. Capability_StateChanged
  * records each user change as a script keyed by "###" plus the capability's property name; Undo,
@@ -49,6 +50,63 @@ namespace NXTether.ViewModel
             CheckFocusShift();
             RefreshShooting();
             CheckSpotWB();
+            ReadCapabilities();
+
+            // In movie mode the save destination radio buttons are restored on the UI thread with
+            // a blocking Invoke. If full function is supported and the PC button was checked, the
+            // destination becomes PC plus card with PC transfer on. If full function is not
+            // supported, it is forced to card only with PC transfer off. If full function is
+            // supported but PC was not checked, nothing changes.
+            if (IsMovieMode)
+            {
+                System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                {
+                    if (IsFullFuctionSupported)
+                    {
+                        if (IsChecked_RdiBtn_Pc)
+                        {
+                            this.btn_PC_Card_Checked("OnCamera_Connected");
+                            IsChecked_RdiBtn_Pc_Card = true;
+                            VideoSettings.IsPcTransfer = true;
+                        }
+                    }
+                    else
+                    {
+                        btn_Card_Checked("OnCamera_Connected");
+                        IsChecked_RdiBtn_Card = true;
+                        VideoSettings.IsPcTransfer = false;
+                    }
+                });
+            }
+
+            // In focus shift special shooting the destination is forced to the card. The
+            // null-conditional chain skips this when the capability or its state is missing.
+            if (SpecialShootingCapability?.CurrentState?.State == SpecialShootingMode.FocusShift)
+            {
+                IsChecked_RdiBtn_Card = true;
+                btn_Card_Checked("CameraFocusShiftShoot");
+            }
+
+            // Re-reads the focus area mode once the focus area capabilities above have their new
+            // state.
+            GetFocusAreaMode();
+
+            // We will read the raw PC transfer state again to adjust the RawPcTransfer capability after the reconnection.
+            // The RawPcTransfer state will not fire if the state already was set to that state, but we need to take the
+            // device state adjustments into account.
+            RawPCTransferCapability.CurrentState = !IsRawPCTransfer;
+
+            // Update the app icon according to the current connection state
+            UpdateAppIcon();
+        }
+
+        /// <summary>
+        /// Has each capability read its support and its state from the camera layer again. Without
+        /// a camera the layer answers none, so each one is left as at a start without a camera:
+        /// not functional and with no values.
+        /// </summary>
+        private void ReadCapabilities()
+        {
             AutoISOSensitivityCapability.CheckForCapability();
             AutoISOSensitivityCapability.OnCapabilityStateChange();
             PhotoVibrationReductionCapability.CheckForCapability();
@@ -240,54 +298,6 @@ namespace NXTether.ViewModel
             DehazeModeCapability.CheckForCapability();
             DehazeModeCapability.OnCapabilityStateChange();
             SelfTimerStatusCapability.OnCapabilityStateChange();
-
-
-            // In movie mode the save destination radio buttons are restored on the UI thread with
-            // a blocking Invoke. If full function is supported and the PC button was checked, the
-            // destination becomes PC plus card with PC transfer on. If full function is not
-            // supported, it is forced to card only with PC transfer off. If full function is
-            // supported but PC was not checked, nothing changes.
-            if (IsMovieMode)
-            {
-                System.Windows.Application.Current.Dispatcher.Invoke(() =>
-                {
-                    if (IsFullFuctionSupported)
-                    {
-                        if (IsChecked_RdiBtn_Pc)
-                        {
-                            this.btn_PC_Card_Checked("OnCamera_Connected");
-                            IsChecked_RdiBtn_Pc_Card = true;
-                            VideoSettings.IsPcTransfer = true;
-                        }
-                    }
-                    else
-                    {
-                        btn_Card_Checked("OnCamera_Connected");
-                        IsChecked_RdiBtn_Card = true;
-                        VideoSettings.IsPcTransfer = false;
-                    }
-                });
-            }
-
-            // In focus shift special shooting the destination is forced to the card. The
-            // null-conditional chain skips this when the capability or its state is missing.
-            if (SpecialShootingCapability?.CurrentState?.State == SpecialShootingMode.FocusShift)
-            {
-                IsChecked_RdiBtn_Card = true;
-                btn_Card_Checked("CameraFocusShiftShoot");
-            }
-
-            // Re-reads the focus area mode once the focus area capabilities above have their new
-            // state.
-            GetFocusAreaMode();
-
-            // We will read the raw PC transfer state again to adjust the RawPcTransfer capability after the reconnection.
-            // The RawPcTransfer state will not fire if the state already was set to that state, but we need to take the
-            // device state adjustments into account.
-            RawPCTransferCapability.CurrentState = !IsRawPCTransfer;
-
-            // Update the app icon according to the current connection state
-            UpdateAppIcon();
         }
 
         /// <summary>
@@ -337,6 +347,10 @@ namespace NXTether.ViewModel
             // Null-conditional, so a disconnect is still handled if the card slot capability was
             // never created.
             CardSlotCapability?.OnCamera_Disconnected();
+
+            // Without the camera every capability reads as not functional and with no values, so
+            // the setting toggles are disabled as at a start without a camera.
+            ReadCapabilities();
 
             // After disconnection we need to reset this properties correctly.
             RefreshCaptureStates();
