@@ -35,6 +35,11 @@
 #define DEVICE_ID 1
 #define CARD_SHOTS 500      /* shots the card in slot 1 takes when the module is loaded */
 
+/* The whole frame in the camera's coordinates, in which the header reports the display area and
+ * the AF frame and the program sets the AF and spot points, whatever the frame's pixel size. */
+#define AREA_WIDTH 4000
+#define AREA_HEIGHT 3000
+
 typedef void *(*alloc_fn)(int32_t size);
 typedef void (*free_fn)(void *memory);
 typedef void (*event_fn)(void *ref, uint32_t event, uint64_t data);
@@ -181,7 +186,7 @@ static void report(uint32_t event, uint64_t data)
  * names (the shutter speed at the first after Bulb and Time), another Range at its middle ("0"), a
  * StringStep in the middle of its steps, the battery full, a power zoom lens (the lens-type bit that
  * VMBellerioManager.CheckPowerZoomLens tests) at the focal length it starts at, a card in slot 1
- * with room for CARD_SHOTS shots, other numbers at 0. */
+ * with room for CARD_SHOTS shots, the AF point at the centre of the frame, other numbers at 0. */
 __attribute__((constructor)) static void reset_capabilities(void)
 {
     int i;
@@ -194,7 +199,9 @@ __attribute__((constructor)) static void reset_capabilities(void)
                         : CAP_DEFS[i].id == kNkMAIDCapability_LensType ? kNkMAIDLensType_PowerZoom2
                         : CAP_DEFS[i].id == kNkMAIDCapability_ActiveSlot ? ActiveSlot_Slot1
                         : CAP_DEFS[i].id == kNkMAIDCapability_SelectedSlot ? SelectedSlot_Slot1
-                        : CAP_DEFS[i].id == kNkMAIDCapability_RemainCountInMedia ? CARD_SHOTS : 0;
+                        : CAP_DEFS[i].id == kNkMAIDCapability_RemainCountInMedia ? CARD_SHOTS
+                        : CAP_DEFS[i].id == kNkMAIDCapability_ContrastAFArea ? AREA_WIDTH / 2 : 0;
+        caps[i].y = CAP_DEFS[i].id == kNkMAIDCapability_ContrastAFArea ? AREA_HEIGHT / 2 : 0;
         while (CAP_DEFS[i].id == kNkMAIDCapability_ShutterSpeed && caps[i].current < value_count(i) - 1
                && (!strcmp(names_of(i)->names[caps[i].current], "Bulb") || !strcmp(names_of(i)->names[caps[i].current], "Time")))
             caps[i].current++;
@@ -330,11 +337,6 @@ static void frame_size(int *width, int *height)
     *width = widths[size >= 0 && size < 3 ? size : 0];
     *height = heights[size >= 0 && size < 3 ? size : 0];
 }
-
-/* The whole frame in the camera's coordinates, in which the header reports the display area and
- * the AF frame and the program sets the AF and spot points, whatever the frame's pixel size. */
-#define AREA_WIDTH 4000
-#define AREA_HEIGHT 3000
 
 /* Whether the point of a Point capability lies in the live-view frame. */
 static int point_in_frame(uint32_t id)

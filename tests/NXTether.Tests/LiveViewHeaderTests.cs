@@ -15,7 +15,7 @@ namespace NXTether.Tests
     public class LiveViewHeaderTests
     {
         [Fact]
-        public void ATouchedAFPointKeepsItsPlaceInTheFrameWhenTheLiveViewSizeChanges()
+        public void AFBeforeATouchFocusesTheCentreAndATouchedAFPointKeepsItsPlaceWhenTheLiveViewSizeChanges()
         {
             var manager = StandIn.Connected();
             var headers = new BlockingCollection<NKMAIDLiveViewHeader>();
@@ -31,6 +31,15 @@ namespace NXTether.Tests
             try
             {
                 Assert.True(headers.TryTake(out var header, 5000));
+                // AF as AutoFocusCommand starts it, before any point is touched: the frame that
+                // shows the AF point at the centre reports it focused (CameraDataManager's Focused).
+                manager.SetCapability("ContrastAF", (uint)eNkMAIDContrastAF.kNkMAIDContrastAF_Start, 0);
+                Thread.Sleep(300);
+                while (headers.TryTake(out header)) { }
+                Assert.True(headers.TryTake(out header, 5000));
+                Assert.Equal(header.m_DispAreaW.uiSize / 2, header.m_AFCenterW.uiSize);
+                Assert.Equal(2, header.m_cFocused);
+
                 // Three quarters across and a quarter down the display area, as TouchNavigation
                 // turns a click into camera coordinates; then the window grows past
                 // UpdateResolution's threshold.
