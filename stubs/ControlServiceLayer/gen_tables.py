@@ -104,6 +104,9 @@ FORMS = {
     # VMBellerioManager.setCameraDataCCP, which compares the movie screen sizes with the
     # localized names that it maps MovieScreenSize to.
     "MovieScreenSize": lambda: localized("IDS_VIDEOSETTINGVC_MOVIEQUALITY_", "ViewModel/VMBellerioManager.4.cs"),
+    # VMBellerioManager.setCameraDataCCP, which compares the RAW image quality with the localized
+    # names that it maps RawImageQualityCCP2 to.
+    "CompressRAWEx": lambda: localized("IDS_IMAGESETTINGVC_IMAGEQUALITY_", "ViewModel/VMBellerioManager.4.cs"),
     # ShutterModeState: "1" shutter speed, "0" shutter angle.
     "MovieShutterMode": ["1", "0"],
     # LiveImageProps.UpdateThresholdBrightness: a brightness from 0 to 254, from its default

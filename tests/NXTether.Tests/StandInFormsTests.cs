@@ -35,6 +35,19 @@ namespace NXTether.Tests
         }
 
         [Fact]
+        public void TheRawQualityListHoldsTheNamesThatASettingsFileSelects()
+        {
+            var raw = StandIn.Load(new RawImageQualityCapability(_bellerioManager));
+            var shown = raw.AvailableStates.Select(s => s.State).ToList();
+
+            // The names that setCameraDataCCP compares with a settings file's RAW type.
+            Assert.All(new[] { IDS_ENUM.IDS_IMAGESETTINGVC_IMAGEQUALITY_LOSSLESS_COMPRESSED, IDS_ENUM.IDS_IMAGESETTINGVC_IMAGEQUALITY_COMPRESSED,
+                               IDS_ENUM.IDS_IMAGESETTINGVC_IMAGEQUALITY_UNCOMPRESSED, IDS_ENUM.IDS_IMAGESETTINGVC_IMAGEQUALITY_HIGHEFFICIENCY_1,
+                               IDS_ENUM.IDS_IMAGESETTINGVC_IMAGEQUALITY_HIGHEFFICIENCY },
+                       id => Assert.Contains(_bellerioManager.getLocalizedString(id), shown));
+        }
+
+        [Fact]
         public void PixelShiftIsOffAfterConnectionAndOffersOnce()
         {
             var pixelShift = StandIn.Load(new PixelShiftShootingModeCapability(_bellerioManager));
