@@ -11,7 +11,8 @@
  * listed by tables.h from the program's own sources; the lens is a power zoom lens whose focal
  * length follows the zoom position it is driven to. A capture hands blank images to the data
  * callback, as JPEG, TIFF or both as the CompressionLevel entry's kind asks, focus shift and
- * pixel shift take the camera's number of shots and a self-timer shot waits its delay; live view hands blank JPEG frames to the live-view
+ * pixel shift take the camera's number of shots, a bracketed burst counts its bracketing count down
+ * and a self-timer shot waits its delay; live view hands blank JPEG frames to the live-view
  * callback, with a header that reports the AF point and its focus, the zoom and the spot
  * white-balance measurement; movie start and stop report through the event callback and hand the
  * movie file on.
@@ -486,11 +487,15 @@ static void take_picture(void)
 /* Single, continuous and bracketing shots follow each other at once; BULB exposes for the bulb
  * seconds; SelfTimer waits the bulb seconds (the caller's self-timer delay) before its shot;
  * Interval repeats every bulb seconds (the caller's interval length); BULBInterval exposes for the
- * bulb seconds and repeats every interval seconds. */
+ * bulb seconds and repeats every interval seconds. While bracketing is on, a continuous burst is
+ * the bracketing program: before each shot is handed on, BracketingCount reports the shots that
+ * remain, that one included, so it reads 1 once the last is taken. */
 static void *shoot(void *arg)
 {
     shooting_t s = *(shooting_t *)arg;
     uint32_t shots = s.shots ? s.shots : 1, exposure = 0, period = 0, i;
+    int count = s.type == kNkSDKShootingTypeContinuous && cap_current(kNkMAIDCapability_EnableBracketing)
+              ? find_cap(kNkMAIDCapability_BracketingCount) : -1;
     free(arg);
     if (s.type == kNkSDKShootingTypeBULB || s.type == kNkSDKShootingTypeBULBInterval || s.type == kNkSDKShootingTypeSelfTimer)
         exposure = s.bulb;
@@ -503,6 +508,10 @@ static void *shoot(void *arg)
     {
         if (wait_seconds(exposure))
             break;
+        pthread_mutex_lock(&lock);
+        if (count >= 0)
+            caps[count].current = (int32_t)(shots - i);
+        pthread_mutex_unlock(&lock);
         take_picture();
         pthread_mutex_lock(&lock);
         shots_taken++;

@@ -82,6 +82,33 @@ namespace NXTether.Tests
         }
 
         [Fact]
+        public void EachImageOfABracketedBurstFindsTheBracketingCountAtItsFrame()
+        {
+            const int frames = 3;
+            var shown = new ConcurrentDictionary<string, int>();
+            _manager.ImageSaved += (s, path) =>
+            {
+                // Read as BracketingShootCountCapability reads it; the frame as CurrentFrame makes it.
+                _manager.GetCapability(out int count, out string[] values, "BracketingCount");
+                shown[path] = frames - count + 1;
+            };
+            _manager.GetCapability(out int bracketing, out string[] states, "AutoBracketing");
+            _manager.SetCapability("AutoBracketing", 1);
+            var shootingType = eNkMAIDShootingType.kNkSDKShootingTypeContinuous;
+
+            Assert.True(_manager.Capture(ref shootingType, false, 0, 0, frames, true));
+            Assert.True(_over.Wait(5000));
+            SpinWait.SpinUntil(() => shown.Count >= frames, 5000);
+            _manager.SetCapability("AutoBracketing", (uint)bracketing);
+
+            // A report handled later may find a later frame, never an earlier one.
+            var inOrder = shown.OrderBy(x => x.Key).Select(x => x.Value).ToList();
+            Assert.Equal(frames, inOrder.Count);
+            for (int frame = 1; frame <= frames; frame++)
+                Assert.InRange(inOrder[frame - 1], frame, frames);
+        }
+
+        [Fact]
         public void StopEndsASelfTimerShotBeforeItIsTaken()
         {
             var shootingType = eNkMAIDShootingType.kNkSDKShootingTypeSelfTimer;

@@ -190,6 +190,10 @@ namespace NXTether.ViewModel
                 RefreshShooting();
             };
 
+            // A new bracketing count moves "BKT n/N" on in the status message and the status bar.
+            BracketingShootCountCapability.StateChanged += BracketingShootCountCapability_StateChanged;
+            BracketingShootCountCapability.StateChanged += (s, e) => RefreshShooting();
+
             // Cancellation goes to the same completion handler as a finished shoot.
             bellerioManager.ShootingStarted += (s, e) => OnShootingStarted(e.ShootingType);
             bellerioManager.ShootingCancelled += (s, e) => OnShootingCompletion();

@@ -44,7 +44,8 @@ namespace NXTether.ViewModel
 
         /// <summary>
         /// Takes an image the camera layer wrote into the save folder: unless IncrementImagecount
-        /// leaves it out, it advances the counter of the running shooting, plays the transfer sound
+        /// leaves it out, it advances the counter of the running shooting (with bracketing on, it
+        /// reads the camera's bracketing count again), plays the transfer sound
         /// and opens the image with the viewer chosen in the options (CurrentSelectedSoftwareName,
         /// whose program path the options saved); the None entry has no path and opens nothing.
         /// </summary>
@@ -69,6 +70,10 @@ namespace NXTether.ViewModel
                 case eNkMAIDShootingType.kNkSDKShootingTypePixelShift:
                     PixelShootingCurrentFrame++;
                     break;
+            }
+            if (AutoBracketingCapability.CurrentState)
+            {
+                BracketingShootCountCapability.OnCapabilityStateChange();
             }
             NotificationSound(NotificationType.ImageTransfer);
 
