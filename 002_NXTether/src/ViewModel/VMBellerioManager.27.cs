@@ -481,8 +481,8 @@ namespace NXTether.ViewModel
             var i = Convert.ToInt32(sender);
             // The position and focal length (CurrentPowerZoomPosition follows it) are read again, so the
             // row holds where the lens is now.
-            this.PowerZoomViewModel.PowerZoomPositionCapability.OnCapabilityStateChange();
-            this.FocalLengthCapability.OnCapabilityStateChange();
+            LoadPowerZoomPosition();
+            LoadFocalLength();
             this.PowerZoomType.PZUndoRedo = this.PowerZoomType.id.ToString() + "#" + (i-1).ToString() + "#" + JsonConvert.SerializeObject(this.PowerZoomType.PZRow[i - 1]);
             this.PowerZoomType.PZRow[i - 1].IsInitialized = true;
             this.PowerZoomType.PZRow[i - 1].SavedZoomValue = this.PowerZoomViewModel.PowerZoomPositionCapability.CurrentValue + "mm";
@@ -511,8 +511,8 @@ namespace NXTether.ViewModel
             PowerZoomCapability.Execute(val);
             // The lens has moved: the position and focal length (CurrentPowerZoomPosition follows it)
             // are read again.
-            this.PowerZoomViewModel.PowerZoomPositionCapability.OnCapabilityStateChange();
-            this.FocalLengthCapability.OnCapabilityStateChange();
+            LoadPowerZoomPosition();
+            LoadFocalLength();
         }
         private void ValidateTextBoxValue(string sPanelName)
         {
