@@ -463,6 +463,11 @@ namespace ConfigUpdateTool
                 try
                 {
                     HttpResponseMessage response = await httpClient.PostAsync(uri, content);
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        WriteLog(string.Format("HTTP status error: {0} :", (int)response.StatusCode));
+                        return null;
+                    }
                     responseString = await response.Content.ReadAsStringAsync();
 
                     return await response.Content.ReadAsStringAsync();
@@ -855,10 +860,12 @@ namespace ConfigUpdateTool
             }
             try
             {
-                StreamReader sr = new StreamReader(errorFilePath);
-                string firstLine = sr.ReadLine();
-                errorNo = int.Parse(firstLine);
-                sr.Close();
+                using (StreamReader sr = new StreamReader(errorFilePath))
+                {
+                    string firstLine = sr.ReadLine();
+                    errorNo = int.Parse(firstLine);
+                    sr.Close();
+                }
             }
             catch (Exception)
             {
