@@ -8,24 +8,28 @@ namespace NXTether
         private static CheckDialogBoxCustom msg;
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxImage image, MessageBoxButtonCustom button)
         {
+            CheckDialogBoxCustom dialog = null;
             System.Windows.Application.Current.Dispatcher.Invoke(delegate
             {
-                msg = new CheckDialogBoxCustom(messageBoxText, caption, image, button);
-                msg.ShowDialog();
+                dialog = new CheckDialogBoxCustom(messageBoxText, caption, image, button);
+                msg = dialog;
+                dialog.ShowDialog();
             });
 
-            return msg.Result;
+            return dialog.Result;
         }
 
         public static MessageBoxResult Show(System.Windows.Window owner, int id, MessageBoxImage image, MessageBoxButtonCustom button, string title = "", string message = "")
         {
+            CheckDialogBoxCustom dialog = null;
             System.Windows.Application.Current.Dispatcher.Invoke(delegate
             {
-                msg = new CheckDialogBoxCustom(owner, id, image, button, title, message);
-                msg.ShowDialog();
+                dialog = new CheckDialogBoxCustom(owner, id, image, button, title, message);
+                msg = dialog;
+                dialog.ShowDialog();
             });
 
-            return msg.Result;
+            return dialog.Result;
         }
 
         public static void Close()
