@@ -8,13 +8,15 @@ namespace NXTether
 
         public static MessageBoxResult Show(System.Windows.Window owner, string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
+            CheckBoxDialog dialog = null;
             System.Windows.Application.Current.Dispatcher.Invoke(delegate
             {
-                msg = new CheckBoxDialog(owner, messageBoxText, caption, button, icon);
-                msg.ShowDialog();
+                dialog = new CheckBoxDialog(owner, messageBoxText, caption, button, icon);
+                msg = dialog;
+                dialog.ShowDialog();
             });
 
-            return msg.Result;
+            return dialog.Result;
         }
 
         public static void Close()
