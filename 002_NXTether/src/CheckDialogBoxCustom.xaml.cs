@@ -24,6 +24,7 @@ using NXTether.Properties;
 using System.Diagnostics;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 namespace NXTether
 {
@@ -252,6 +253,9 @@ namespace NXTether
 
         #region Methods
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
         /// Maps the WPF image kind to a System.Drawing system icon and converts it to a WPF bitmap
         /// source. None leaves the image as it was, and unlisted values fall back to Information.
@@ -284,9 +288,18 @@ namespace NXTether
              {
                 // GetHbitmap returns a GDI handle to a new bitmap; passing an empty rect converts
                 // the whole image, and no palette is given.
-                IntPtr Hicon = icon.ToBitmap().GetHbitmap();
-
-                Image_MessageBox.Source = Imaging.CreateBitmapSourceFromHBitmap(Hicon, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                using (System.Drawing.Bitmap bmp = icon.ToBitmap())
+                {
+                    IntPtr Hicon = bmp.GetHbitmap();
+                    try
+                    {
+                        Image_MessageBox.Source = Imaging.CreateBitmapSourceFromHBitmap(Hicon, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    }
+                    finally
+                    {
+                        DeleteObject(Hicon);
+                    }
+                }
                 Image_MessageBox.Visibility = Visibility.Visible;
              }
         }
