@@ -16,12 +16,14 @@ namespace NXTether
         {
             // Invoke blocks the caller until ShowDialog returns, so Result is read after the user
             // has closed the box.
+            CustomMsgBox box = null;
             Application.Current.Dispatcher.Invoke(() =>
             {
-                msg = new CustomMsgBox(owner, messageBoxText, caption, button, icon);
-                msg.ShowDialog();
+                box = new CustomMsgBox(owner, messageBoxText, caption, button, icon);
+                msg = box;
+                box.ShowDialog();
             });
-            return msg.Result;
+            return box.Result;
         }
         public static void Close()
         {
