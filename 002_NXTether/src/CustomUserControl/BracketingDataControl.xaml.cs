@@ -30,6 +30,8 @@ namespace NXTether.CustomUserControl
             if (control == null || control.TopItems == null)
                 return;
 
+            control.T1 = control.T2 = control.T3 = control.T4 = control.T5 = control.T6 = control.T7 = control.T8 = control.T9 = null;
+            control.T9Aligment = HorizontalAlignment.Center;
             if (control.TopItems.Length > 0)
                 control.T1 = control.TopItems[0];
             if (control.TopItems.Length > 1)
@@ -59,6 +61,7 @@ namespace NXTether.CustomUserControl
             if (control == null || control.BottomItems == null)
                 return;
 
+            control.B1 = control.B2 = control.B3 = control.B4 = control.B5 = control.B6 = control.B7 = control.B8 = control.B9 = null;
             if (control.BottomItems.Length > 0)
                 control.B1 = control.BottomItems[0];
             if (control.BottomItems.Length > 1)
