@@ -248,7 +248,7 @@ namespace NXTether.Extensions
                     break;
             }
 
-            var tooltipValue = tooltipIDSValue + tooltipSuffix;
+            var tooltipValue = tooltipIDSValue + tooltipSuffix + (d.GetValue(TooltipSuffixProperty) as string);
 
             var element = d as FrameworkElement;
             if (element != null)
