@@ -414,12 +414,12 @@ namespace NXTether
                         viewModel.NotificationSound(NotificationType.Warning);
                         CheckBoxDialogCustomHelper.Show(this, (int)MessageListCustomID.IDS_LOGOUT_COMPLETE_MESSAGE, MessageBoxImage.Asterisk, MessageBoxButtonCustom.Ok, popupTitle);
 
-                        // The field itself is lowered before the cast, so a viewScale of 2 is
-                        // stored and passed to Login as 1.
-                        viewModel.viewScale = viewModel.viewScale - 1;
+                        // The value is lowered before the cast, so a viewScale of 2 is passed to
+                        // Login as 1 while the field keeps 2.
+                        var loginScale = viewModel.viewScale - 1;
                         // If Login fails, its error goes to the console and loggedIn stays false,
                         // with the window left open.
-                        if (!viewModel.cBellerioIDLoginCLI.Login((NkLoginCLI.ViewScale)viewModel.viewScale))
+                        if (!viewModel.cBellerioIDLoginCLI.Login((NkLoginCLI.ViewScale)loginScale))
                         {
                             System.Console.WriteLine(viewModel.cBellerioIDLoginCLI.GetLastError());
                             return;
