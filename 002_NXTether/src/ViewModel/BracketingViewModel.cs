@@ -13,6 +13,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
@@ -104,6 +105,8 @@ namespace NXTether.ViewModel
                 this.OnPropertyChanged("BottomItems");
                 this.OnPropertyChanged("TopItems");
                 this.OnPropertyChanged("StepsApplicable");
+                this.OnPropertyChanged("FrameIsFunctional");
+                this.OnPropertyChanged("StepIsFunctional");
             }
             else if (e.PropertyName == "SelectedStep" || e.PropertyName == "SelectedFrame")
             {
@@ -689,16 +692,16 @@ namespace NXTether.ViewModel
 
                             // Splitting the text on the dot separates whole numbers, which need
                             // ".0" appended, from values that already show a decimal part.
-                            var display = valToShow.ToString().Split(new char[] { '.' });
+                            var display = valToShow.ToString(CultureInfo.InvariantCulture).Split(new char[] { '.' });
                             if (String.IsNullOrEmpty(bottomArray[middleIndex + iter]) == false)
                             {
                                 if (display.Length == 1)
                                 {
-                                    topArray[middleIndex + iter] = String.Format("-{0}.0", valToShow);
+                                    topArray[middleIndex + iter] = String.Format(CultureInfo.InvariantCulture, "-{0}.0", valToShow);
                                 }
                                 else
                                 {
-                                    topArray[middleIndex + iter] = String.Format("-{0}", valToShow);
+                                    topArray[middleIndex + iter] = String.Format(CultureInfo.InvariantCulture, "-{0}", valToShow);
                                 }
                             }
                             else
@@ -710,11 +713,11 @@ namespace NXTether.ViewModel
                             {
                                 if (display.Length == 1)
                                 {
-                                    topArray[middleIndex - iter] = String.Format("+{0}.0", valToShow);
+                                    topArray[middleIndex - iter] = String.Format(CultureInfo.InvariantCulture, "+{0}.0", valToShow);
                                 }
                                 else
                                 {
-                                    topArray[middleIndex - iter] = String.Format("+{0}", valToShow);
+                                    topArray[middleIndex - iter] = String.Format(CultureInfo.InvariantCulture, "+{0}", valToShow);
                                 }
                             }
                             else
