@@ -561,7 +561,12 @@ namespace NXTether.ViewModel {
                 // appended as the only item.
                 if (RectItems.Count < count + 1) {
                     await Application.Current.Dispatcher.BeginInvoke( new Action( () => {
-                        RectItems.Add( rect );
+                        if (RectItems.Count == 0) {
+                            RectItems.Add( rect );
+                        }
+                        else {
+                            RectItems[0] = rect;
+                        }
                     } ) );
                     return;
                 }
@@ -602,7 +607,12 @@ namespace NXTether.ViewModel {
                     // and 2 are added in order.
                     if (RectItems.Count < count + 1) {
                         await Application.Current.Dispatcher.BeginInvoke( new Action( () => {
-                            RectItems.Add( rect );
+                            if (RectItems.Count == count) {
+                                RectItems.Add( rect );
+                            }
+                            else if (RectItems.Count > count) {
+                                RectItems[count] = rect;
+                            }
                         } ) );
                         continue;
                     }
