@@ -110,10 +110,10 @@ namespace NXTether.ViewModel.Commands
                     }
 
                     mainWindow.Width = 215.0;
-                    // Example: on a screen 1920 wide with a main window whose actual width is 215,
+                    // Example: on a screen 1920 wide with a main window whose width is 215,
                     // the live-view window gets 1920 - 215 + 32 = 1737, and on a screen 1080 high
                     // it gets a height of 1088.
-                    lvWindow.Width = bounds.Width - mainWindow.ActualWidth + /* margin */ 32.0 ;
+                    lvWindow.Width = bounds.Width - mainWindow.Width + /* margin */ 32.0 ;
                     lvWindow.Height = bounds.Height + /* margin */ 8.0 ;
 
                     // True puts the live-view window on the left, and false puts the main window
@@ -131,7 +131,7 @@ namespace NXTether.ViewModel.Commands
         }
 
         /// <summary>
-        /// Places the right window just after the left one's actual width: with bounds.Left at 0
+        /// Places the right window just after the left one's width: with bounds.Left at 0
         /// and a left window 1737 wide, the left window sits at -8 and the right one at 1714, both
         /// at the top of the screen.
         /// </summary>
@@ -146,7 +146,7 @@ namespace NXTether.ViewModel.Commands
             leftWindow.Left = -8.0 + bounds.Left;
             leftWindow.Top = bounds.Top;
 
-            rightWindow.Left = leftWindow.ActualWidth - 23.0 + bounds.Left;
+            rightWindow.Left = leftWindow.Width - 23.0 + bounds.Left;
             rightWindow.Top = bounds.Top;
 
             // Both windows are brought to the front, the right one last so that it ends up with
