@@ -36,7 +36,7 @@ namespace NXTether.ViewModel.Commands
                 SolidColorOnly = true,
                 ShowHelp = true
             };
-            int num = BitConverter.ToInt32(new byte[] { applyColor.B, applyColor.G, applyColor.R, 0 }, 0);
+            int num = BitConverter.ToInt32(new byte[] { applyColor.R, applyColor.G, applyColor.B, 0 }, 0);
             dialog.CustomColors = num == 13158600 ? new int[] { num } : new int[] { num, 13158600 };
 
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
