@@ -100,7 +100,7 @@ namespace NXTether.ViewModel.Commands
                 // to the nearest integer and throws OverflowException for values that round below
                 // zero, which this test keeps out.
                 if (x > 0 && y > 0) {
-                    _manager?.LvViewModel?.TouchNavigation?.ExecuteAutoFocus(Convert.ToUInt32(x), Convert.ToUInt32(y), focusPosition + coordinates.Shift);
+                    _manager?.LvViewModel?.TouchNavigation?.ExecuteAutoFocus(Convert.ToUInt32(x), Convert.ToUInt32(y), focusPosition);
                 }
             }
         }
