@@ -134,7 +134,7 @@ namespace NXTether.ViewModel
                 // Each bin becomes a separate move and line pair that runs from the bottom edge up
                 // by h, centred in its slot at (i + 0.5) times BarWidth; with the default width of
                 // 256, bin 0 sits at x 0.5.
-                sb.Append($"M {x:#.00} {DrawHeight:#.00} L {x:#.00} {DrawHeight - h:#.00}");
+                sb.Append(FormattableString.Invariant($"M {x:#.00} {DrawHeight:#.00} L {x:#.00} {DrawHeight - h:#.00}"));
             }
 
             BrightnessHistogram = Geometry.Parse(sb.ToString());
