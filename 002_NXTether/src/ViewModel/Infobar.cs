@@ -228,6 +228,7 @@ namespace NXTether.ViewModel
         public void RefreshTimeCode()
         {
             OnPropertyChanged("TimeOrSlot");
+            OnPropertyChanged("RecordingTimeOrCode");
         }
 
         /// <summary>
