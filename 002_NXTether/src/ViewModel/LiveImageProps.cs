@@ -10,6 +10,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Media;
@@ -183,19 +184,19 @@ namespace NXTether.ViewModel
                 for (var i = 0; i < GridVerticalLines; i++)
                 {
                     var x = Math.Round((i + 1) * verticalPart, 2);
-                    gom.Append($"M {x} 0 L {x} {height} ");
+                    gom.Append(FormattableString.Invariant($"M {x} 0 L {x} {height} "));
                 }
 
                 for (var i = 0; i < GridHorizontalLines; i++)
                 {
                     var y = Math.Round((i + 1) * horizontalPart);
-                    gom.Append($"M 0 {y} L {width} {y} ");
+                    gom.Append(FormattableString.Invariant($"M 0 {y} L {width} {y} "));
                 }
 
                 if (ShowDiagonals)
                 {
-                    gom.Append($"M 0 0 L {width} {height} ");
-                    gom.Append($"M 0 {height} L {width} 0");
+                    gom.Append(FormattableString.Invariant($"M 0 0 L {width} {height} "));
+                    gom.Append(FormattableString.Invariant($"M 0 {height} L {width} 0"));
                 }
                 return Geometry.Parse(gom.ToString());
             }
@@ -275,7 +276,7 @@ namespace NXTether.ViewModel
                 double actualY0 = _cameraDataManager.VirtualHeight * element[1] / pixelmap.PixelHeight;
                 double actualX1 = _cameraDataManager.VirtualWidth * element[2] / pixelmap.PixelWidth;
                 double actualY1 = _cameraDataManager.VirtualHeight * element[3] / pixelmap.PixelHeight;
-                var twoPointsAsstring = $"M {actualX0:#.00} {actualY0:#.00} L {actualX1:#.00} {actualY1:#.00}";
+                var twoPointsAsstring = string.Format(CultureInfo.InvariantCulture, "M {0:#.00} {1:#.00} L {2:#.00} {3:#.00}", actualX0, actualY0, actualX1, actualY1);
                 action.Append(twoPointsAsstring);
             }
 
