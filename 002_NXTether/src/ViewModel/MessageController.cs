@@ -9,6 +9,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media;
@@ -89,6 +90,10 @@ namespace NXTether.ViewModel
         private const double LeftOffset = 100;
         private const double TopOffset = 200;
 
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public static void ShowMessageBox(string title, string body, MessageBoxImage image = MessageBoxImage.Information, Window owner = null)
         {
             Instance.Title = title;
@@ -128,12 +133,21 @@ namespace NXTether.ViewModel
                     break;
             }
 
-            var hBitmap = icon.ToBitmap().GetHbitmap(); 
-
-            // Int32Rect.Empty takes the whole bitmap as the source area.
-            Instance.Image = Imaging.CreateBitmapSourceFromHBitmap(
-                hBitmap, IntPtr.Zero, Int32Rect.Empty,
-                BitmapSizeOptions.FromEmptyOptions());
+            using (var bitmap = icon.ToBitmap())
+            {
+                var hBitmap = bitmap.GetHbitmap();
+                try
+                {
+                    // Int32Rect.Empty takes the whole bitmap as the source area.
+                    Instance.Image = Imaging.CreateBitmapSourceFromHBitmap(
+                        hBitmap, IntPtr.Zero, Int32Rect.Empty,
+                        BitmapSizeOptions.FromEmptyOptions());
+                }
+                finally
+                {
+                    DeleteObject(hBitmap);
+                }
+            }
 
         }
     }
