@@ -128,7 +128,7 @@ namespace NXTether.ViewModel
          }
          else if (isUnathorized)
          {
-            return false;
+            return true;
          }
          mtx.Dispose();
          return true;
