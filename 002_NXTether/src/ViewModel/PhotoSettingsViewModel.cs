@@ -139,6 +139,10 @@ namespace NXTether.ViewModel
                 // The bit position is found by looking CurrentState up in the list, and a state
                 // not in the list gives -1.
                 int bitIndex = RecordingBitCapability.AvailableStates.IndexOf(RecordingBitCapability.CurrentState);
+                if (bitIndex < 0)
+                {
+                    return -1;
+                }
                 return rawIndex + bitIndex * RawImageQualityCapability.AvailableStates.Count;
             }
             set
@@ -146,7 +150,7 @@ namespace NXTether.ViewModel
                 // When there is nothing to map the value onto, only the change is raised, so the
                 // binding reads the getter back and shows its value again.
                 if ((RawImageQualityCapability.AvailableStates == null) || (RecordingBitCapability.AvailableStates == null)
-                    || (RawImageQualityCapability?.AvailableStates?.Count <= 0))
+                    || (RawImageQualityCapability?.AvailableStates?.Count <= 0) || (value < 0))
                 {
                     OnPropertyChanged();
                     return;
