@@ -45,13 +45,14 @@ namespace NXTether.ViewModel
 
             // The GUI stays locked across the awaited delay below, and UnlockGui in finally
             // releases it on every exit path, including the early return and exceptions.
+            IntPtr ipApp = IntPtr.Zero;
             LockGui();
             try
             {
                 // The managed bytes are copied to unmanaged memory so that SetCameraControlState
                 // can read them through a pointer. It returns, through pp, a pointer to the parsed
                 // structure, which PtrToStructure then copies into a managed struct.
-                IntPtr ipApp = Marshal.AllocHGlobal(pdata.Length);
+                ipApp = Marshal.AllocHGlobal(pdata.Length);
                 Marshal.Copy(pdata, 0, ipApp, pdata.Length);
                 pCameraControlStruct camera_Control_Struct = new pCameraControlStruct();
                 IntPtr pp = System.IntPtr.Zero;
@@ -77,7 +78,7 @@ namespace NXTether.ViewModel
                 // The name built from the stored model and type must equal the device's
                 // OriginalName, the same string getCameraData writes. Otherwise the settings
                 // belong to another camera and nothing is applied.
-                if (!bellerioManager.Devices[k].OriginalName.Equals(GetCameraName((Int16)camera_Control_Struct.m_nCameraModel, (Int16)camera_Control_Struct.m_nCameraType)))
+                if (k >= bellerioManager.Devices.Count || !bellerioManager.Devices[k].OriginalName.Equals(GetCameraName((Int16)camera_Control_Struct.m_nCameraModel, (Int16)camera_Control_Struct.m_nCameraType)))
                 {
                     NotificationSound(NotificationType.Warning);
                     MessageBox.Show(bellerioManager.getLocalizedString(IDS_ENUM.IDS_WARNING_LOAD_INVALID_SETTING),
@@ -546,6 +547,7 @@ namespace NXTether.ViewModel
                     bellerioManager.setProperty = false;
                 }
                 UnlockGui();
+                Marshal.FreeHGlobal(ipApp);
             }
         }
         // Fills the buffer with the current camera data and returns the required size.
@@ -587,9 +589,9 @@ namespace NXTether.ViewModel
                 }
             }
             // for camera name
-            if (bellerioManager.Devices.Count > 0)
+            if (k < bellerioManager.Devices.Count)
             {
-                // The 2-byte length slot was reserved before the device check. With no devices,
+                // The 2-byte length slot was reserved before the device check. With no matching device,
                 // the slot stays in the layout but is never written and no name bytes follow.
                 if (pdata != null && nSize >= requiredSize)
                 {
