@@ -992,7 +992,7 @@ namespace NXTether.ViewModel
             set
             {
                 _Linegrid_row = value;
-                raisePropertyChange("Txt_GridRow");
+                raisePropertyChange("Linegrid_row");
             }
         }
         private string _gridLineColor;
@@ -1349,7 +1349,7 @@ namespace NXTether.ViewModel
         private bool _IsEnabled_LightBtn_Mode;
         public bool IsEnabled_LightBtn_Mode
         {
-            get { return _IsEnabled_TglBtn_Mode; }
+            get { return _IsEnabled_LightBtn_Mode; }
             set
             {
                 if (IsEnabled_Menu && !IsDisconnected &&
