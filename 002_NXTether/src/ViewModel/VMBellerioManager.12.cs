@@ -490,7 +490,7 @@ namespace NXTether.ViewModel
             set
             {
                 _Ischecked_ISOAutoSensitiityCurrent = value;
-                raisePropertyChange(nameof(Ischecked_ISOAutoSensitiity));
+                raisePropertyChange(nameof(Ischecked_ISOAutoSensitiityCurrent));
             }
         }
         public bool IsClose_AperaturePanel
