@@ -395,18 +395,7 @@ namespace NXTether.ViewModel
         {
             _DrpDown_txt_ImageNameSuf = value;
             raisePropertyChange("DrpDown_txt_ImageNameSuf");
-            if (string.IsNullOrEmpty(DrpDown_ImageNamePre))
-            {
-                if (cmb_ImageSerialNoIndex == 4 || (cmb_ImageSerialNoIndex == 3) && (this.TxtBlk_SaveMedia == TxtBlk_Pc))
-                {
-                    if (string.IsNullOrEmpty(DrpDown_txt_ImageNameSuf))
-                    {
-                        FileNameCreation();
-                    }
-
-                }
-
-            }
+            FileNameCreation();
         }
     }
 
