@@ -252,7 +252,7 @@ namespace NXTether.ViewModel
             {
                 TxtBlk_PcSavePathCurrent = _TxtBlk_PcSavePath;
                 _TxtBlk_PcSavePath = value;
-                if (!AllowRegister && !ActionUndoRedo && TxtBlk_PcSavePathCurrent != null)
+                if (AllowRegister && !ActionUndoRedo && TxtBlk_PcSavePathCurrent != null)
                 {
                     RegisterAction(new AddAction("TxtBlk_PcSavePath", TxtBlk_PcSavePathCurrent));
                 }
