@@ -29,7 +29,7 @@ namespace NXTether.ViewModel
                 else
                 {
                     if (xconfiguration.AppSettings.Settings["CurrentSelectedSoftwareName"].Value.ToString().Equals(Nxstudio))
-                    { UpdateSetting("CurrentSelectedSoftwareName", Nxstudio); }
+                    { UpdateSetting("CurrentSelectedSoftwareName", Txt_DoNothing); }
                     else if (IsContainsKey("CurrentSelectedSoftwareName") && String.IsNullOrEmpty(xconfiguration.AppSettings.Settings["CurrentSelectedSoftwareName"].Value.ToString()))
                     { UpdateSetting("CurrentSelectedSoftwareName", Txt_DoNothing); }
 
@@ -280,10 +280,20 @@ namespace NXTether.ViewModel
             float ScreenScalingFactor = 1.0f;
             try
             {
-                IntPtr desktop = Graphics.FromHwnd(IntPtr.Zero).GetHdc();
-                int LogicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.VERTRES);
-                double PhysicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPVERTRES);
-                ScreenScalingFactor = (float)PhysicalScreenHeight / (float)LogicalScreenHeight;
+                using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
+                {
+                    IntPtr desktop = g.GetHdc();
+                    try
+                    {
+                        int LogicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.VERTRES);
+                        double PhysicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPVERTRES);
+                        ScreenScalingFactor = (float)PhysicalScreenHeight / (float)LogicalScreenHeight;
+                    }
+                    finally
+                    {
+                        g.ReleaseHdc(desktop);
+                    }
+                }
             }
             catch (Exception ex)
             { }
