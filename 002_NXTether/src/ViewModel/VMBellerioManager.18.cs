@@ -236,7 +236,7 @@ namespace NXTether.ViewModel
             String WbModeText = (String)wbImgNameandModebtnText[1];
             if (!String.IsNullOrEmpty(wbModeImgName))
             {
-                Int32 j = 0;
+                Int32 j = -1;
                 String strPath = Environment.CurrentDirectory + "\\Images\\";
                 var imageName = System.IO.Path.GetFileName(Convert.ToString(wbModeImgName));
                 var imgNameWithoutExt = System.IO.Path.GetFileNameWithoutExtension(Convert.ToString(wbModeImgName));
@@ -716,7 +716,7 @@ namespace NXTether.ViewModel
                         AllowRegister = false;
                         TxtBlk_ShutterSpeedValue2 = "Bulb";
                         AllowRegister = true;
-                        if (TxtBlk_ShutterSpeedValuePrevious == null)
+                        if (String.IsNullOrEmpty(TxtBlk_ShutterSpeedValuePrevious))
                         {
                             TxtBlk_ShutterSpeedValuePrevious = Shutterspeed[shutterspeedindex];
                             ShutterPreviousIndex = shutterspeedindex;
