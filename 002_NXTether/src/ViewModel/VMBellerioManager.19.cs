@@ -469,6 +469,7 @@ namespace NXTether.ViewModel
             catch (Exception e)
             {
                 Console.WriteLine("shutter Speed button exception" + e.Message);
+                ShutterspeedChangedByUser = false;
 
             }
 
