@@ -25,7 +25,9 @@ namespace NXTether.ViewModel
                     .GetResourceStream(new Uri("pack://application:,,,/NXTether;component/icon/Icon_Error.ico")).Stream;
             if (TaskTrayIcon != null)
             {
+                Icon oldIcon = TaskTrayIcon.Icon;
                 TaskTrayIcon.Dispose();
+                oldIcon?.Dispose();
             }
 
             TaskTrayIcon = new System.Windows.Forms.NotifyIcon();
@@ -43,6 +45,9 @@ namespace NXTether.ViewModel
             {
                 TaskTrayIcon.Icon = new Icon(rsIcon3);
             }
+            rsIcon1.Dispose();
+            rsIcon2.Dispose();
+            rsIcon3.Dispose();
             TaskTrayIcon.Visible = true;
 
             ContextMenuStrip menuStrip = new ContextMenuStrip();
@@ -65,7 +70,9 @@ namespace NXTether.ViewModel
                         .GetResourceStream(new Uri("pack://application:,,,/NXTether;component/icon/Icon_Error.ico")).Stream;
                 if (TaskTrayIcon != null)
                 {
+                    Icon oldIcon = TaskTrayIcon.Icon;
                     TaskTrayIcon.Dispose();
+                    oldIcon?.Dispose();
                 }
 
                 TaskTrayIcon = new System.Windows.Forms.NotifyIcon();
@@ -83,6 +90,9 @@ namespace NXTether.ViewModel
                 {
                     TaskTrayIcon.Icon = new Icon(rsIcon3);
                 }
+                rsIcon1.Dispose();
+                rsIcon2.Dispose();
+                rsIcon3.Dispose();
                 TaskTrayIcon.Visible = true;
             }));
 
@@ -285,6 +295,7 @@ namespace NXTether.ViewModel
                         _ConnetedCameraName = "Non Connected ";
                         ConnetedCameraName = _ConnetedCameraName;
                         _Isvisible_BatteryCapacity = System.Windows.Visibility.Hidden;
+                        Isvisible_BatteryCapacity = _Isvisible_BatteryCapacity;
                         _TglBtn_Info_Opacity = 0.5;
                         TglBtn_Info_Opacity = _TglBtn_Info_Opacity;
                         _IsEnabled_TglBtn_Info = false;
@@ -677,6 +688,8 @@ namespace NXTether.ViewModel
                                 catch (TargetInvocationException ex)
                                 {
                                     var eMessage = ex.InnerException.StackTrace;
+                                    ActionUndoRedo = false;
+                                    return;
                                 }
                                 var value = typeof(VMBellerioManager).GetProperty(Method.Item2).GetValue(this);
                                 if (value != null)
@@ -721,6 +734,8 @@ namespace NXTether.ViewModel
                             catch (TargetInvocationException ex)
                             {
                                 var eMessage = ex.InnerException.StackTrace;
+                                ActionUndoRedo = false;
+                                return;
                             }
                             var value = typeof(VMBellerioManager).GetProperty(Method.Item2).GetValue(this);
                             if (value != null)
