@@ -159,7 +159,7 @@ namespace NXTether.ViewModel
                 }
                 if (IsContainsKey("ScalingTransform"))
                 {
-                    SelectedIndex_iconsize = System.Convert.ToInt32(config == null ? "1" : config.AppSettings.Settings["ScalingTransform"].Value);
+                    SelectedIndex_iconsize = System.Convert.ToInt32(config == null ? "1" : string.IsNullOrEmpty(System.Convert.ToString(config.AppSettings.Settings["ScalingTransform"].Value)) ? "1" : config.AppSettings.Settings["ScalingTransform"].Value);
                 }
                 if (IsContainsKey("Theme"))
                 {
@@ -215,7 +215,7 @@ namespace NXTether.ViewModel
                 }
                 if (IsContainsKey("Date_FormatIndex"))
                 {
-                    this.DateOption_Format = config == null ? "0" : config.AppSettings.Settings["Date_Format"].Value;
+                    this.DateOption_Format = config == null || config.AppSettings.Settings["Date_Format"] == null ? "0" : config.AppSettings.Settings["Date_Format"].Value;
                     cmb_dateFormatIndex = config == null ? 0 : System.Convert.ToInt32(string.IsNullOrEmpty(config.AppSettings.Settings["Date_FormatIndex"].Value) ? 0 : System.Convert.ToInt32(config.AppSettings.Settings["Date_FormatIndex"].Value));
                 }
                 if (IsContainsKey("DateTime_Format") && IsContainsKey("DateTime_FormatIndex"))
@@ -265,7 +265,9 @@ namespace NXTether.ViewModel
                     catch (Exception)
                     {
                         GetConfigData();
-                        installedsoftwares = ((System.Configuration.AppSettingsSection)config.GetSection("installedSoftware/softwares")).Settings;
+                        config = xconfiguration;
+                        System.Configuration.AppSettingsSection softwaresSection = config == null ? null : config.GetSection("installedSoftware/softwares") as System.Configuration.AppSettingsSection;
+                        installedsoftwares = softwaresSection == null ? null : softwaresSection.Settings;
                     }
                     if (installedsoftwares != null)
                     {
