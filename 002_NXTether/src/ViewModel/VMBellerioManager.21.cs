@@ -264,7 +264,7 @@ namespace NXTether.ViewModel
 
         private void CurrentSoftwareName()
         {
-            string currentsoftwareName = Convert.ToString(xconfiguration != null ? xconfiguration.AppSettings.Settings["CurrentSelectedSoftwareName"].Value : "");
+            string currentsoftwareName = Convert.ToString(xconfiguration != null && IsContainsKey("CurrentSelectedSoftwareName") ? xconfiguration.AppSettings.Settings["CurrentSelectedSoftwareName"].Value : "");
             if (!string.IsNullOrEmpty(currentsoftwareName))
             {
                 SelectedSoftwareName = currentsoftwareName;
