@@ -410,8 +410,8 @@ namespace NXTether.ViewModel
             int currentNumberOfDigit = Convert.ToInt32(slider_NumberofDigits);
             if (currentNumberOfDigit >= 0)
             {
-                if (currentNumberOfDigit > 8)
-                    currentNumberOfDigit = 8;
+                if (currentNumberOfDigit >= 8)
+                    slider_NumberofDigits = 8;
                 else
                     slider_NumberofDigits = slider_NumberofDigits + 1;
             }
@@ -615,7 +615,7 @@ namespace NXTether.ViewModel
                         TxtBlk_ISOValue2 = ISOSetting[SliderValue];
                         TxtBlk_ISOValue = TxtBlk_ISOValue2;
                     }
-                    if (setCapResult == BellerioBase.CAPSTE_OK)
+                    if (cameraConnected && setCapResult == BellerioBase.CAPSTE_OK)
                     {
                         _ISOValue1 = ISOSetting[SliderValue];
                         ISOValue1 = _ISOValue1;
@@ -624,7 +624,7 @@ namespace NXTether.ViewModel
                         TxtBlk_ISOValue = TxtBlk_ISOValue2;
                     }
                     // GetCapability
-                    else
+                    else if (cameraConnected)
                     {
                         string[] capArray;
                         getCapResult = bellerioManager.GetCapability(out CurrentIndex, out capArray, "ISO");
