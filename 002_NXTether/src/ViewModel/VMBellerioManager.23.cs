@@ -57,7 +57,7 @@ namespace NXTether.ViewModel
                         {
                             if (nVal.Length != 0)
                             {
-                                if ((Convert.ToDouble(nIndex) >= 0 && TxtBlk_ShutterSpeedValue2 != null && ((TxtBlk_ShutterSpeedValue2 == "Bulb" || (Shutterspeed[nIndex]) == "Bulb"))) || ((TxtBlk_ShutterSpeedValue2 == "Time" || AddorRemovedoublequote(Shutterspeed[nIndex], false) == "Time")))
+                                if ((Convert.ToDouble(nIndex) >= 0 && TxtBlk_ShutterSpeedValue2 != null && ((TxtBlk_ShutterSpeedValue2 == "Bulb" || (Shutterspeed[nIndex]) == "Bulb"))) || (Convert.ToDouble(nIndex) >= 0 && (TxtBlk_ShutterSpeedValue2 == "Time" || AddorRemovedoublequote(Shutterspeed[nIndex], false) == "Time")))
                                 {
                                     if (Shutterspeed[nIndex] == "Bulb")
                                     {
@@ -999,7 +999,7 @@ namespace NXTether.ViewModel
                     return;
                 }
                 _imgHeight = value;
-                raisePropertyChange("ImageHeight");
+                raisePropertyChange("ImgHeight");
             }
         }
 
