@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Runtime.Remoting.Messaging;
 using System.Windows;
@@ -154,7 +155,7 @@ namespace NXTether.ViewModel
                     if (RModeValue[i] == "S" || RModeValue[i] == "L" ||
                         RModeValue[i] == "H" || RModeValue[i] == "SelfTimer")
                     {
-                        ReleaseModeValue[k] = RModeValue[k];
+                        ReleaseModeValue[k] = RModeValue[i];
                         k++;
                     }
                 }
@@ -174,7 +175,7 @@ namespace NXTether.ViewModel
                 if (CurrentIndex <= 3)
                 {
                     string path = Environment.CurrentDirectory;
-                    Txt_ReleaseModeNon = ReleaseModeValue[CurrentIndex];
+                    Txt_ReleaseModeNon = RModeValue[CurrentIndex];
                     Isvisible_TxtBlk_TextModeNon = Visibility.Hidden;
                     path = path + "\\Images\\Release" + Txt_ReleaseModeNon + ".png";
                     var fileName = Path.GetFileNameWithoutExtension(path).Replace("Release", "");
@@ -276,7 +277,7 @@ namespace NXTether.ViewModel
                     IsReleaseNoOfShotsVisible = false;
                     IsVisible_ReleaseImage_WithoutTitle = true;
                     IsVisible_ReleaseImage_WithTitle = false;
-                    Txt_ReleaseModeNon = RModeValue[k];
+                    Txt_ReleaseModeNon = RModeValue[CurrentIndex];
                     ReleaseModeSubText = UpdateReleaseModeSubText(RModeValue[CurrentIndex]);
                 }
 
@@ -360,7 +361,7 @@ namespace NXTether.ViewModel
                 string Max = exposureValues[0];
                 string Min = exposureValues[1];
                 int centerPosition = Array.FindIndex(exposureValues, m => m == "0");
-                double divident = System.Math.Round(1 / (Convert.ToDouble(Max) - Convert.ToDouble(Min))) * -1;
+                double divident = System.Math.Round(1 / (Convert.ToDouble(Max, CultureInfo.InvariantCulture) - Convert.ToDouble(Min, CultureInfo.InvariantCulture))) * -1;
                 int steps = exposureValues.Length;
                 double width = Convert.ToDouble(Exposuresliderwidth - ((double)steps * 3.5)) / Convert.ToDouble(steps);
                 if (bellerioManager.viewMode == eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie)
@@ -381,7 +382,7 @@ namespace NXTether.ViewModel
                 string Max = lightValues[0];
                 string Min = lightValues[1];
                 int centerPosition = Array.FindIndex(lightValues, m => m == "0");
-                double divident = System.Math.Round(1 / (Convert.ToDouble(Max) - Convert.ToDouble(Min))) * -1;
+                double divident = System.Math.Round(1 / (Convert.ToDouble(Max, CultureInfo.InvariantCulture) - Convert.ToDouble(Min, CultureInfo.InvariantCulture))) * -1;
                 int steps = lightValues.Length;
                 double FlashCorrRectangle = divident == 2 ? 1.55 : 3;
                 double width = Convert.ToDouble(Lightsliderwidth - ((double)steps * FlashCorrRectangle)) / Convert.ToDouble(steps);
@@ -402,8 +403,8 @@ namespace NXTether.ViewModel
                 ECompValueRounded = new List<string>();
                 foreach (string s in exposureValues)
                 {
-                    string temp = Convert.ToDouble(s).ToString("0.0");
-                    if (Convert.ToDouble(s) > 0)
+                    string temp = Convert.ToDouble(s, CultureInfo.InvariantCulture).ToString("0.0");
+                    if (Convert.ToDouble(s, CultureInfo.InvariantCulture) > 0)
                         temp = "+" + temp;
                     ECompValueRounded.Add(temp);
                 }
@@ -419,8 +420,8 @@ namespace NXTether.ViewModel
                 get_ExposureComp = true;
                 Slider_ExposureAdj = CurrentIndex;
                 get_ExposureComp = false;
-                MaxExposure = (Convert.ToDouble(exposureValues[ExposureMaximum]) > 0 ? "+" : "") + (Convert.ToDouble(exposureValues[ExposureMaximum]).ToString("0.0"));
-                MinExposure = (Convert.ToDouble(exposureValues[0]).ToString("0.0"));
+                MaxExposure = (Convert.ToDouble(exposureValues[ExposureMaximum], CultureInfo.InvariantCulture) > 0 ? "+" : "") + (Convert.ToDouble(exposureValues[ExposureMaximum], CultureInfo.InvariantCulture).ToString("0.0"));
+                MinExposure = (Convert.ToDouble(exposureValues[0], CultureInfo.InvariantCulture).ToString("0.0"));
             }
         }
 
@@ -436,8 +437,8 @@ namespace NXTether.ViewModel
                 ELightAdjValueRounded = new List<string>();
                 foreach (string s in lightValues)
                 {
-                    string temp = Convert.ToDouble(s).ToString("0.0");
-                    if (Convert.ToDouble(s) > 0)
+                    string temp = Convert.ToDouble(s, CultureInfo.InvariantCulture).ToString("0.0");
+                    if (Convert.ToDouble(s, CultureInfo.InvariantCulture) > 0)
                         temp = "+" + temp;
                     ELightAdjValueRounded.Add(temp);
                 }
@@ -506,6 +507,10 @@ namespace NXTether.ViewModel
                 });
 
                 ExposureModeValue = Settingmode;
+                if (CurrentIndex >= Settingmode.Length)
+                {
+                    return;
+                }
                 string path = Environment.CurrentDirectory;
                 var ValueString = Settingmode[CurrentIndex];
                 Isvisible_TxtBlk_TextModeNon = Visibility.Hidden;
