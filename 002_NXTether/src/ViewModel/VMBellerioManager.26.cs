@@ -102,7 +102,7 @@ namespace NXTether.ViewModel
                     }
                 }
             }
-            if (getCapResult == eNkMAIDResult.NoError)
+            if (getCapResult == eNkMAIDResult.NoError && wbModes != null && wbIndex >= 0 && wbIndex < wbModes.Length)
             {
                 string[] arrWBmode = wbModes;
                 WBModeValue = wbModes;
@@ -285,7 +285,7 @@ namespace NXTether.ViewModel
             {
                 ColorTemperatureValue = kelvinValues;
                 // An empty list leaves all previous slider state untouched.
-                if (ColorTemperatureValue.Length > 0)
+                if (ColorTemperatureValue.Length > 0 && kelvinIndex >= 0 && kelvinIndex < ColorTemperatureValue.Length)
                 {
                     TxtBlk_ColorTemperature_Value2 = ColorTemperatureValue[kelvinIndex];
                     ColorTempCount = ColorTemperatureValue.Length - 1;
@@ -376,7 +376,7 @@ namespace NXTether.ViewModel
                     {
                         // Entries are compared by string, so every entry equal to the current name
                         // is marked checked; duplicate names would all be checked.
-                        if (WBATypeValue[CurrentIndex].ToString() == buff)
+                        if (CurrentIndex >= 0 && CurrentIndex < WBATypeValue.Length && WBATypeValue[CurrentIndex].ToString() == buff)
                         {
                             FlourescentList.Add(new WhiteBalanceFlourescent() { Content = GetWBFlourecentHeader(buff), Name = buff, IsChecked = true });
                         }
