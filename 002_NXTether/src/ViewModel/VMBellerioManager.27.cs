@@ -86,11 +86,11 @@ namespace NXTether.ViewModel
                     else if (System.IO.Directory.Exists(TxtBlk_PcSavePath) == false || (System.IO.Directory.Exists(TxtBlk_PcSavePath) && IsDirectoryWritable(TxtBlk_PcSavePath, false) == false))
                     {
                         directoryExistEarlier = false;
-                        bellerioManager.SetImageVideoSavePath(TxtBlk_PcSavePath, TxtBlk_PcSavePath);
                         NotificationSound(NotificationType.Warning);                 
                         ShowErrorMessage((int)Model.IDS_ENUM.IDS_INVALID_FILE_FOLDER, ErrorType.Warning, NoticeType.Error);
                         TxtBlk_PcSavePath = System.Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
                         UpdateSavePath("");
+                        bellerioManager.SetImageVideoSavePath(TxtBlk_PcSavePath, TxtBlk_PcSavePath);
                     }
                 }
                 if ((TxtBlk_SaveMedia.Contains(TxtBlk_Pc) && GetDirectorySize() > 100) || TxtBlk_SaveMedia.Contains(TxtBlk_Pc) == false)
@@ -260,9 +260,18 @@ namespace NXTether.ViewModel
                                     ShootingName = bellerioManager.getLocalizedString(IDS_ENUM.IDS_BULB_SHOOTING_TITLE);
                                 }
                             }
+                            else
+                            {
+                                IsShootingStarted = false;
+                                IsImgTransferring = false;
+                                IsEnabled_Connected_Camera = true;
+                                IsEnabled_Menu = true;
+                                EnableDisableButtons(true, true);
+                                SetIcon_Step1("Connected");
+                            }
                             OnShootingChanged();
                         }
-                        else if (eNkMAIDShootingStatus.kNkSDKShootingExecuting == shootingStatus && shootingType == eNkMAIDShootingType.kNkSDKShootingTypeInterval) //Interval mode if clicked twice
+                        else if (eNkMAIDShootingStatus.kNkSDKShootingExecuting == shootingStatus && (shootingType == eNkMAIDShootingType.kNkSDKShootingTypeInterval || shootingType == eNkMAIDShootingType.kNkSDKShootingTypeBULBInterval)) //Interval mode if clicked twice
                         {
                             IsCancelBtnClk = true;
 
