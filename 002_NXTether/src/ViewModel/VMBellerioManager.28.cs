@@ -47,6 +47,8 @@ namespace NXTether.ViewModel
                         break;
                     Device_No += 1;
                 }
+                if (Device_No == bellerioManager.Devices.Count)
+                    return;
                 eNkMAIDResult res;
                 bool connected = bellerioManager.ConnectDevice(out res, bellerioManager.Devices[Device_No].ItemID, bellerioManager.Devices[Device_No].Name);
 
@@ -214,6 +216,7 @@ namespace NXTether.ViewModel
             }
             catch (Exception)
             {
+                IsAutomaticConnectionExecuting = false;
                 return;
             }
         }
@@ -239,7 +242,7 @@ namespace NXTether.ViewModel
 
         public void NotificationSound(NotificationType notificationType)
         {
-            int selectedOption = Convert.ToInt32((null != xconfiguration) ? (!string.IsNullOrEmpty(Convert.ToString(xconfiguration.AppSettings.Settings["NotificationSound"].Value)) ? xconfiguration.AppSettings.Settings["NotificationSound"].Value : "1") : "1");
+            int selectedOption = Convert.ToInt32((null != xconfiguration) ? (!string.IsNullOrEmpty(Convert.ToString(xconfiguration.AppSettings.Settings["NotificationSound"]?.Value)) ? xconfiguration.AppSettings.Settings["NotificationSound"].Value : "1") : "1");
 
             if (IsVisible_SoundButton)
             {
@@ -404,6 +407,7 @@ namespace NXTether.ViewModel
                     }
                     xconfiguration.Save(ConfigurationSaveMode.Modified);
                     System.Configuration.ConfigurationManager.RefreshSection(xconfiguration.AppSettings.SectionInformation.Name);
+                    System.Configuration.ConfigurationManager.RefreshSection("installedSoftware/softwares");
                 }
             }
             catch (ConfigurationErrorsException)
@@ -421,6 +425,7 @@ namespace NXTether.ViewModel
                 settings.Remove(softwareName);
                 xconfiguration.Save(ConfigurationSaveMode.Modified);
                 System.Configuration.ConfigurationManager.RefreshSection(xconfiguration.AppSettings.SectionInformation.Name);
+                System.Configuration.ConfigurationManager.RefreshSection("installedSoftware/softwares");
             }
         }
 
