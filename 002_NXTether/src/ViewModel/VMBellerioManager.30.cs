@@ -104,8 +104,9 @@ private void GetConfigData()
             xconfiguration = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
             }
         }
-    catch (Exception)
+    catch (Exception ex)
         {
+        Console.WriteLine(ex.Message);
         }
     }
 
@@ -130,7 +131,7 @@ private System.Configuration.Configuration Dynamic_GetConfigData()
                     localappdata += @"\Bellerio\NXTether\NXTether.config";
                     System.Configuration.ExeConfigurationFileMap configFile = new System.Configuration.ExeConfigurationFileMap();
                     configFile.ExeConfigFilename = localappdata;
-                    System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
+                    xconfiguration = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
                     }
                 else
                     {
@@ -140,7 +141,7 @@ private System.Configuration.Configuration Dynamic_GetConfigData()
                         localappdata += @"\Bellerio\NXTether\NXTether.config";
                         System.Configuration.ExeConfigurationFileMap configFile = new System.Configuration.ExeConfigurationFileMap();
                         configFile.ExeConfigFilename = localappdata;
-                        System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
+                        xconfiguration = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
                         }
                     catch (IOException iox)
                         {
@@ -156,7 +157,7 @@ private System.Configuration.Configuration Dynamic_GetConfigData()
                 localappdata += @"\Bellerio\NXTether\NXTether.config";
                 System.Configuration.ExeConfigurationFileMap configFile = new System.Configuration.ExeConfigurationFileMap();
                 configFile.ExeConfigFilename = localappdata;
-                System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
+                xconfiguration = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(configFile, ConfigurationUserLevel.None);
 
                 }
             }
@@ -809,7 +810,8 @@ private void AfMouseEnter(object obj)
     private void SaveDestinationPathInReg(string saveMediaPath)
         {
         string regLocation = @"SOFTWARE\Bellerio\NXTether\Preferences\DownloadedImageFolder";
-        if (Registry.CurrentUser.OpenSubKey(regLocation) == null)
+        RegistryKey existingKey = Registry.CurrentUser.OpenSubKey(regLocation);
+        if (existingKey == null)
             {
             RegistryKey reg = Registry.CurrentUser.CreateSubKey(regLocation, RegistryKeyPermissionCheck.ReadWriteSubTree);
             reg.SetValue("DownloadedImageFolder", saveMediaPath);
@@ -817,6 +819,7 @@ private void AfMouseEnter(object obj)
             }
         else
             {
+            existingKey.Close();
             RegistryKey reg = Registry.CurrentUser.OpenSubKey(regLocation, true);
             reg.SetValue("DownloadedImageFolder", saveMediaPath);
             reg.Close();
