@@ -140,9 +140,9 @@ namespace NXTether.ViewModel
                     { 
                         var mockwbtest = string.IsNullOrEmpty(WBName) 
                             ? WBModeText?.ToLower() 
-                            : Path.GetFileNameWithoutExtension(WBName)?.Split('_')?.Skip(1)?.FirstOrDefault().ToLower();
+                            : Path.GetFileNameWithoutExtension(WBName)?.Split('_')?.Skip(1)?.FirstOrDefault()?.ToLower();
 
-                        var str = Regex.Replace(mockwbtest,"\\s+",string.Empty);
+                        var str = Regex.Replace(mockwbtest ?? string.Empty,"\\s+",string.Empty);
                         if (parent.IsMovieMode)
                         {
                             var movieFileType = ((MovieFileTypeState)(object)parent.MovieFileTypeCapability.CurrentState).MovieFileType;
