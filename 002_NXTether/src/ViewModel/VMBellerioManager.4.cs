@@ -1557,7 +1557,7 @@ namespace NXTether.ViewModel
                     }
                 }
             }
-            if (cameraControlStruct.m_nLiveViewPhotoShootingMode == 0)
+            if (cameraControlStruct.m_nLiveViewPhotoShootingMode == 0 && cameraControlStruct.m_nSilentMode > 0)
             {
                 this.SilentModeCapability.CurrentState = Convert.ToBoolean((int)cameraControlStruct.m_nSilentMode - 1);
             }
