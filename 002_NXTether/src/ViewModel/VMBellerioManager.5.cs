@@ -307,6 +307,10 @@ namespace NXTether.ViewModel
             }
             else
             {
+                IsEnabled_Connected_Camera = true;
+                IsEnabled_Menu = true;
+                EnableDisableButtons(true, true);
+                SetIcon_Step1("Connected");
                 raisePropertyChange("Ischecked_CaptureFocusShift");
             }
         }
