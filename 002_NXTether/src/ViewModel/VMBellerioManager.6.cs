@@ -10,6 +10,7 @@
  * of value strings into a per-unit step count and the index of the zero entry.
  */
 using System;
+using System.Globalization;
 using System.Windows;
 
 using NXTether.Common;
@@ -491,7 +492,8 @@ namespace NXTether.ViewModel
                 string s0 = values[0].Replace("+", string.Empty);
                 string s1 = values[n - 1].Replace("+", string.Empty);
                 double d_0, d_1;
-                if (double.TryParse(s0, out d_0) && double.TryParse(s1, out d_1))
+                if (double.TryParse(s0, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d_0) &&
+                    double.TryParse(s1, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d_1))
                 {
                     steps = Convert.ToInt32((double)(n - 1) / (d_1 - d_0));
                 }
