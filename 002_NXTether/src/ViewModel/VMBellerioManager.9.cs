@@ -50,7 +50,7 @@ namespace NXTether.ViewModel
 							break;
 						}
 					}
-					if (tmpDeviceLen == bellerioManager.Devices[tmpSelIndex].OriginalName.Length)
+					if (tmpSelIndex < bellerioManager.Devices.Count && tmpDeviceLen == bellerioManager.Devices[tmpSelIndex].OriginalName.Length)
 					{
 						requiredSize += (ulong)tmpDeviceLen;
 						if (pdata != null && nSize >= requiredSize)
