@@ -85,6 +85,10 @@ namespace NXTether.ViewModel
                     if (bellerioManager.Devices[count].Name.Equals(content))
                         break;
                 }
+                if (count >= bellerioManager.Devices.Count)
+                {
+                    return;
+                }
                 eNkMAIDResult eErrorCode;
                 bret = bellerioManager.ConnectDevice(out eErrorCode, bellerioManager.Devices[count].ItemID, bellerioManager.Devices[count].Name);
                 IsVisible_GridCameraSelectPanel = _IsVisible_GridCameraSelectPanel = Visibility.Hidden;
