@@ -35,7 +35,7 @@ namespace NXTether.ViewModel
             getCapResult = bellerioManager.GetCapability(out CurrentIndex, out arrFrameDivision, "WhiteBalance");
             ArrayList arrWB = new ArrayList();
             string strName = "Same as photo settings";
-            for (int i = 0; i < arrFrameDivision.Length; i++)
+            for (int i = 0; i < Enum.GetNames(typeof(EnumWBModeList)).Length; i++)
             {
                 for (int j = 0; j < arrFrameDivision.Length; j++)
                 {
