@@ -59,11 +59,11 @@ namespace NXTether.ViewModel
                 // Start the process
                 process.Start();
 
-                // Wait for process to finish
-                process.WaitForExit();
-
                 // Read the program's output
                 process.StandardOutput.ReadToEnd();
+
+                // Wait for process to finish
+                process.WaitForExit();
 
                 // Keep the exit code
                 ExitCode = process.ExitCode;
@@ -124,7 +124,7 @@ namespace NXTether.ViewModel
             }
             catch (Exception ex)
             {
-
+                return false;
             }
 
             return true;
@@ -379,11 +379,11 @@ namespace NXTether.ViewModel
                 // Start the process
                 process.Start();
 
-                // Wait for process to finish
-                process.WaitForExit();
-
                 // Read the program's output
                 process.StandardOutput.ReadToEnd();
+
+                // Wait for process to finish
+                process.WaitForExit();
 
                
             }
