@@ -418,7 +418,7 @@ namespace NXTether.ViewModel
                         try
                         {
                             //IN ORDER TO COMPARATE THE APP VERSION WITH FILE VERSION.
-                            if (!Regex.IsMatch(File.ReadLines(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Bellerio\\NXTether\\" + fileName)).Take(2).Last(), @"(?<=<AppCompatibilityVersion>)(.*?)(?=<\/AppCompatibilityVersion>)"))
+                            if (!Regex.IsMatch(File.ReadLines(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Bellerio\\NXTether\\" + fileName)).Take(2).LastOrDefault() ?? string.Empty, @"(?<=<AppCompatibilityVersion>)(.*?)(?=<\/AppCompatibilityVersion>)"))
                             {
                                 File.Copy(Sourcefile, destinationFileName, true);
                             }
@@ -439,8 +439,9 @@ namespace NXTether.ViewModel
                     File.Copy(Sourcefile, destinationFileName);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.WriteLine(ex.Message);
             }
         }
 
