@@ -64,11 +64,12 @@ namespace NXTether.ViewModel
             MovieProResToneModeCapability.StateChanged += (s, e) => { pd(); };
             MovieNRaw12bitToneModeCapability.StateChanged += (s, e) => { pd(); };
             MovieProResRawHq12bitToneModeCapability.StateChanged += (s, e) => { pd(); };
-            // When the camera changes the transfer flag, only IsPcTransfer is re-raised here; the
-            // setter path below also raises MovieSavePath.
+            // When the camera changes the transfer flag, IsPcTransfer and MovieSavePath are
+            // re-raised here, as on the setter path below.
             MoviePcTransferCapability.StateChanged += (s, e) =>
             {
                 OnPropertyChanged(nameof(IsPcTransfer));
+                OnPropertyChanged(nameof(MovieSavePath));
             };
 
             // One shared handler serves all four tone-mode capabilities, so it reads
