@@ -2,10 +2,10 @@
  * Collects interval-shooting settings and keeps its numeric text boxes holding only digits, with
  * fallback values. The constructor wires the close button and title-bar dragging and fills in
  * localized labels. OnInitialized sets ShowIntervalShooting on the main window's view model.
- * OnClosing clears that flag on this window's DataContext and cancels the close while
- * IsIntervalShooting is true, unless ForcedClose has set force_close first. Input is filtered when
- * typed, when pasted and on selection change. TextChanged then refills blank boxes with defaults,
- * and LostFocus holds the shot count at 2 or more.
+ * OnClosing cancels the close while IsIntervalShooting is true, unless ForcedClose has set
+ * force_close first; a close that goes on clears that flag on this window's DataContext. Input
+ * is filtered when typed, when pasted and on selection change. TextChanged then refills blank
+ * boxes with defaults, and LostFocus holds the shot count at 2 or more.
  */
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -63,8 +63,6 @@ namespace NXTether.Views.CapabilityPopups
             VMBellerioManager Datacontext = this.DataContext as VMBellerioManager;
             if (Datacontext != null)
             {
-                Datacontext.ShowIntervalShooting = false;
-
                 // Without force_close, an active run keeps the window open when the user closes it
                 // or CloseButton is clicked.
                 if (!force_close)
@@ -74,6 +72,9 @@ namespace NXTether.Views.CapabilityPopups
                         e.Cancel = true;
                     }
                 } 
+
+                if (!e.Cancel)
+                    Datacontext.ShowIntervalShooting = false;
             }
         }
 
@@ -155,9 +156,10 @@ namespace NXTether.Views.CapabilityPopups
                 {
                     case "NoOfIntervalShots":
                         {
-                            // The text holds only digits at this point, so it parses. For example,
-                            // "1" is replaced by "2", while "5" is kept.
-                            if (Convert.ToInt32(current_text) >= 2)
+                            // For example, "1" is replaced by "2", while "5" is kept, and so is a
+                            // number too long to convert.
+                            int shots;
+                            if (!int.TryParse(current_text, out shots) || shots >= 2)
                             {
                                 ((TextBox)sender).Text = current_text;
                             }
