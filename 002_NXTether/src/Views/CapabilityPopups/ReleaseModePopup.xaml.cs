@@ -128,9 +128,10 @@ namespace NXTether.Views.CapabilityPopups
 
             if (((TextBox)sender).Name== "NoOfIntervalShots")
             {
-                // The conversion relies on the input filters having kept the text to digits; a
-                // value below 2 leaves the text as typed.
-                if (Convert.ToInt32(sValue) < 2)
+                // Text that does not convert to a number is kept as typed; a value below 2 also
+                // leaves the text as typed.
+                int nValue;
+                if (int.TryParse(sValue, out nValue) && nValue < 2)
                     return;
             }
 
