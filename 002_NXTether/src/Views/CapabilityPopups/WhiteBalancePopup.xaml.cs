@@ -51,9 +51,10 @@ namespace NXTether.Views.CapabilityPopups
         private void Slider_ColorTemp_DragCompleted(object sender, DragCompletedEventArgs e)
         {
             var bellerioManager = this.DataContext as VMBellerioManager;
-            if (bellerioManager != null)
+            if (bellerioManager != null && bellerioManager.IsDragged)
             {
-                bellerioManager.IsDragged = true;
+                bellerioManager.RemoveLast();
+                bellerioManager.IsDragged = false;
             }
         }
 
