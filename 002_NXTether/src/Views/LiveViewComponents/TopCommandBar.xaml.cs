@@ -101,7 +101,7 @@ namespace NXTether.Views.LiveViewComponents
             if (is_width_increased)
             {
                 int index = 1;
-                while (HaveExtraSpaceForButton && index <= TopRightCommandBar.Children.Count)
+                while (HaveExtraSpaceForButton && index < TopLeftCommandBar.Children.Count)
                 {
                     var child = TopLeftCommandBar.Children[index];
                     if (child is ToggleButton)
