@@ -129,6 +129,16 @@ namespace ConfigUpdateTool.Tests
         }
 
         [Fact]
+        public void CheckConfig_ServerAnswersErrorStatus_Exits18()
+        {
+            // the server answers a version it can't read with 400 and a plain text body
+            SetReference("LatestVersion", "1");
+            StartServer("1.01");
+
+            Assert.Equal(18, Run("CheckConfig"));
+        }
+
+        [Fact]
         public void CheckConfig_PackageAlteredAfterPublishing_IsRefused()
         {
             string packageDir = StartServer("1.01");
