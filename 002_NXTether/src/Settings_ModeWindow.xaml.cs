@@ -223,8 +223,9 @@ namespace NXTether
             else
             {
                 // The interval shot count has a floor of two, so "0" or "1" becomes "2" while "5"
-                // is kept.
-                if (((TextBox)sender).Name == "NoOfIntervalShots" && Convert.ToInt32(text) < 2)
+                // is kept, and so is a number too long to convert.
+                int shots;
+                if (((TextBox)sender).Name == "NoOfIntervalShots" && int.TryParse(text, out shots) && shots < 2)
                 {
                     NoOfIntervalShots.Text = "2";
                 }
