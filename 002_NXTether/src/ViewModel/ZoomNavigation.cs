@@ -243,7 +243,14 @@ namespace NXTether.ViewModel
                await Current.Dispatcher.BeginInvoke(
                    new Action(() =>
                    {
-                      ZoomNavRectItems.Add(rect);
+                      if (ZoomNavRectItems.Count == 0)
+                      {
+                         ZoomNavRectItems.Add(rect);
+                      }
+                      else
+                      {
+                         ZoomNavRectItems[0] = rect;
+                      }
                    }));
             }
             else if (ZoomNavRectItems[0].X != rect.X || ZoomNavRectItems[0].Y != rect.Y ||
@@ -287,7 +294,14 @@ namespace NXTether.ViewModel
                   await Current.Dispatcher.BeginInvoke(
                       new Action(() =>
                       {
-                         ZoomNavRectItems.Add(rect);
+                         if (ZoomNavRectItems.Count == count)
+                         {
+                            ZoomNavRectItems.Add(rect);
+                         }
+                         else if (ZoomNavRectItems.Count > count)
+                         {
+                            ZoomNavRectItems[count] = rect;
+                         }
                       }));
                }
                else if (ZoomNavRectItems[count].X != rect.X || ZoomNavRectItems[count].Y != rect.Y ||
