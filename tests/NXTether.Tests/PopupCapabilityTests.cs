@@ -57,6 +57,24 @@ namespace NXTether.Tests
         }
 
         [Fact]
+        public void TheQualityAndBitListClearingItsSelectionLeavesTheBitDepthAsItWas()
+        {
+            var raw = StandIn.Load(new RawImageQualityCapability(_bellerioManager));
+            var bit = StandIn.Load(new RecordingBitCapability(_bellerioManager));
+            var photoSettings = new ViewModel.PhotoSettingsViewModel(null, null, null, null, null, null, null, raw, bit, null, null);
+            int oldBit = CameraValue("RecordingBitMode");
+            bit.AvailableStates[1].IsActiveState = true;
+            int shown = photoSettings.SelectedImageQualityAndBitIndex;
+
+            // PhotoSettingsPopup's combo box writes -1 while its list is refilled.
+            photoSettings.SelectedImageQualityAndBitIndex = -1;
+
+            Assert.Equal(1, CameraValue("RecordingBitMode"));
+            Assert.Equal(shown, photoSettings.SelectedImageQualityAndBitIndex);
+            bit.AvailableStates[oldBit].IsActiveState = true;
+        }
+
+        [Fact]
         public void PowerZoomReadAtConnectionMovesTheLensToASavedPositionAndTheFocalLengthShownFollows()
         {
             var focalLength = StandIn.Load(new FocalLengthCapability(_bellerioManager));
