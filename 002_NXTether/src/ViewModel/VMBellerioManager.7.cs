@@ -675,7 +675,7 @@ namespace NXTether.ViewModel
                     if (bretvalue == true)
                     {
                         // The status message is cleared only when Capture succeeded. The shutter
-                        // area and interval settings are disabled whatever the result.
+                        // area and interval settings are disabled here, and given back below if it failed.
                         txt_StatusMessage = string.Empty;
                     }
                     IsShutterAreaVisible = true;
@@ -735,6 +735,15 @@ namespace NXTether.ViewModel
                 _IsStatusIconVisisibility = System.Windows.Visibility.Collapsed;
                 raisePropertyChange(nameof(IsStatusIconVisisibility));
                 OnShootingChanged();
+            }
+            // A start that locked the controls without starting a capture returns them to the
+            // ready state.
+            if (!bretvalue && (Ischecked_chk_Bulb || stateValue == eNkMAIDShootingStatus.kNkSDKShootingFinishedOrNotStarted))
+            {
+                IsIntervalShootingInProgress = false;
+                ResetIntervalShootingParameters();
+                SetAFOnOff(Ischecked_btn_AF);
+                SetIcon_Step1("Connected");
             }
             // False when the camera was not idle or Capture failed.
             return bretvalue;
