@@ -103,10 +103,10 @@ FORMS = {
     "PixelShiftShootingNumberOfShots": lambda: [str(v) for n, v in enums["PixelShiftShootingNumberOfShots"]],
     # VMBellerioManager.setCameraDataCCP, which compares the movie screen sizes with the
     # localized names that it maps MovieScreenSize to.
-    "MovieScreenSize": lambda: localized("IDS_VIDEOSETTINGVC_MOVIEQUALITY_", "ViewModel/VMBellerioManager.4.cs"),
+    "MovieScreenSize": lambda: localized("IDS_VIDEOSETTINGVC_MOVIEQUALITY_", "ViewModel/VMBellerioManager.SetCameraDataCcpFull.cs"),
     # VMBellerioManager.setCameraDataCCP, which compares the RAW image quality with the localized
     # names that it maps RawImageQualityCCP2 to.
-    "CompressRAWEx": lambda: localized("IDS_IMAGESETTINGVC_IMAGEQUALITY_", "ViewModel/VMBellerioManager.4.cs"),
+    "CompressRAWEx": lambda: localized("IDS_IMAGESETTINGVC_IMAGEQUALITY_", "ViewModel/VMBellerioManager.SetCameraDataCcpFull.cs"),
     # ShutterModeState: "1" shutter speed, "0" shutter angle.
     "MovieShutterMode": ["1", "0"],
     # LiveImageProps.UpdateThresholdBrightness: a brightness from 0 to 254, from its default
