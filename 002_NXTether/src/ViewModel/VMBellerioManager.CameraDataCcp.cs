@@ -92,16 +92,16 @@ namespace NXTether.ViewModel
 
                 // Matching is by text. The enum name with the "kSrcExpMode_" prefix removed is
                 // compared with each list entry with spaces removed, both lowercased, so
-                // kSrcExpMode_X matches an entry "X" in any case. The entry's position iS is the
+                // kSrcExpMode_X matches an entry "X" in any case. The entry's position modeIndex is the
                 // index sent as SettingMode.
                 string ss = currentMode.ToString();
 
-                int iS = 0;
+                int modeIndex = 0;
                 foreach (string s in ExposureModeValue)
                 {
                     if (ss.Replace("kSrcExpMode_", "").ToLower() == s.Replace(" ", "").ToLower())
                     {
-                        eNkMAIDResult nkResult = bellerioManager.SetCapability("SettingMode", (uint)iS);
+                        eNkMAIDResult nkResult = bellerioManager.SetCapability("SettingMode", (uint)modeIndex);
                         // If the camera rejects the mode, the loop stops without reloading the
                         // setting-mode UI. Only a successful set calls LoadSettingMode.
                         if (nkResult != eNkMAIDResult.kNkMAIDResult_NoError)
@@ -109,7 +109,7 @@ namespace NXTether.ViewModel
                         LoadSettingMode(null);
                         break;
                     }
-                    iS++;
+                    modeIndex++;
                 }
                 // The remaining settings are sent only after a 1.4 second pause following the
                 // exposure-mode change.
@@ -118,7 +118,7 @@ namespace NXTether.ViewModel
                 // Shutterspeed..............................
                 if (bellerioManager.viewMode != eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie)
                 {
-                    int iiithit = 0;
+                    int shutterSpeedIndex = 0;
                     if (Shutterspeed != null)
                     {
                         // Fast path: the stored index is trusted only when it is within range and
@@ -126,7 +126,7 @@ namespace NXTether.ViewModel
                         // string.
                         if (camera_Control_Struct.m_nShutterSpeed < Shutterspeed.Length && Shutterspeed[camera_Control_Struct.m_nShutterSpeed].Equals(camera_Control_Struct.shutterSpeedValue))
                         {
-                            iiithit = camera_Control_Struct.m_nShutterSpeed;
+                            shutterSpeedIndex = camera_Control_Struct.m_nShutterSpeed;
                         }
                         else
                         {
@@ -141,11 +141,11 @@ namespace NXTether.ViewModel
                             {
                                 if (s == camera_Control_Struct.shutterSpeedValue)
                                     break;
-                                iiithit++;
+                                shutterSpeedIndex++;
                             }
                         }
 
-                        eNkMAIDResult nkResult = bellerioManager.SetCapability("ShutterSpeed", (uint)iiithit);
+                        eNkMAIDResult nkResult = bellerioManager.SetCapability("ShutterSpeed", (uint)shutterSpeedIndex);
 
                         // "bulb" and "time" are recognized from the stored text, not the index.
                         // They set the two mutually exclusive flags, and any other speed clears
@@ -169,7 +169,7 @@ namespace NXTether.ViewModel
                         // The slider moves only when the camera accepted the index, so the UI
                         // keeps showing the old speed on failure.
                         if (nkResult == eNkMAIDResult.kNkMAIDResult_NoError)
-                            Slider_ShutterSpeed_Value = iiithit;
+                            Slider_ShutterSpeed_Value = shutterSpeedIndex;
                     }
                 }
                 #endregion
@@ -177,14 +177,14 @@ namespace NXTether.ViewModel
                 // Aperture ...............................
                 if (bellerioManager.viewMode != eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie)
                 {
-                    int iiivalue = 0;
+                    int apertureIndex = 0;
                     if (Aperturevalue != null)
                     {
                         // Same two-step lookup as shutter speed, except the aperture list is not
                         // refreshed from the camera before the text search.
                         if (camera_Control_Struct.m_nAperture < Aperturevalue.Length && Aperturevalue[camera_Control_Struct.m_nAperture].Equals(camera_Control_Struct.apertureValue))
                         {
-                            iiivalue = camera_Control_Struct.m_nAperture;
+                            apertureIndex = camera_Control_Struct.m_nAperture;
                         }
                         else
                         {
@@ -192,17 +192,17 @@ namespace NXTether.ViewModel
                             {
                                 if (s == camera_Control_Struct.apertureValue)
                                     break;
-                                iiivalue++;
+                                apertureIndex++;
                             }
                         }
-                        // A text search that finds no entry leaves iiivalue equal to Length, so in
+                        // A text search that finds no entry leaves apertureIndex equal to Length, so in
                         // that case nothing is sent and the slider keeps its value.
-                        if (Aperturevalue != null && iiivalue < Aperturevalue.Length)
+                        if (Aperturevalue != null && apertureIndex < Aperturevalue.Length)
                         {
-                            eNkMAIDResult nkResult = bellerioManager.SetCapability("Aperture", (uint)iiivalue);
+                            eNkMAIDResult nkResult = bellerioManager.SetCapability("Aperture", (uint)apertureIndex);
 
                             if (nkResult == eNkMAIDResult.kNkMAIDResult_NoError)
-                                Slider_Aperture_Value = iiivalue;
+                                Slider_Aperture_Value = apertureIndex;
                         }
                     }
                 }
