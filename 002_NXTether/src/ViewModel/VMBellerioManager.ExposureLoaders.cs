@@ -199,10 +199,10 @@ namespace NXTether.ViewModel
                         RdiBtn_RelaseMode_Checked(path);
                     }
                     var ss = Path.GetFileName(path);
-                    string pathstrong = strUri.Replace("ImageName", ss);
-                    pathstrong = ConvertWhitetoBlackImage(Convert.ToString(pathstrong), Ischecked_TglBtn_ReleaseMode ? true : false);
-                    Uri myUri = new Uri(pathstrong, UriKind.RelativeOrAbsolute);
-                    var kk = Path.GetFileNameWithoutExtension(path);
+                    string releaseImagePath = strUri.Replace("ImageName", ss);
+                    releaseImagePath = ConvertWhitetoBlackImage(releaseImagePath, Ischecked_TglBtn_ReleaseMode);
+                    Uri myUri = new Uri(releaseImagePath, UriKind.RelativeOrAbsolute);
+                    var releaseImageName = Path.GetFileNameWithoutExtension(path);
                     if (IsEnabled_Menu)
                     {
                         ReleaseImage = new BitmapImage(myUri);
@@ -210,7 +210,7 @@ namespace NXTether.ViewModel
                     }
                     else if (IsImgTransferring)
                     {
-                        if (kk == "ReleaseL" || kk == "ReleaseH" || kk == "ReleaseSelfTimer")
+                        if (releaseImageName == "ReleaseL" || releaseImageName == "ReleaseH" || releaseImageName == "ReleaseSelfTimer")
                         {
                             IsReleaseNoOfShotsVisible = true;
                             this.IsVisible_ReleaseImage_WithTitle = true;
@@ -233,7 +233,7 @@ namespace NXTether.ViewModel
                     }
                     if (IsEnabled_Menu)
                     {
-                        if (kk == "ReleaseL" || kk == "ReleaseH" || kk == "ReleaseSelfTimer")
+                        if (releaseImageName == "ReleaseL" || releaseImageName == "ReleaseH" || releaseImageName == "ReleaseSelfTimer")
                         {
                             IsReleaseNoOfShotsVisible = true;
                         }
@@ -243,7 +243,7 @@ namespace NXTether.ViewModel
                         }
                     }
 
-                    if (kk == "ReleaseL" || kk == "ReleaseH")
+                    if (releaseImageName == "ReleaseL" || releaseImageName == "ReleaseH")
                     {
                         if (Release_TopValue < 2 && continuousshots < 2)
                         {
@@ -256,7 +256,7 @@ namespace NXTether.ViewModel
                         NoOfShots = bellerioManager.getLocalizedString(IDS_ENUM.IDS_RELEASEMODEVC__SETPPER_TITLE__SHOTS);
 
                     }
-                    if (kk == "ReleaseSelfTimer")
+                    if (releaseImageName == "ReleaseSelfTimer")
                     {
                         if (Release_TopValue > 1)
                         {
@@ -295,7 +295,7 @@ namespace NXTether.ViewModel
         {
             if (bselectedMode == true)
             {
-                strImagePath = ConvertWhitetoBlackImage(Convert.ToString(strImagePath), true);
+                strImagePath = ConvertWhitetoBlackImage(strImagePath, true);
             }
             if (relmode.ToLower() == "s" || relmode.ToLower() == "releases")
             {
