@@ -63,15 +63,15 @@ namespace NXTether.ViewModel
             var strValue = plElements[1];
 
             int Zeroindex = Array.FindIndex(plElements, m => m == "0");
-            Double evIfo = Math.Round(1 / (Convert.ToDouble(MinusValue) - Convert.ToDouble(strValue))) * -1;
+            Double stepsPerEv = Math.Round(1 / (Convert.ToDouble(MinusValue) - Convert.ToDouble(strValue))) * -1;
             var plElementsCount = plElements.Length;
             Double ev = Exposuresliderwidth - plElements.Length * 3.5;
-            Double width = Convert.ToDouble(evIfo == 2 ? 298 : 300) / Convert.ToDouble(ExposureCount);
-            if (evIfo == 1 && bellerioManager.viewMode == eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie)
+            Double width = Convert.ToDouble(stepsPerEv == 2 ? 298 : 300) / Convert.ToDouble(ExposureCount);
+            if (stepsPerEv == 1 && bellerioManager.viewMode == eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie)
             {
                 ExposureAdjMargin.Left = lExpSliderValue * width - 1.55;
             }
-            else if (evIfo == 2)
+            else if (stepsPerEv == 2)
             {
                 ExposureAdjMargin.Left = lExpSliderValue * width;
             }
@@ -80,23 +80,23 @@ namespace NXTether.ViewModel
                 ExposureAdjMargin.Left = lExpSliderValue * width - 1;
             }
             OldExposureValue_Margin = ExposureAdjMargin;
-            Double extraWidth = Convert.ToDouble(ev) / Convert.ToDouble(plElements.Length);
+            Double extraWidth = ev / plElements.Length;
             if (bellerioManager.viewMode == eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie)
             {
-                if (Convert.ToInt32(evIfo) == 1)
+                if (Convert.ToInt32(stepsPerEv) == 1)
                 {
                     extraWidth = extraWidth + 3.85;
                 }
-                else if (Convert.ToInt32(evIfo) == 2)
+                else if (Convert.ToInt32(stepsPerEv) == 2)
                 {
                     extraWidth += 0.5;
                 }
-                else if (Convert.ToInt32(evIfo) == 3)
+                else if (Convert.ToInt32(stepsPerEv) == 3)
                 {
                     extraWidth += 0.05;
                 }
             }
-            RectEvent?.Invoke(Zeroindex, extraWidth, plElements.Length, Convert.ToInt32(evIfo), "Exposure");
+            RectEvent?.Invoke(Zeroindex, extraWidth, plElements.Length, Convert.ToInt32(stepsPerEv), "Exposure");
             sModeDlg.ShowInTaskbar = false;
             {
                 Ischecked_TglBtn_ShutterSpeed = false;
@@ -175,7 +175,7 @@ namespace NXTether.ViewModel
                 String modeName = System.IO.Path.GetFileName(Convert.ToString(obj));
                 String strUri = this.strUri.Replace("ImageName", modevalue + "Mode.png");
 
-                string result = ConvertWhitetoBlackImage(Convert.ToString(strUri), true);
+                string result = ConvertWhitetoBlackImage(strUri, true);
 
                 this.ModeImage = new BitmapImage(new Uri(result, UriKind.Absolute));
                 String imagename = String.Empty;
@@ -204,9 +204,9 @@ namespace NXTether.ViewModel
                     }
                 }
                 raisePropertyChange("CameraSettingMode");
-                for (int temp0 = 0; temp0 < CameraSettingMode.Count; temp0++)
+                for (int i = 0; i < CameraSettingMode.Count; i++)
                 {
-                    if (modevalue == (System.IO.Path.GetFileName(CameraSettingMode[temp0].Name).Replace("Mode_Black.png", "").Replace("_Black.png", "")))
+                    if (modevalue == (System.IO.Path.GetFileName(CameraSettingMode[i].Name).Replace("Mode_Black.png", "").Replace("_Black.png", "")))
                     {
                         break;
                     }
@@ -638,7 +638,7 @@ namespace NXTether.ViewModel
         private void Slider_ShutterSpeed_ValueChanged(int SliderValue)
         {
 
-            if (Convert.ToString(SliderValue) != null && Convert.ToInt32(SliderValue) != -1)
+            if (SliderValue != -1)
             {
                 if (Shutterspeed != null)
                 {
