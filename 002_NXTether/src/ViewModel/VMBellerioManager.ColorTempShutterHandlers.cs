@@ -305,9 +305,9 @@ namespace NXTether.ViewModel
 
                     int newValueIndex = System.Convert.ToInt32(Slider_ShutterSpeed_Value);
                     int currentIndex;
-                    string[] cc;
+                    string[] shutterSpeeds;
 
-                    bellerioManager.GetCapability(out currentIndex, out cc, "ShutterSpeed");
+                    bellerioManager.GetCapability(out currentIndex, out shutterSpeeds, "ShutterSpeed");
 
                     int tMovelength = movelength;
                     for (int i = 1; i <= movelength; i++)
@@ -521,11 +521,11 @@ namespace NXTether.ViewModel
                 Comm_ButtonExclusionON(VMBellerioManager.ButtonKind.CameraSettingApeture);
 
                 Double ApetureSliderValue = Convert.ToDouble(Slider_Aperture_Value), SliderWidth = (Convert.ToDouble(325) / Convert.ToDouble(ACOUNT)), Top = 10;
-                Thickness OTM = _OldApetureValue_Margin;
+                Thickness apertureMargin = _OldApetureValue_Margin;
                 Double Left = ApetureSliderValue * SliderWidth;
-                OTM.Left = Left;
-                OTM.Top = Top;
-                OldApetureValue_Margin = OTM;
+                apertureMargin.Left = Left;
+                apertureMargin.Top = Top;
+                OldApetureValue_Margin = apertureMargin;
                 sModeDlg.ShowInTaskbar = false;
                 Ischecked_TglBtn_ShutterSpeed = false;
                 Ischecked_TglBtn_Mode = false;
@@ -600,9 +600,9 @@ namespace NXTether.ViewModel
                         sModeDlg.ApeturePanel.IsEnabled = true;
                         if (Convert.ToString(obj) != "Load")
                         {
-                            int CurrentIndex; string[] test;
-                            getCapResult = bellerioManager.GetCapability(out CurrentIndex, out test, "Aperture");
-                            if (test != null && (test[CurrentIndex] != "--" || test.Length == 1))
+                            int CurrentIndex; string[] apertureValues;
+                            getCapResult = bellerioManager.GetCapability(out CurrentIndex, out apertureValues, "Aperture");
+                            if (apertureValues != null && (apertureValues[CurrentIndex] != "--" || apertureValues.Length == 1))
                             {
                                 sModeDlg.Visibility = Visibility.Hidden;
 
