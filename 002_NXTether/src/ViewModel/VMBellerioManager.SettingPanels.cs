@@ -294,11 +294,11 @@ namespace NXTether.ViewModel
                     }// GetCapability
                     else
                     {
-                        string[] CArrayExpAd;
-                        getCapResult = bellerioManager.GetCapability(out CurrentIndex, out CArrayExpAd, "ExposureComp");
+                        string[] exposureCompValues;
+                        getCapResult = bellerioManager.GetCapability(out CurrentIndex, out exposureCompValues, "ExposureComp");
                         if (Slider_ExposureAdj != CurrentIndex)
                             Slider_ExposureAdj = CurrentIndex;
-                        string txtValue = Convert.ToDouble(CArrayExpAd[CurrentIndex]).ToString("0.0");
+                        string txtValue = Convert.ToDouble(exposureCompValues[CurrentIndex]).ToString("0.0");
                         if (txtValue.Contains("-"))
                         {
 
@@ -306,7 +306,7 @@ namespace NXTether.ViewModel
                         else
                         {
                             if (txtValue != "0.0")
-                                txtValue = Convert.ToDouble(CArrayExpAd[CurrentIndex]).ToString("+0.0");
+                                txtValue = Convert.ToDouble(exposureCompValues[CurrentIndex]).ToString("+0.0");
                         }
                         if (txtValue == "0.0")
                         {
@@ -873,8 +873,8 @@ namespace NXTether.ViewModel
                 double SliderVal = Convert.ToDouble(Slider_ISO_Value);
 
                 Thickness margin = _OldISOValue_Margin;
-                double Calc1 = Convert.ToDouble(307) / Convert.ToDouble(ISOCount);
-                margin.Left = SliderVal * (Calc1);
+                double isoStepWidth = Convert.ToDouble(307) / Convert.ToDouble(ISOCount);
+                margin.Left = SliderVal * (isoStepWidth);
                 OldISOValue_Margin = margin;
 
                 showSettingsMode(CurrentEditToggleStatus.ISO);
