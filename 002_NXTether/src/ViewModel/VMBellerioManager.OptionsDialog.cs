@@ -181,7 +181,7 @@ namespace NXTether.ViewModel
                         NotificationSound(NotificationType.Warning);
                         NXTether.CustomMessageBox.Show(NXTether.Options._instance, bellerioManager.getLocalizedString(IDS_ENUM.IDS_WARNING_TEXTSIZE_CHANGED), "Bellerio", MessageBoxButton.OK, MessageBoxImage.Warning);
                         UpdateSetting("WindowState", WindowState.Normal.ToString());
-                        UpdateSetting("WindowWidth", Convert.ToString("408"));
+                        UpdateSetting("WindowWidth", "408");
                         PreviousIconsize = previousIconsize;
                     }
                 }
@@ -566,7 +566,7 @@ namespace NXTether.ViewModel
             showSettingsMode(CurrentEditToggleStatus.Light);
             Comm_ButtonExclusionON(ButtonKind.CameraSettingLightAdj);
             double SelectedValue = Convert.ToDouble(Slider_LightAdjValue);
-            Thickness ifThicknessOld2 = OldLightAdjValue_Margin;
+            Thickness lightAdjMargin = OldLightAdjValue_Margin;
             double stepCount = Convert.ToDouble(300) / Convert.ToDouble(LACOUNT);
             int CurrentIndex;
             string[] FlashCompCap;
@@ -583,11 +583,11 @@ namespace NXTether.ViewModel
             double lightSliderWidth_Step = (step == 2) ? 1.55 : 2.95;
             double rectWidth = Lightsliderwidth - (count * lightSliderWidth_Step);
             if (step == 2)
-                ifThicknessOld2.Left = (SelectedValue * stepCount) - 0.3;
+                lightAdjMargin.Left = (SelectedValue * stepCount) - 0.3;
             else
-                ifThicknessOld2.Left = (SelectedValue * stepCount) - 0.6;
+                lightAdjMargin.Left = (SelectedValue * stepCount) - 0.6;
 
-            OldLightAdjValue_Margin = ifThicknessOld2;
+            OldLightAdjValue_Margin = lightAdjMargin;
             double rectWidthSteps = Convert.ToDouble(rectWidth) / Convert.ToDouble(count);
             RectEvent?.Invoke(bulbValueLocation, rectWidthSteps, count, Convert.ToInt32(step), "Dimming");
             sModeDlg.ShowInTaskbar = false;
