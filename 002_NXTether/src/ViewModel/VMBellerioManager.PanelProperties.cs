@@ -674,7 +674,7 @@ namespace NXTether.ViewModel
                     }
                    
                 }
-                //Issue-reset to default value
+                // Reset to the default value
                 else if (string.IsNullOrEmpty(Convert.ToString(Txt_BulbMinuteValue)))
                 {
                     Txt_BulbMinuteValue = 0;
@@ -1028,8 +1028,8 @@ namespace NXTether.ViewModel
             
             if (!IsIntervalShootingInProgress)
             {
-                string mode = "";
-                string SLBar = " ";
+                string secondsMark = "";
+                string space = " ";
 
                 if (batrylevel != 0 && batrylevel > 10)
                 {
@@ -1038,23 +1038,23 @@ namespace NXTether.ViewModel
                     {
                         if (_ShutterSpeedValue1_Txt.Contains("Bulb") || _ShutterSpeedValue1_Txt.Contains("Time") || _ShutterSpeedValue1_Txt.Contains("/") || _ShutterSpeedValue1_Txt.Contains("''"))
                         {
-                            mode = "";
+                            secondsMark = "";
                         }
                         else
                         {
-                            mode = "''";
+                            secondsMark = "''";
                         }
                     }
 
                     if (!IsDisconnected)
                     {
                         string exposurechange = GetExposure();
-                        txt_StatusMessage = SLBar + SLBar + SLBar + exposurechange
-                           + SLBar + SLBar + SLBar
+                        txt_StatusMessage = space + space + space + exposurechange
+                           + space + space + space
                            + (Ischecked_chk_Bulb ? "Bulb" : (string.IsNullOrEmpty(_ShutterSpeedValue1_Txt) ?
                            "" : _ShutterSpeedValue1_Txt.Replace("\n", "")))
-                            + mode + SLBar + SLBar + SLBar
-                           + _TxtBlk_ApetureValue2?.Replace("F", "F") + SLBar + SLBar + SLBar + "ISO " + _TxtBlk_ISOValue2;
+                            + secondsMark + space + space + space
+                           + _TxtBlk_ApetureValue2?.Replace("F", "F") + space + space + space + "ISO " + _TxtBlk_ISOValue2;
                         txt_StatusMessage = "";
 
                     }
