@@ -965,8 +965,8 @@ namespace NXTether.ViewModel
             if (CheckPanelVisibility("Connection"))
                 PopupPosition("ConnectionPanel");
             string[] cameraNames;
-            uint[] lTypes_Releasetype;
-            bellerioManager.EnumDevices(out cameraNames, out lTypes_Releasetype);
+            uint[] cameraTypes;
+            bellerioManager.EnumDevices(out cameraNames, out cameraTypes);
             LoadCameraavailability(cameraNames, PreviousCameraSelection);
             CameraGridHeight = SetCameraPanelHeight();
             ShowSettingPanel((object)CurrentEditToggleStatus.CameraPanel);
