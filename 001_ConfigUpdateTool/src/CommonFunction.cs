@@ -929,7 +929,7 @@ namespace ConfigUpdateTool
                 WriteLog(string.Format("Zip [{0}] error.({1})", downloadPath, ex.Message));
                 return (int)ExistCode.NotFoundUpdateFile;
             }
-            updateFlag = 1;
+            updateFlag = (int)ExistCode.ResponseWithUpdate;
             return errorExitCode;
         }
     }
