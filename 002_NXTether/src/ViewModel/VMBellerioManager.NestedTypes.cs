@@ -138,11 +138,11 @@ namespace NXTether.ViewModel
                     var parent = Application.Current.MainWindow.DataContext as VMBellerioManager;
                     if(parent != null)
                     { 
-                        var mockwbtest = string.IsNullOrEmpty(WBName) 
+                        var wbModeName = string.IsNullOrEmpty(WBName) 
                             ? WBModeText?.ToLower() 
                             : Path.GetFileNameWithoutExtension(WBName)?.Split('_')?.Skip(1)?.FirstOrDefault()?.ToLower();
 
-                        var str = Regex.Replace(mockwbtest ?? string.Empty,"\\s+",string.Empty);
+                        var str = Regex.Replace(wbModeName ?? string.Empty,"\\s+",string.Empty);
                         if (parent.IsMovieMode)
                         {
                             var movieFileType = ((MovieFileTypeState)(object)parent.MovieFileTypeCapability.CurrentState).MovieFileType;
@@ -888,26 +888,26 @@ namespace NXTether.ViewModel
                 {
                     case CameraCapabilities.CapabilityBase.CapabilityChangedSource.UserInteraction:
 
-                        var finename = FindPropertyName(capability);
+                        var propertyName = FindPropertyName(capability);
                         var oldValue = args.OldValue;
 
-                        var addactionobj = new AddAction("###" + finename, oldValue);
+                        var addactionobj = new AddAction("###" + propertyName, oldValue);
                         RegisterAction(addactionobj);
                         break;
                     case CameraCapabilities.CapabilityBase.CapabilityChangedSource.Redo:
 
-                        var findename = FindPropertyName(capability);
+                        var redoPropertyName = FindPropertyName(capability);
                         var oldValue2 = args.OldValue;
 
-                        var addactionobj2 = new AddAction("###" + findename, oldValue2);
+                        var addactionobj2 = new AddAction("###" + redoPropertyName, oldValue2);
                         _undoStack.Add(addactionobj2);
                         break;
                     case CameraCapabilities.CapabilityBase.CapabilityChangedSource.Undo:
 
-                        var findename3 = FindPropertyName(capability);
+                        var undoPropertyName = FindPropertyName(capability);
                         var oldValue3 = args.OldValue;
 
-                        var addactionobj3 = new AddAction("###" + findename3, oldValue3);
+                        var addactionobj3 = new AddAction("###" + undoPropertyName, oldValue3);
                         _redoStack.Add(addactionobj3);
                         break;
                 }
