@@ -29,24 +29,24 @@ namespace NXTether.ViewModel
     public partial class VMBellerioManager
     {
 
-        private ArrayList arrWBMode()
+        private ArrayList GetWBModeList()
         {
-            string[] arrFrameDivision;
-            getCapResult = bellerioManager.GetCapability(out CurrentIndex, out arrFrameDivision, "WhiteBalance");
+            string[] wbModes;
+            getCapResult = bellerioManager.GetCapability(out CurrentIndex, out wbModes, "WhiteBalance");
             ArrayList arrWB = new ArrayList();
             string strName = "Same as photo settings";
             for (int i = 0; i < Enum.GetNames(typeof(EnumWBModeList)).Length; i++)
             {
-                for (int j = 0; j < arrFrameDivision.Length; j++)
+                for (int j = 0; j < wbModes.Length; j++)
                 {
-                    if (Convert.ToString((EnumWBModeList)i) == this.WBModeText(arrFrameDivision[j]))
+                    if (Convert.ToString((EnumWBModeList)i) == this.WBModeText(wbModes[j]))
                     {
-                        arrWB.Add(Convert.ToString(arrFrameDivision[j]));
+                        arrWB.Add(wbModes[j]);
                         break;
                     }
                 }
             }
-            if (this.IsExistsArrayValue(arrFrameDivision, strName))
+            if (this.IsExistsArrayValue(wbModes, strName))
             {
                 if (arrWB != null && !IsExistsArrayValue((string[])arrWB.ToArray(typeof(string)), strName))
                 {
