@@ -461,7 +461,7 @@ static void record_on_card(void)
 
 /* Takes one shot: records it on the card as SaveMedia asks and hands it to the host in the kinds
  * the CompressionLevel entry names (kind 0 RAW, kept in a TIFF container under the
- * extension that VMBellerioManager.IncrementImagecount compares; 1 JPEG; 2 RAW and JPEG;
+ * extension that VMBellerioManager.CountsAsShot compares; 1 JPEG; 2 RAW and JPEG;
  * 3 TIFF; any other JPEG), unless SaveMedia keeps the shots on the card. */
 static void take_picture(void)
 {

@@ -26,24 +26,24 @@ namespace NXTether.ViewModel
 
     public partial class VMBellerioManager
     {
-        private bool IncrementImagecount(string filename)
+        private bool CountsAsShot(string filename)
         {
-            bool isinter = true;
-            int intnoofshot = 0;
-            string[] arrFrameDivision;
-            getCapResult = bellerioManager.GetCapability(out intnoofshot, out arrFrameDivision, "CompressionLevel");
-            if (getCapResult == eNkMAIDResult.kNkMAIDResult_Succeeded && arrFrameDivision != null && arrFrameDivision.Length != 0 && intnoofshot < arrFrameDivision.Length)
+            bool countsImage = true;
+            int compressionIndex = 0;
+            string[] compressionLevels;
+            getCapResult = bellerioManager.GetCapability(out compressionIndex, out compressionLevels, "CompressionLevel");
+            if (getCapResult == eNkMAIDResult.kNkMAIDResult_Succeeded && compressionLevels != null && compressionLevels.Length != 0 && compressionIndex < compressionLevels.Length)
             {
                 if (CompressionLevelCapability.IsRawPlusJpg && Path.GetExtension(filename) == ".nef")
                 {
-                    isinter = false;
+                    countsImage = false;
                 }
             }
-            return isinter;
+            return countsImage;
         }
 
         /// <summary>
-        /// Takes an image the camera layer wrote into the save folder: unless IncrementImagecount
+        /// Takes an image the camera layer wrote into the save folder: unless CountsAsShot
         /// leaves it out, it advances the counter of the running shooting (with bracketing on, it
         /// reads the camera's bracketing count again), plays the transfer sound
         /// and opens the image with the viewer chosen in the options (CurrentSelectedSoftwareName,
@@ -51,7 +51,7 @@ namespace NXTether.ViewModel
         /// </summary>
         private void OnImageSaved(string filename)
         {
-            if (!IncrementImagecount(filename))
+            if (!CountsAsShot(filename))
             {
                 return;
             }

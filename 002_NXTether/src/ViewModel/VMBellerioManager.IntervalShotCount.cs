@@ -33,8 +33,8 @@ namespace NXTether.ViewModel
                 if (this.TxtBlk_SaveMedia != TxtBlk_Pc)
                 {
                     int intnoofshot = 0;
-                    string[] arrFrameDivision;
-                    getCapResult = bellerioManager.GetCapability(out intnoofshot, out arrFrameDivision, "NumberOfShots");
+                    string[] shotCountValues;
+                    getCapResult = bellerioManager.GetCapability(out intnoofshot, out shotCountValues, "NumberOfShots");
                     totalshots = (uint)intnoofshot;
                 }
                 else
