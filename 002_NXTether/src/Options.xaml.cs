@@ -136,10 +136,10 @@ namespace NXTether
         }
         private void Txt_ImageNamePre_PreviewTextInput(object sender, TextCompositionEventArgs e) {
             bool flg = false;
-            string rok = "\"\\|/?.<>*:";
+            string invalidChars = "\"\\|/?.<>*:";
 
-            for(int i = 0; i < rok.Length; i++) {
-                char ch = rok[i];
+            for(int i = 0; i < invalidChars.Length; i++) {
+                char ch = invalidChars[i];
                 if(e.Text.Contains(Convert.ToString(ch))) {
                     flg = true;
                     break;

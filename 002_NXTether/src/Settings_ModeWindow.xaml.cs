@@ -358,8 +358,8 @@ namespace NXTether
             {
                 rectCount = 1;
             }
-            int count3 = 0;
-            int countCal = 0;
+            int stepCount = 0;
+            int shortTickCount = 0;
             int i = 0;
 
             while (i < total)
@@ -373,37 +373,37 @@ namespace NXTether
                         rectMargin.Left = 0;
                     }
                     rectMargin.Top = 3;
-                    CreateRect(rectMargin, 12, 3, i, ref count3, rectName);
+                    CreateRect(rectMargin, 12, 3, i, ref stepCount, rectName);
                     i++;
                 }
                 // Up to rectCount short ticks follow, but a short tick stops at a tall index,
                 // leaving that index for the next pass. Every pass advances i at least once, so
                 // the loop always ends.
-                while (countCal < rectCount)
+                while (shortTickCount < rectCount)
                 {
                     if (i != 0 && i != centerPoint && i != (total - 1) && i < total)
                     {
                         rectMargin.Left = margin;
                         rectMargin.Top = 10;
-                        CreateRect(rectMargin, 4, 3, i, ref count3, rectName);
+                        CreateRect(rectMargin, 4, 3, i, ref stepCount, rectName);
                         i++;
                     }
-                    countCal++;
+                    shortTickCount++;
                 }
                 // Since gap is 1, each group ends with one medium tick, unless i has reached a
                 // tall index or run past the end.
-                for (int livePrev = 0; livePrev < gap; livePrev++)
+                for (int mediumTick = 0; mediumTick < gap; mediumTick++)
                 {
                     if (i != 0 && i != centerPoint && i != (total - 1) && i < total)
                     {
                         rectMargin.Left = margin;
                         rectMargin.Top = 7;
-                        CreateRect(rectMargin, 8, 3, i, ref count3, rectName);
+                        CreateRect(rectMargin, 8, 3, i, ref stepCount, rectName);
                         i++;
                     }
                 }
                 // Resetting the counter lets the next group draw its own short ticks.
-                countCal = 0;
+                shortTickCount = 0;
             }
         }
         /// <summary>

@@ -35,14 +35,14 @@ namespace NXTether.CustomUserControl
 
         private static void HostUpdated(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var cc = d as CanvasCursor;
-            if (cc != null)
+            var cursor = d as CanvasCursor;
+            if (cursor != null)
             {
                 var canvas = e.OldValue as Canvas;
                 if (canvas != null)
-                    cc.DtachFromCanvas(canvas);
+                    cursor.DtachFromCanvas(canvas);
 
-                cc.AttachToCanvas();
+                cursor.AttachToCanvas();
             }
         }
 
