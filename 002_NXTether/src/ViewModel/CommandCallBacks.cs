@@ -10,7 +10,7 @@ namespace NXTether.ViewModel
     public delegate void MAIDEventProcDelegate(IntPtr refProc, uint ulEvent, ulong data);
     public delegate void MAIDProgresProcDelegate(eNkMAIDCommand ulCommand, ulong ulParam, ulong refComplete, ulong ulDone, ulong ulTotal);
     public delegate eNkMAIDResult MAIDDataProcDelegate(ulong refClient, IntPtr pDataInfo, IntPtr data);
-    public delegate void MAIDLiveViewDataProcDelegate(IntPtr reffff, IntPtr pstLiveViewData);
+    public delegate void MAIDLiveViewDataProcDelegate(IntPtr refProc, IntPtr pstLiveViewData);
 
     [StructLayout(LayoutKind.Sequential, Pack = 2)]
     public struct NkMAIDCSCallback

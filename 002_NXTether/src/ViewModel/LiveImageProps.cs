@@ -173,7 +173,7 @@ namespace NXTether.ViewModel
             {
                 if (!ShowGrid)
                     return null;
-                var gom = new StringBuilder();
+                var gridPath = new StringBuilder();
 
                 var verticalPart = Width / (GridVerticalLines + 1);
                 var horizontalPart = Height / (GridHorizontalLines + 1);
@@ -184,21 +184,21 @@ namespace NXTether.ViewModel
                 for (var i = 0; i < GridVerticalLines; i++)
                 {
                     var x = Math.Round((i + 1) * verticalPart, 2);
-                    gom.Append(FormattableString.Invariant($"M {x} 0 L {x} {height} "));
+                    gridPath.Append(FormattableString.Invariant($"M {x} 0 L {x} {height} "));
                 }
 
                 for (var i = 0; i < GridHorizontalLines; i++)
                 {
                     var y = Math.Round((i + 1) * horizontalPart);
-                    gom.Append(FormattableString.Invariant($"M 0 {y} L {width} {y} "));
+                    gridPath.Append(FormattableString.Invariant($"M 0 {y} L {width} {y} "));
                 }
 
                 if (ShowDiagonals)
                 {
-                    gom.Append(FormattableString.Invariant($"M 0 0 L {width} {height} "));
-                    gom.Append(FormattableString.Invariant($"M 0 {height} L {width} 0"));
+                    gridPath.Append(FormattableString.Invariant($"M 0 0 L {width} {height} "));
+                    gridPath.Append(FormattableString.Invariant($"M 0 {height} L {width} 0"));
                 }
-                return Geometry.Parse(gom.ToString());
+                return Geometry.Parse(gridPath.ToString());
             }
         }
 

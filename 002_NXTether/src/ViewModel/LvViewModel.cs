@@ -297,7 +297,7 @@ namespace NXTether.ViewModel
             VMBellerioManager?.UpdateSuppression();
         }
 
-        public async void OnCamera_LvDataRecieved(IntPtr reff, IntPtr pstLiveViewData)
+        public async void OnCamera_LvDataRecieved(IntPtr refProc, IntPtr pstLiveViewData)
         {
             // PtrToStructure copies the structure into managed memory, so its unmanaged block can
             // be freed at once. The separate image buffer that pImageData points to stays

@@ -356,8 +356,8 @@ namespace NXTether.ViewModel
                 }
             }
 
-            string dummyPCPath = (VideoSettings.IsPcTransfer == true) ? TxtBlk_PcSavePath : null;
-            bellerioManager.SetImageVideoSavePath(TxtBlk_PcSavePath, dummyPCPath);
+            string moviePcPath = (VideoSettings.IsPcTransfer == true) ? TxtBlk_PcSavePath : null;
+            bellerioManager.SetImageVideoSavePath(TxtBlk_PcSavePath, moviePcPath);
 
             try
             {
