@@ -434,9 +434,9 @@ namespace NXTether.ViewModel
                 int i = 0;
                 foreach (var item in (StringCollection)Settings.Default["JsonString"])
                 {
-                    var JSONPZ = JsonConvert.DeserializeObject<PowerZoomType>(item);
+                    var savedPowerZoom = JsonConvert.DeserializeObject<PowerZoomType>(item);
                     i++;
-                    if (JSONPZ.id.Equals(id))
+                    if (savedPowerZoom.id.Equals(id))
                     {
                         ((StringCollection)Settings.Default["JsonString"])[i-1] = JsonConvert.SerializeObject(this.PowerZoomType);
                         break;
@@ -449,35 +449,35 @@ namespace NXTether.ViewModel
         public void LoadPowerZoom(object obj = null)
         {
             //Powerzoom 
-            var test = obj.ToString().Split('#');
-            var PZrow = Convert.ToInt32(test[1]);
-            var PZRowObj = JsonConvert.DeserializeObject<PowerZoomRow>(test[2]);
-            PZId = test[0];
-            if (this.PowerZoomType.id.Equals(Convert.ToInt32(test[0])))
+            var undoParts = obj.ToString().Split('#');
+            var PZrow = Convert.ToInt32(undoParts[1]);
+            var PZRowObj = JsonConvert.DeserializeObject<PowerZoomRow>(undoParts[2]);
+            PZId = undoParts[0];
+            if (this.PowerZoomType.id.Equals(Convert.ToInt32(undoParts[0])))
             {
-                this.PowerZoomType.PZUndoRedo = test[0] + "#" + PZrow.ToString() + "#" + JsonConvert.SerializeObject(this.PowerZoomType.PZRow[PZrow]);
+                this.PowerZoomType.PZUndoRedo = undoParts[0] + "#" + PZrow.ToString() + "#" + JsonConvert.SerializeObject(this.PowerZoomType.PZRow[PZrow]);
                 this.PowerZoomType.PZRow[PZrow].IsInitialized = PZRowObj.IsInitialized;
                 this.PowerZoomType.PZRow[PZrow].SavedZoomValue = PZRowObj.SavedZoomValue;
                 this.PowerZoomType.PZRow[PZrow].SavedFocusValue = PZRowObj.SavedFocusValue;
-                this.PowerZoomType.PZUndoRedo = test[0] + "#" + PZrow.ToString() + "#" + JsonConvert.SerializeObject(this.PowerZoomType.PZRow[PZrow]);                
+                this.PowerZoomType.PZUndoRedo = undoParts[0] + "#" + PZrow.ToString() + "#" + JsonConvert.SerializeObject(this.PowerZoomType.PZRow[PZrow]);                
                 raisePropertyChange("PowerZoomType");
-                UpdateJson(Convert.ToInt32(test[0]));
+                UpdateJson(Convert.ToInt32(undoParts[0]));
             }
             else if (((StringCollection)Settings.Default["JsonString"]).Count > 0)
             {
                 int i = 0;
                 foreach (var item in (StringCollection)Settings.Default["JsonString"])
                 {
-                    var JSONPZ = JsonConvert.DeserializeObject<PowerZoomType>(item);
+                    var savedPowerZoom = JsonConvert.DeserializeObject<PowerZoomType>(item);
                     i++;
-                    if (JSONPZ.id.Equals(Convert.ToInt32(test[0])))
+                    if (savedPowerZoom.id.Equals(Convert.ToInt32(undoParts[0])))
                     {
-                        JSONPZ.PZUndoRedo = test[0] + "#" + PZrow.ToString() + "#" + JsonConvert.SerializeObject(JSONPZ.PZRow[PZrow]);
-                        JSONPZ.PZRow[PZrow].IsInitialized = PZRowObj.IsInitialized;
-                        JSONPZ.PZRow[PZrow].SavedZoomValue = PZRowObj.SavedZoomValue;
-                        JSONPZ.PZRow[PZrow].SavedFocusValue = PZRowObj.SavedFocusValue;
-                        JSONPZ.PZUndoRedo = test[0] + "#" + PZrow.ToString() + "#" + JsonConvert.SerializeObject(JSONPZ.PZRow[PZrow]);
-                        ((StringCollection)Settings.Default["JsonString"])[i-1] = JsonConvert.SerializeObject(JSONPZ);
+                        savedPowerZoom.PZUndoRedo = undoParts[0] + "#" + PZrow.ToString() + "#" + JsonConvert.SerializeObject(savedPowerZoom.PZRow[PZrow]);
+                        savedPowerZoom.PZRow[PZrow].IsInitialized = PZRowObj.IsInitialized;
+                        savedPowerZoom.PZRow[PZrow].SavedZoomValue = PZRowObj.SavedZoomValue;
+                        savedPowerZoom.PZRow[PZrow].SavedFocusValue = PZRowObj.SavedFocusValue;
+                        savedPowerZoom.PZUndoRedo = undoParts[0] + "#" + PZrow.ToString() + "#" + JsonConvert.SerializeObject(savedPowerZoom.PZRow[PZrow]);
+                        ((StringCollection)Settings.Default["JsonString"])[i-1] = JsonConvert.SerializeObject(savedPowerZoom);
                         Settings.Default.Save();
                         break;
                     }
@@ -638,14 +638,14 @@ namespace NXTether.ViewModel
         {
             System.Windows.Controls.Image imgDummy = new System.Windows.Controls.Image();
             TransformedBitmap tb = new System.Windows.Media.Imaging.TransformedBitmap();
-            BitmapImage bi3 = new System.Windows.Media.Imaging.BitmapImage();
-            bi3.BeginInit();
+            BitmapImage bitmap = new System.Windows.Media.Imaging.BitmapImage();
+            bitmap.BeginInit();
 
-            bi3.UriSource = new System.Uri(@"C:\Images\Dock.jpg", UriKind.RelativeOrAbsolute);
-            bi3.EndInit();
+            bitmap.UriSource = new System.Uri(@"C:\Images\Dock.jpg", UriKind.RelativeOrAbsolute);
+            bitmap.EndInit();
             // Set the image source.
             tb.BeginInit();
-            tb.Source = bi3;
+            tb.Source = bitmap;
 
             // Set image rotation.
             RotateTransform transform = new System.Windows.Media.RotateTransform(90);
