@@ -728,7 +728,7 @@ namespace NXTether.ViewModel
                     // initialize pzrow
                     pzType.PZRow = new List<PowerZoomRow>();
                     // Loop for 3 power zoom entries
-                    for (int index = 0; index < 3; index++)
+                    for (int index = 0; index < PowerZoomType.RowCount; index++)
                     {
                         requiredSize += 2;
 
@@ -800,11 +800,11 @@ namespace NXTether.ViewModel
             if (scollection.Count > 0)
             {
                 Int32 scollectionIndex = 0;
-                foreach (var mcollection in scollection)
+                foreach (var json in scollection)
                 {
-                    var focusInputType = Newtonsoft.Json.JsonConvert.DeserializeObject<PowerZoomType>(mcollection);
+                    var savedPowerZoom = Newtonsoft.Json.JsonConvert.DeserializeObject<PowerZoomType>(json);
                     scollectionIndex++;
-                    if (focusInputType.id.Equals(powerZoom.id ))
+                    if (savedPowerZoom.id.Equals(powerZoom.id ))
                     {
                         scollection[scollectionIndex - 1] = Newtonsoft.Json.JsonConvert.SerializeObject(powerZoom);
                         break;
