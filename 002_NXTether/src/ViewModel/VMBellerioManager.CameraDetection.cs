@@ -86,7 +86,7 @@ namespace NXTether.ViewModel
                 }
                 else
                 {
-                    SetIcon_Step1("Error");
+                    SetTrayIcon("Error");
                     PreviousCameraSelection = "";
                     ShowCameraNotConnected();
                     return;

@@ -661,7 +661,7 @@ namespace NXTether.ViewModel
                 EnableDisableButtons(false, true);
                 IsEnabled_Menu = false;
                 IsImgTransferring = true;
-                SetIcon_Step1("Warning");
+                SetTrayIcon("Warning");
 
                 if (stateValue == eNkMAIDShootingStatus.kNkSDKShootingFinishedOrNotStarted)
                 {
@@ -710,7 +710,7 @@ namespace NXTether.ViewModel
                 EnableDisableButtons(false, true);
                 IsEnabled_Menu = false;
                 IsImgTransferring = true;
-                SetIcon_Step1("Warning");
+                SetTrayIcon("Warning");
                 IsShootingStarted = true;
                 bretvalue = bellerioManager.Capture(ref shootingType, bFocusForEachShot, bulbTotalSeconds, bulbIntervalSeconds, NumberOfshots, maidASync);
                 if (bretvalue == true)
@@ -743,7 +743,7 @@ namespace NXTether.ViewModel
                 IsIntervalShootingInProgress = false;
                 ResetIntervalShootingParameters();
                 SetAFOnOff(Ischecked_btn_AF);
-                SetIcon_Step1("Connected");
+                SetTrayIcon("Connected");
             }
             // False when the camera was not idle or Capture failed.
             return bretvalue;
@@ -825,7 +825,7 @@ namespace NXTether.ViewModel
         private async void IntervalCancelShooting()
         {
             iIntervalShootCnt = -1;
-            SetIcon_Step1("Connected");
+            SetTrayIcon("Connected");
             IsCancelBtnClk = true;
             bool bRet = await bellerioManager.CancelShootingAsync();
             if (!bRet)

@@ -842,23 +842,23 @@ namespace NXTether.ViewModel
         {
             if (PixelShiftStatusCapability.CurrentState)
             {
-                SetIcon_Step1("Warning");
+                SetTrayIcon("Warning");
                 return;
             }
             switch (CaptureState)
             {
                 case CaptureState.CameraDisconnected:
-                    SetIcon_Step1("Error");
+                    SetTrayIcon("Error");
                     break;
                 case CaptureState.SingleShooting:
                     bool selfTimer = shootingType == NXTether.Common.eNkMAIDShootingType.kNkSDKShootingTypeSelfTimer;
-                    SetIcon_Step1(selfTimer ? "Warning" : "Connected");
+                    SetTrayIcon(selfTimer ? "Warning" : "Connected");
                     break;
                 case CaptureState.IntervalShooting:
                 case CaptureState.PixelShiftShooting:
                 case CaptureState.FocusShiftShooting:
                 case CaptureState.Recording:
-                    SetIcon_Step1("Warning");
+                    SetTrayIcon("Warning");
                     break;
                 case CaptureState.PhotoStandby:
                 case CaptureState.MovieStandBy:
@@ -867,7 +867,7 @@ namespace NXTether.ViewModel
                 case CaptureState.BracketingWaiting:
                 case CaptureState.PixelShiftWaiting:
                 default:
-                    SetIcon_Step1("Connected");
+                    SetTrayIcon("Connected");
                     break;
             }
         }

@@ -286,7 +286,7 @@ namespace NXTether.ViewModel
             isAFKeyON = Ischecked_btn_AF;
             EnableDisableButtons(false, true);
             IsEnabled_Menu = false;
-            SetIcon_Step1("Warning");
+            SetTrayIcon("Warning");
             if (MAIDstatus == eNkMAIDShootingStatus.kNkSDKShootingFinishedOrNotStarted && bellerioManager.Capture(ref shootingType, isAFKeyON, interval, bulbTime, NumberOfshots, maidASync))
             {
                 txt_StatusMessage = string.Empty;
@@ -310,7 +310,7 @@ namespace NXTether.ViewModel
                 IsEnabled_Connected_Camera = true;
                 IsEnabled_Menu = true;
                 EnableDisableButtons(true, true);
-                SetIcon_Step1("Connected");
+                SetTrayIcon("Connected");
                 raisePropertyChange("Ischecked_CaptureFocusShift");
             }
         }
@@ -321,7 +321,7 @@ namespace NXTether.ViewModel
             {
                 IsFocusShootingEnabled = false;
                 iIntervalShootCnt = -1;
-                SetIcon_Step1("Connected");
+                SetTrayIcon("Connected");
                 IsCancelBtnClk = true;
 
                 var isCancelled = await bellerioManager.CancelShootingAsync();
@@ -651,7 +651,7 @@ namespace NXTether.ViewModel
                 PixelShootingCurrentFrame = 0;
                 ShootingName = bellerioManager.getLocalizedString(IDS_ENUM.IDS_PIXEL_SHIFT_SHOOTING_TITLE);
                 RefreshCaptureStates();
-                SetIcon_Step1("Warning");
+                SetTrayIcon("Warning");
             });
         }
 
@@ -665,7 +665,7 @@ namespace NXTether.ViewModel
                 ShootingName = string.Empty;
                 PixelShootingCurrentFrame = 0;
                 RefreshCaptureStates();
-                SetIcon_Step1("Connected");
+                SetTrayIcon("Connected");
             });
         }
 

@@ -15,7 +15,7 @@ namespace NXTether.ViewModel
     public partial class VMBellerioManager : System.ComponentModel.INotifyPropertyChanged, IPopupHost
     {
 
-        private void SetIcon_Step1_NoDisp(string ConnectionStatus)
+        private void CreateTrayIcon(string ConnectionStatus)
         {
             Stream rsIcon1 = System.Windows.Application
                        .GetResourceStream(new Uri("pack://application:,,,/NXTether;component/icon/Icon_Normal.ico")).Stream;
@@ -59,7 +59,7 @@ namespace NXTether.ViewModel
             TaskTrayIcon.MouseClick += new MouseEventHandler(TaskTrayIcon_MouseClick);
         }
 
-         private void SetIcon_Step1(string ConnectionStatus)
+         private void SetTrayIcon(string ConnectionStatus)
         {
             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => {
                 Stream rsIcon1 = System.Windows.Application
@@ -229,7 +229,7 @@ namespace NXTether.ViewModel
             {
                 case VMBellerioManager.ConnectionStatus.Connected:
                     {
-                        SetIcon_Step1("Connected");
+                        SetTrayIcon("Connected");
                         Thread.Sleep(500);
 
                         _IsEnabled_EidtGrid = true;
@@ -268,7 +268,7 @@ namespace NXTether.ViewModel
 
                 case VMBellerioManager.ConnectionStatus.Disconnected:
                     {
-                        SetIcon_Step1("Error");
+                        SetTrayIcon("Error");
                         MainWindow._instance.SetAppTitle(bellerioManager.getLocalizedString(Model.IDS_ENUM.IDS_MENU_APP));
                         devSound = DeviceSoundStatus.Disconnected;
                         NotificationSound(NotificationType.Disconnection);

@@ -235,7 +235,7 @@ namespace NXTether.ViewModel
                             EnableDisableButtons(false, true);
                             IsEnabled_Menu = false;
                             IsImgTransferring = true;
-                            SetIcon_Step1("Warning");
+                            SetTrayIcon("Warning");
                         }
                         if (eNkMAIDShootingStatus.kNkSDKShootingReady == shootingStatus)  //Shooting idle
                         {   
@@ -267,7 +267,7 @@ namespace NXTether.ViewModel
                                 IsEnabled_Connected_Camera = true;
                                 IsEnabled_Menu = true;
                                 EnableDisableButtons(true, true);
-                                SetIcon_Step1("Connected");
+                                SetTrayIcon("Connected");
                             }
                             OnShootingChanged();
                         }
@@ -287,7 +287,7 @@ namespace NXTether.ViewModel
 
                             IsStopButtonVisible = false;
                             IsShutterAreaVisible = true;
-                            SetIcon_Step1("Connected");
+                            SetTrayIcon("Connected");
                         }
                         else if (eNkMAIDShootingStatus.kNkSDKShootingExecuting == shootingStatus && shootingType == eNkMAIDShootingType.kNkSDKShootingTypeBULB)
                         {
@@ -329,7 +329,7 @@ namespace NXTether.ViewModel
                                     ShootingName = bellerioManager.getLocalizedString(IDS_ENUM.IDS_SELF_TIMER_SHOOTING_TITLE);
                                     IsStopButtonVisible = false;
                                     IsShutterAreaVisible = true;
-                                    SetIcon_Step1("Warning");
+                                    SetTrayIcon("Warning");
                                 }
                                 else
                                 {
@@ -344,7 +344,7 @@ namespace NXTether.ViewModel
                                     {
                                         IsShutterAreaVisible = true;
                                     }
-                                    SetIcon_Step1("Warning");
+                                    SetTrayIcon("Warning");
                                 }
                             }                            
                         }
@@ -361,7 +361,7 @@ namespace NXTether.ViewModel
                             IsIntervalShootingInProgress = false;
 
                             UpdatestatusMessage();
-                            SetIcon_Step1("Connected");
+                            SetTrayIcon("Connected");
                             OnShootingChanged();
                         }
                     }
@@ -405,7 +405,7 @@ namespace NXTether.ViewModel
                             }
 
                             if (shootingType == eNkMAIDShootingType.kNkSDKShootingTypeSelfTimer)
-                                SetIcon_Step1("Warning");
+                                SetTrayIcon("Warning");
                         }                        
                     }
                 }
@@ -420,7 +420,7 @@ namespace NXTether.ViewModel
                 IsEnabled_Menu = true;
                 EnableDisableButtons(true, true);
                 iIntervalShootCnt = -1;
-                SetIcon_Step1("Connected");
+                SetTrayIcon("Connected");
                 isMirrorUp = false;
                 Iscamerashooting = false;
                 IsShootingStarted = false;
@@ -597,7 +597,7 @@ namespace NXTether.ViewModel
                      {
                          iIntervalShootCnt = -1;
                         
-                         SetIcon_Step1("Connected");
+                         SetTrayIcon("Connected");
                      }));
 
                     if (Isenabled_BtnStop == true)
@@ -630,7 +630,7 @@ namespace NXTether.ViewModel
                     IsEnabled_Menu = true;
                 }
                 iIntervalShootCnt = -1;
-                SetIcon_Step1("Connected");
+                SetTrayIcon("Connected");
             });
         }
 

@@ -114,7 +114,7 @@ namespace NXTether.ViewModel
                 else
                 {
 
-                    SetIcon_Step1("Error");
+                    SetTrayIcon("Error");
                     
                     for (int i = 0; i < CameraItems.Count; i++)
                     {

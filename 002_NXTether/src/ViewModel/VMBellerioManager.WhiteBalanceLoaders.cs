@@ -648,7 +648,7 @@ namespace NXTether.ViewModel
         /// Loads the tray icon from a file path relative to the process's current directory, shows
         /// it, and then pumps the dispatcher so the change is processed immediately.
         /// </summary>
-        private void SetIcon_Step3()
+        private void SetTrayIconFromFile()
         {
             TaskTrayIcon.Icon = new System.Drawing.Icon("test3.ico");
             TaskTrayIcon.Visible = true;

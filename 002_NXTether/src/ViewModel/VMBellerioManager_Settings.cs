@@ -283,7 +283,7 @@ namespace NXTether.ViewModel
                         {
                             _isRecording = false;
                             OnCamera_RecordingStopped();
-                            SetIcon_Step1("Connected");
+                            SetTrayIcon("Connected");
                         }
                         // else: Fail to stop recording.
                     }
@@ -366,7 +366,7 @@ namespace NXTether.ViewModel
                     _isRecording = true;
                     OnCamera_RecordingStarted();
                     raisePropertyChange("IsRecording");
-                    SetIcon_Step1("Warning");
+                    SetTrayIcon("Warning");
                 }
             }
             catch (InvalidOperationException ex)
