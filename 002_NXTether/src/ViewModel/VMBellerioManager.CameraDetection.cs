@@ -28,7 +28,7 @@ namespace NXTether.ViewModel
             int Device_No = 0;
             try
             {
-                if (sta == ConnectionStatus.Connected)
+                if (connectionStatus == ConnectionStatus.Connected)
                 {
                     Btn_DisconnectButton_Click(null);
                     setConnectionStatus(ConnectionStatus.Disconnected, ConnetedCameraName);

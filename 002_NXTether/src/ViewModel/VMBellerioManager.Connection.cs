@@ -31,7 +31,7 @@ namespace NXTether.ViewModel
         private string _ConnetedCameraName;
         private string _TxtBlk_ConnectedCName;
         private bool SettingWindowdefaultPosition;
-        private ConnectionStatus sta = ConnectionStatus.Disconnected;
+        private ConnectionStatus connectionStatus = ConnectionStatus.Disconnected;
         private bool _IsEnabled_btn_DisconnectButton;
         private Visibility _IsVisible_ConnectPanel;
         private bool isRawPCTransfer;

@@ -370,7 +370,7 @@ namespace NXTether.ViewModel
         public bool ShootingUsingShortcut(string sshortcut, out bool IsMuteShortcut)
         {
             IsMuteShortcut = false;
-            if (sshortcut != "MuteShortcut" && sta != ConnectionStatus.SHOOTING_STARTED)
+            if (sshortcut != "MuteShortcut" && connectionStatus != ConnectionStatus.SHOOTING_STARTED)
             {
                 return false;
             }

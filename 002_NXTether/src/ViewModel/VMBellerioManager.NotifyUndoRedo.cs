@@ -224,7 +224,7 @@ namespace NXTether.ViewModel
 
         private void setConnectionStatus(ConnectionStatus status, string cameraName)
         {
-            sta = status;
+            connectionStatus = status;
             switch (status)
             {
                 case VMBellerioManager.ConnectionStatus.Connected:

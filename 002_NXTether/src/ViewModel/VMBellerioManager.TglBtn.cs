@@ -24,7 +24,7 @@ namespace NXTether.ViewModel
             try
             {
                 IsEnabled_Connected_Camera = false;
-                if (sta == ConnectionStatus.Connected)
+                if (connectionStatus == ConnectionStatus.Connected)
                 {
                     ObservableCollection<ButtonList> tempCameraItems = new ObservableCollection<ButtonList>(CameraItems);
                     CameraItems.Clear();
@@ -48,7 +48,7 @@ namespace NXTether.ViewModel
                     IsEnabled_Connected_Camera = true;
 
                 }
-                else if (sta != ConnectionStatus.Connected)
+                else if (connectionStatus != ConnectionStatus.Connected)
                 {
                    
                         LoadConnectedCamera(content, bret, count);
@@ -63,7 +63,7 @@ namespace NXTether.ViewModel
                     IsEnabled_btn_Release = false;
                 }
                 else
-                    if ((!IsEnabled_btn_Release) && (sta == ConnectionStatus.Connected))
+                    if ((!IsEnabled_btn_Release) && (connectionStatus == ConnectionStatus.Connected))
                     IsEnabled_btn_Release = true;
 
             }
@@ -559,7 +559,7 @@ namespace NXTether.ViewModel
         /// <summary>
         /// Runs AutomaticCameraDetection with the first attached camera once the main window has
         /// loaded and the user has signed in; Window_Loaded and SignIn both call it, so whichever
-        /// comes last runs it. sta starts as Disconnected, so the detection connects the camera if
+        /// comes last runs it. connectionStatus starts as Disconnected, so the detection connects the camera if
         /// there is one and otherwise leaves the camera toggle enabled for a later choice.
         /// </summary>
         private void ConnectAttachedCamera()
