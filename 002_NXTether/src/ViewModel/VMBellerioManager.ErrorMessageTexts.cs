@@ -801,7 +801,7 @@ namespace NXTether.ViewModel
             getCapResult = bellerioManager.GetCapability(out CurrentIndex, out Capabilitydesc, "LiveViewImageSize");
             if (getCapResult == eNkMAIDResult.kNkMAIDResult_NoError)
             {
-                int imageindex = Convert.ToInt32(CurrentIndex);
+                int imageindex = CurrentIndex;
 
                 return Imagesize = Capabilitydesc[imageindex];
 

@@ -48,22 +48,22 @@ namespace NXTether.ViewModel
                     remainingcount = System.Convert.ToInt32(bracketingframecount) - iIntervalShootCnt;
                     if (Ischecked_chk_Bulb && bulbTotalSeconds >= IntervalTotalSeconds)
                     {
-                        seconds = System.Convert.ToDouble(remainingcount * bulbTotalSeconds);
+                        seconds = remainingcount * bulbTotalSeconds;
                     }
                     else if (IntervalTotalSeconds < Validateintervaltimer())
                     {
-                        seconds = System.Convert.ToDouble(remainingcount * Validateintervaltimer());
+                        seconds = remainingcount * Validateintervaltimer();
                     }
                     else
                     {                        
-                        seconds = System.Convert.ToDouble(remainingcount * IntervalTotalSeconds);                        
+                        seconds = remainingcount * IntervalTotalSeconds;                        
                     }
 
                     TimeSpan totaltimetoshow = TimeSpan.FromSeconds(seconds);
                     IntervalShootingRemainingTime = totaltimetoshow;
-                    double Totalseconds = System.Convert.ToDouble(totaltimetoshow.TotalSeconds);
+                    double Totalseconds = totaltimetoshow.TotalSeconds;
                     Totalseconds = (long)(Totalseconds / 3600);
-                    Remainingtime = System.Convert.ToString(Totalseconds.ToString("00") + ":" + totaltimetoshow.Minutes.ToString("00") + ":" + totaltimetoshow.Seconds.ToString("00"));
+                    Remainingtime = Totalseconds.ToString("00") + ":" + totaltimetoshow.Minutes.ToString("00") + ":" + totaltimetoshow.Seconds.ToString("00");
 
                     string msg = AutoBracketingCapability.CurrentState ? "BKT : " : "";
 

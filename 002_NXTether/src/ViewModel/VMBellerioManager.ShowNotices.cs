@@ -57,7 +57,7 @@ namespace NXTether.ViewModel
         private void SetContinuousShootingType()
         {
             string strName = Path.GetFileName(Convert.ToString(ReleaseImage).Replace(".png", ""));
-            strName = Convert.ToString(strName).Replace("_Black", "");
+            strName = strName.Replace("_Black", "");
             switch (strName)
             {
                 case "ReleaseL":
