@@ -24,7 +24,6 @@ namespace NXTether.ViewModel
     {
         public void AutomaticCameraDetection(string strCameraName)
         {
-            String CameraName = strCameraName;
             int Device_No = 0;
             try
             {
@@ -43,7 +42,7 @@ namespace NXTether.ViewModel
                 }
                 while (Device_No < bellerioManager.Devices.Count)
                 {
-                    if (bellerioManager.Devices[Device_No].Name.Equals(CameraName))
+                    if (bellerioManager.Devices[Device_No].Name.Equals(strCameraName))
                         break;
                     Device_No += 1;
                 }
@@ -55,7 +54,7 @@ namespace NXTether.ViewModel
                 if (connected == true)
                     IsAutomaticConnectionExecuting = true;
 
-                PreviousCameraSelection = CameraName;
+                PreviousCameraSelection = strCameraName;
                 currentCameraId = bellerioManager.Devices[Device_No].ItemID;
 
                 _IsVisible_GridCameraSelectPanel = Visibility.Hidden;
@@ -63,7 +62,7 @@ namespace NXTether.ViewModel
                 Comm_ButtonExclusionON(ButtonKind.CameraSelect);
                 if (connected)
                 {
-                    setConnectionStatus(ConnectionStatus.Connected, CameraName);
+                    setConnectionStatus(ConnectionStatus.Connected, strCameraName);
                     IsEnabled_WriteFile = true;
                     IsEnabled_ReadFile = true;
                     IsEnabled_PcCameraMode = true;

@@ -425,8 +425,7 @@ namespace NXTether.ViewModel
 
         public System.IntPtr MAIDAllocateMemory(int memory_size)
         {
-            System.IntPtr memory = Marshal.AllocHGlobal(memory_size);
-            return memory;
+            return Marshal.AllocHGlobal(memory_size);
         }
         public void MAIDDeAllocateMemory(System.IntPtr memoryPtr)
         {
