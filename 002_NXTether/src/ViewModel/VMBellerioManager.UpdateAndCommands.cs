@@ -164,7 +164,7 @@ namespace NXTether.ViewModel
             }
             return true;
         }
-        #region battery - NXT-200
+        #region battery
 
 
         void PredictionIntervalTimer_Tick(object source, EventArgs e)
@@ -173,7 +173,7 @@ namespace NXTether.ViewModel
 
         private void RdiBtn_Flourscent_Checked(object obj)
         {
-            #region White Balance - Flourescent - NXT-5
+            #region White Balance - Flourescent
             if (cameraConnected)
             {
                 string controlName = string.Empty;
@@ -193,7 +193,7 @@ namespace NXTether.ViewModel
                 }
 
             }
-            #endregion White Balance - Flourescent - NXT-5
+            #endregion White Balance - Flourescent
         }
 
         public void RestoreShortcutAssignment()
@@ -393,7 +393,7 @@ namespace NXTether.ViewModel
         #endregion HTML
 
 
-        ///////////////////////////////////////////////////- IPTC info & Rotate Image - NXT-26 & NXT-30  SRART HERE -/////////////////////////////////////////////
+        ///////////////////////////////////////////////////- IPTC info & Rotate Image - SRART HERE -/////////////////////////////////////////////
         private void RotateImge_Button2_click(object obj)
         {
              
@@ -407,7 +407,7 @@ namespace NXTether.ViewModel
 
 
 
-        #region B65 - Live View and Magnifier - NXT-45 & NXT-22 START
+        #region Live View and Magnifier
         private void Open_LiveView_Window(object obj)
         {
         }
@@ -432,14 +432,14 @@ namespace NXTether.ViewModel
             Marshal.FreeHGlobal(memoryPtr);
         }
 
-        ///////////////////////////////////////////////////- BATTERY DISPLAy - NXT-SIDE PANEL -/////////////////////////////////////////////
+        ///////////////////////////////////////////////////- BATTERY DISPLAy - SIDE PANEL -/////////////////////////////////////////////
 
         private void BatteryTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
 
             LoadBatteryLevel(null);
         }
-        ///////////////////////////////////////////////////- W-WHITEBALNCE - NXT-5 SRART HERE -/////////////////////////////////////////////
+        ///////////////////////////////////////////////////- W-WHITEBALNCE - SRART HERE -/////////////////////////////////////////////
 
 
         void timer_Tick_ColorTemp(object sender, EventArgs e)
@@ -1344,7 +1344,7 @@ namespace NXTether.ViewModel
             }
         }
 
-        #region MENU - NXT- UNDO REDO - NXT-118
+        #region MENU - UNDO REDO
 
         /// <summary>
         /// create a UNDO data object, invoke the undo command function inside the undo data object

@@ -264,7 +264,7 @@ namespace NXTether.ViewModel
             }
         }
 
-        #region NXSBA-578_CVSSXPSCameraSettingTabMenuWindow仕様調整
+        #region White balance and color temperature
         /// <summary>
         /// Loads the list of colour temperature values and maps it onto an index-based slider,
         /// where positions 0 to Length-1 select list entries. When obj is given, it replaces the
