@@ -209,7 +209,7 @@ namespace NXTether.ViewModel
                 #endregion
                 #region Exposure comp
                 // Exposure comp...........................................
-                #region CR
+                #region Stored exposure comp
                 if (bellerioManager.viewMode != eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie)
                 {
                     // The stored compensation index is an offset from the middle of the option
@@ -229,7 +229,7 @@ namespace NXTether.ViewModel
                 #endregion
                 #endregion
                 #region ISO
-                #region CR
+                #region Stored ISO
                 // ISO value setting.......................................
                 if (bellerioManager.viewMode == eNkMAIDLiveViewSelector.kNkMAIDLiveViewSelector_Movie)
                 {
@@ -251,8 +251,8 @@ namespace NXTether.ViewModel
                     }
                 }
                 #endregion
-                #endregion CR
-                #region CR
+                #endregion ISO
+                #region Stored flash comp
                 #region FlashCompIndex
 
                 // Flash compensation, unlike exposure compensation, stores an absolute list index
@@ -266,7 +266,7 @@ namespace NXTether.ViewModel
                 }
 
                 #endregion
-                #endregion CR
+                #endregion Stored flash comp
                 #region Whitebalance & Custom WB
                 // Whitebalance..............................
                 string wb_value = string.Empty;
@@ -372,7 +372,7 @@ namespace NXTether.ViewModel
                     }
                 }
                 #endregion Whitebalance & Custom WB
-                #region CR
+                #region Stored release mode
                 #region ReleaseMode
                 // ReleaseMode ..............................
                 eNkMAIDResult nkResultRelease = bellerioManager.SetCapability("ReleaseMode", (uint)camera_Control_Struct.m_nShootingMode);
@@ -392,7 +392,7 @@ namespace NXTether.ViewModel
                 Release_TopValue = Convert.ToDouble(camera_Control_Struct.m_nShootingNum);
                 continuousshots = Convert.ToDouble(camera_Control_Struct.m_nShootingNum);
                 #endregion
-                #endregion CR
+                #endregion Stored release mode
                 #region WhiteBalanceFluorescent
                 // WhiteBalanceFluorescent ...................
 
