@@ -264,7 +264,7 @@ namespace NXTether.ViewModel
             }
         }
 
-        #region NXSBA-578_CVSSXPSCameraSettingTabMenuWindow仕様調整
+        #region White balance and color temperature
         /// <summary>
         /// Loads the list of colour temperature values and maps it onto an index-based slider,
         /// where positions 0 to Length-1 select list entries. When obj is given, it replaces the
@@ -648,7 +648,7 @@ namespace NXTether.ViewModel
         /// Loads the tray icon from a file path relative to the process's current directory, shows
         /// it, and then pumps the dispatcher so the change is processed immediately.
         /// </summary>
-        private void SetIcon_Step3()
+        private void SetTrayIconFromFile()
         {
             TaskTrayIcon.Icon = new System.Drawing.Icon("test3.ico");
             TaskTrayIcon.Visible = true;
