@@ -29,13 +29,12 @@ namespace NXTether.ViewModel
                 if (elements != null)
                 {
                     //IrrorAtCameraSide:IMMREQ-2877
-                    if (elements[index]?.ToLower() == "time")
+                    if (index >= 0 && elements[index]?.ToLower() == "time")
                     {
                         if (TxtBlk_ShutterSpeedValue2?.ToLower() == "time")
                         {
-                            UInt32 i = Convert.ToUInt32(Array.IndexOf(Shutterspeed, this.MinShutterspeed.Replace("'", "")));
-                            nxError error = (nxError)bellerioManager.SetCapability("ShutterSpeed", i, 0d);
-                            if (nxError.Success != error)
+                            int i = Array.IndexOf(Shutterspeed, this.MinShutterspeed.Replace("'", ""));
+                            if (i < 0 || nxError.Success != (nxError)bellerioManager.SetCapability("ShutterSpeed", (uint)i, 0d))
                             {
                                 bellerioManager.SetCapability("ShutterSpeed", Convert.ToUInt32(index),
                                     0d);
@@ -67,7 +66,7 @@ namespace NXTether.ViewModel
                         int IndexOfBulb = 0;
                         IndexOfBulb = Array.FindIndex(cameraElements, m => (m.ToLower() == "bulb"));
 
-                        if (cameraElements != null && cameraElements[index1] != "Bulb")
+                        if (cameraElements != null && (index1 < 0 || cameraElements[index1] != "Bulb"))
                         {
                           
                             if (index1 < 0)
