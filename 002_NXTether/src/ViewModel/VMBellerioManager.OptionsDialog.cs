@@ -331,23 +331,23 @@ namespace NXTether.ViewModel
             else if (obj != null && obj.ToString() == "BulbMinute")
             {
                 if (Keyboard.IsKeyDown(Key.Up))
-                    Btn_BlubMinuteUp_Click(null);
+                    Btn_BlubMinuteUp_Click(obj);
                 else if (Keyboard.IsKeyDown(Key.Down))
-                    Btn_BlubMinuteDown_Click(null);
+                    Btn_BlubMinuteDown_Click(obj);
             }
             else if (obj != null && obj.ToString() == "BulbSecond")
             {
                 if (Keyboard.IsKeyDown(Key.Up))
-                    Btn_BlubSecondUp_Click(null);
+                    Btn_BlubSecondUp_Click(obj);
                 else if (Keyboard.IsKeyDown(Key.Down))
-                    Btn_BlubSecondDown_Click(null);
+                    Btn_BlubSecondDown_Click(obj);
             }
             else if (obj != null && obj.ToString() == "NumberOfShots")
             {
                 if (Keyboard.IsKeyDown(Key.Up))
-                    Btn_NumberofShotsUp_Click(null);
+                    Btn_NumberofShotsUp_Click(obj);
                 else if (Keyboard.IsKeyDown(Key.Down))
-                    Btn_NumberofShotsDown_Click(null);
+                    Btn_NumberofShotsDown_Click(obj);
             }
             else if (obj != null && obj.ToString() == "IntervalHours")
             {
@@ -359,23 +359,23 @@ namespace NXTether.ViewModel
             else if (obj != null && obj.ToString() == "IntervalMinutes")
             {
                 if (Keyboard.IsKeyDown(Key.Up))
-                    Btn_BlubMinuteUp_Click(null);
+                    Btn_BlubMinuteUp_Click(obj);
                 else if (Keyboard.IsKeyDown(Key.Down))
-                    Btn_BlubMinuteDown_Click(null);
+                    Btn_BlubMinuteDown_Click(obj);
             }
             else if (obj != null && obj.ToString() == "IntervalSeconds")
             {
                 if (Keyboard.IsKeyDown(Key.Up))
-                    Btn_BlubSecondUp_Click(null);
+                    Btn_BlubSecondUp_Click(obj);
                 else if (Keyboard.IsKeyDown(Key.Down))
-                    Btn_BlubSecondDown_Click(null);
+                    Btn_BlubSecondDown_Click(obj);
             }
             else if (obj != null && obj.ToString() == "ReleaseTopValue")
             {
                 if (Keyboard.IsKeyDown(Key.Up))
-                    Btn_NumberofShotsUp_Click(null);
+                    Btn_NumberofShotsUp_Click(obj);
                 else if (Keyboard.IsKeyDown(Key.Down))
-                    Btn_NumberofShotsDown_Click(null);
+                    Btn_NumberofShotsDown_Click(obj);
             }
         }
 
