@@ -207,6 +207,11 @@ namespace NXTether.ViewModel
          {
             ZoomNavRectItems = new ObservableCollection<LvViewModel.RectItem>();
          }
+         // While zoomed in, UpdateZoomNavigationData clears the rectangles and none is drawn.
+         if (LvViewModel.ZoomCommand.CurrentIndex != 0)
+         {
+            return;
+         }
          if (ZoomNavRectItems.Count > header.m_cFaceRecogNum || IsNavFrameDrawByIndex)
          {
             await Current.Dispatcher.BeginInvoke(
