@@ -537,6 +537,11 @@ namespace NXTether.ViewModel
                         ShowErrorMessage(46, ErrorType.Error, NoticeType.Warning, "");
                         return;
                     }
+                    catch (UnauthorizedAccessException)
+                    {
+                        NotificationSound(NotificationType.Warning);
+                        ShowErrorMessage(29, ErrorType.Error, NoticeType.Warning, "");
+                    }
                     catch (IOException Exception)
                     {
                         string exception = Exception.ToString();
@@ -544,6 +549,11 @@ namespace NXTether.ViewModel
                         {
                             NotificationSound(NotificationType.Warning);
                             ShowErrorMessage(46, ErrorType.Error, NoticeType.Warning, "");
+                        }
+                        else
+                        {
+                            NotificationSound(NotificationType.Warning);
+                            ShowErrorMessage(29, ErrorType.Error, NoticeType.Warning, "");
                         }
                     }
 
